@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+using System.Collections.Generic;
+using System.Text;
+
+using BralaRia.ClassManager.Model;
+using BralaRia.ClassManager.BLL;
+using BralaRia.ClassManager.RuleDAT;
+using BralaRia.ClassManager.Tool;
+using BralaRia.ClassManager;
+using BralaRia.ClassManager.DAL;
+
+namespace BralaRia.WebSite.Games.ball
+{
+    public partial class admin_open : PageWap
+    {
+        //***********************************************************************
+        //开奖结算页面
+        //***********************************************************************
+
+            private string InstanceName = PubConstant.GetAppString("InstanceName");
+            public string KL_CheckIPTime = PubConstant.GetAppString("KL_CheckIPTime");
+            public string action = "";
+            public string linkURL = "";
+            public string condition = "";//搜索语句
+            public string ERROR = "";
+            public string INFO = "";
+            public string lpage = "";
+            public string touserid = "";//搜索用户
+            public string id = "";//搜索ID
+            public string towin = "";
+            public StringBuilder strhtml = new StringBuilder();//content
+            //分页时
+            public int kk = 1;
+            public int index = 0;
+            //分页用变量
+            public long total = 0;
+            public int pageSize = 10;
+            public int CurrentPage = 1;
+
+            //投注类型
+            public string ptype = "";
+            public string resultone = "";
+            public string resulttwo = "";
+            public string iType = "";
+            public string onceTime = "";
+
+            public wap2_games_TBaList_Model bookVo = null;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            //***********************************************************************
+            //取值
+            action = GetRequestValue("action");
+            ptype = GetRequestValue("ptype");
+            id = GetRequestValue("id");
+
+            if (!WapTool.IsNumeric(ptype)) ptype = "1";
+            if (!WapTool.IsNumeric(id)) id = "0";
+
+            //检查管理权限
+            CheckManagerLvl("|00|01|", "", "games/ball/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+            //***********************************************************************
+
+            bookVo = new wap2_games_TBaList_Model();
+            wap2_games_TBaList_BLL bllBOOK = new wap2_games_TBaList_BLL(InstanceName);
+            //***********************************************************************
+            //查询信息
+            bookVo = bllBOOK.GetModel(long.Parse(id));
+            //***********************************************************************
+
+            if (bookVo == null)
+            {
+                ShowTipInfo("不存在此记录", "games/ball/admin_book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype);
+            }
+
+            //***********************************************************************
+            //开始添加
+            if (action == "add")
+            {
+                try
+                {
+                    resultone = GetRequestValue("resultone");
+                    resulttwo = GetRequestValue("resulttwo");
+                    iType = GetRequestValue("iType");
+                    onceTime = GetRequestValue("onceTime");
+
+                    if (iType == "2")
+                    {
+                        //设置正常，结算，并且开奖返回为本金
+                        MainBll.UpdateSQL("update tb_tbalist set p_active=2,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
+                        MainBll.UpdateSQL("update tb_TBaPay set p_active=2,p_case=0,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + ",p_getMoney=payCent where siteid=" + siteid + " and bcid=" + bookVo.ID);
+                    }
+                    else
+                    {
+                        if (iType == "3")
+                        {
+                            //准备结算
+                            DateTime p_oncetime = DateTime.Parse(onceTime);
+                            //设置正常，准备结算
+                            MainBll.UpdateSQL("update tb_tbalist set p_active=3,p_oncetime='" + p_oncetime + "',p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
+
+                            //准备结算
+                            List<wap2_games_TBaPay_Model> listVo = new List<wap2_games_TBaPay_Model>();
+                            wap2_games_TBaPay_BLL bllBet = new wap2_games_TBaPay_BLL(InstanceName);
+                            listVo = bllBet.GetListType7_countVo(1, 1);
+                            for (int kk = 0; listVo != null && kk < listVo.Count; kk++)
+                            {
+                                TimeSpan mm = p_oncetime - listVo[kk].paytimes;
+                                if (listVo[kk].PayType == 1)
+                                {
+                                    if (mm.TotalSeconds > 0)
+                                    {
+                                        listVo[kk].p_getMoney = 1234;//无效
+                                        listVo[kk].p_active = 1;
+                                    }
+                                    else
+                                    {
+                                        listVo[kk].p_getMoney = listVo[kk].payCent;//退回金额
+                                        listVo[kk].p_active = 2;
+                                    }
+                                }
+                                listVo[kk].p_case = 0;
+                                listVo[kk].p_result_one = long.Parse(resultone);
+                                listVo[kk].p_result_two = long.Parse(resulttwo);
+                                bllBet.Update(listVo[kk]);
+
+                            }
+
+
+                        }
+                        else
+                        {
+                            //设置正常，结算
+                            MainBll.UpdateSQL("update tb_tbalist set p_active=1,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
+
+                            //准备结算
+                            List<wap2_games_TBaPay_Model> listVo = new List<wap2_games_TBaPay_Model>();
+                            wap2_games_TBaPay_BLL bllBet = new wap2_games_TBaPay_BLL(InstanceName);
+                            listVo = bllBet.GetListType7_countVo(1, 1);
+                            for (int kk = 0; listVo != null && kk < listVo.Count; kk++)
+                            {
+                                if (listVo[kk].PayType == 1)
+                                {
+                                    TimeSpan mm = bookVo.p_oncetime - listVo[kk].paytimes;
+                                    if (mm.TotalSeconds > 0)
+                                    {
+                                        listVo[kk].p_getMoney = 1234;//无效
+                                        listVo[kk].p_active = 1;
+                                    }
+                                    else
+                                    {
+                                        listVo[kk].p_getMoney = listVo[kk].payCent;//退回金额
+                                        listVo[kk].p_active = 2;
+                                    }
+                                    
+                                }
+                                listVo[kk].p_case = 0;
+                                listVo[kk].p_result_one = long.Parse(resultone);
+                                listVo[kk].p_result_two = long.Parse(resulttwo);
+                                bllBet.Update(listVo[kk]);
+
+                            }
+
+
+                        }
+                    }
+
+
+                    INFO = "OK";
+                }
+                catch (Exception ex)
+                {
+                    ERROR = ex.ToString();
+                }
+            }
+        }
+
+    }
+}

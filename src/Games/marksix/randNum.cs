@@ -1,0 +1,67 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using BralaRia.ClassManager.Model;
+using BralaRia.ClassManager;
+using System.Text;
+using System.Security.Cryptography;
+
+namespace BralaRia.WebSite.Games.marksix
+{
+    public partial class randNum : PageWap
+    {
+        string InstanceName = PubConstant.GetAppString("InstanceName");
+        public StringBuilder strhtml = new StringBuilder();
+        public string ERROR = "";
+        public string per = "未配置";
+        public string second = "";
+        public string ball1 = "";
+        public string ball2 = "";
+        public string ball3 = "";
+        public string ball4 = "";
+        public string ball5 = "";
+        public string ball6 = "";
+        public string ballTM = "";
+        public wap2_games_config_Model configVo = new wap2_games_config_Model();
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // The numbers are drawn independently, so the same value can appear more than once
+            // among the seven.
+            using (RandomNumberGenerator ranNum = RandomNumberGenerator.Create())
+            {
+                ball1 = NextInt(ranNum, 1, 49).ToString();
+                ball2 = NextInt(ranNum, 1, 49).ToString();
+                ball3 = NextInt(ranNum, 1, 49).ToString();
+                ball4 = NextInt(ranNum, 1, 49).ToString();
+                ball5 = NextInt(ranNum, 1, 49).ToString();
+                ball6 = NextInt(ranNum, 1, 49).ToString();
+                ballTM = NextInt(ranNum, 1, 49).ToString();
+            }
+            
+            
+        }
+
+        private static int NextInt(RandomNumberGenerator rng, int minValue, int maxValue)
+        {
+            // The range is maxValue − minValue and the result is minValue + value % range, so the
+            // upper bound is excluded. With (1, 49), the results run from 1 to 48.
+            uint range = (uint)(maxValue - minValue);
+            // Values at or above limit are drawn again, so each residue of range is equally likely
+            // (rejection sampling to avoid modulo bias).
+            uint limit = uint.MaxValue - (uint.MaxValue % range);
+            byte[] buf = new byte[4];
+            uint value;
+            do
+            {
+                rng.GetBytes(buf);
+                value = BitConverter.ToUInt32(buf, 0);
+            } while (value >= limit);
+            return (int)(minValue + value % range);
+        }
+    }
+}

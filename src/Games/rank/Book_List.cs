@@ -1,0 +1,96 @@
+using System;
+using BralaRia.Lang.Web;
+using BralaRia.Lang.Collections;
+using BralaRia.ClassManager;
+using BralaRia.ClassManager.Config;
+using BralaRia.ClassManager.Enum;
+using BralaRia.ClassManager.Tool;
+using BralaRia.ClassManager.BLL;
+using BralaRia.ClassManager.Model;
+using System.Collections.Generic;
+using System.Text;
+
+namespace BralaRia.WebSite.Games.rank
+{
+    public class Book_List : PageWap
+    {
+        private string InstanceName = PubConstant.GetAppString("InstanceName");
+        public string KL_CheckIPTime = PubConstant.GetAppString("KL_CheckIPTime");
+        public string action = "";
+        public string linkURL = "";
+        public string condition = "";
+        public string ERROR = "";
+        public string INFO = "";
+        public string id = "0";
+        public string type = "0";
+        
+        public List<wap2_games_rank_Model> listVo = null;
+        public StringBuilder strhtml = new StringBuilder();
+        public long kk = 1;
+        public long index = 0;
+        public long total = 0;
+        public long pageSize = 10;
+        public long CurrentPage = 1;
+
+        protected void Page_Load(object sender,EventArgs e)
+        {
+            //处理
+            action = GetRequestValue("action");
+            id = GetRequestValue("nid");
+            type = GetRequestValue("type");
+            condition = " siteid=" + siteid;
+            if (id != "")
+            {
+                condition = condition + " and gameen='" + id.Replace("'", "''") + "' ";
+            }
+            try
+            {
+                //Set Var
+                if (classVo.ismodel < 1)
+                {
+                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                }
+                else
+                {
+                    pageSize = System.Convert.ToInt32(classVo.ismodel);
+                }
+
+                wap2_games_rank_BLL xddxx1_3 = new wap2_games_rank_BLL(InstanceName);
+
+
+                if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
+                {
+                    total = System.Convert.ToInt32(GetRequestValue("getTotal"));
+                }
+                else
+                {
+                    total = xddxx1_3.GetListCount(condition);
+                }
+
+                if (GetRequestValue("page") != "")
+                { 
+                    CurrentPage =long.Parse(GetRequestValue("page"));
+                }
+                CurrentPage = WapTool.CheckCurrpage(total, pageSize, CurrentPage);
+                index = pageSize * (CurrentPage - 1);
+                //Create Link
+                linkURL = http_start + "games/rank/book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;nid=" + id + "&amp;type=" + type + "&amp;getTotal=" + total + "";
+                linkURL = WapTool.GetPageLink(ver, lang, System.Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+                //Load Data
+                if (type=="0")
+                {
+                    listVo = xddxx1_3.GetListVo(pageSize, CurrentPage, condition, "*", "rankTimes", total, 1);
+                    
+                }
+                else
+                {
+                    listVo = xddxx1_3.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, 1);
+                }
+            }
+            catch (Exception ex)
+            {
+                ERROR = ex.ToString();
+            }
+        }
+    }
+}

@@ -1,0 +1,128 @@
+namespace BralaRia.WebSite.Games.waBao
+{
+	using System;
+	using System.Web;
+	using System.Text;
+	using System.Collections.Generic;
+	using BralaRia.ClassManager;
+	using BralaRia.ClassManager.BLL;
+	using BralaRia.ClassManager.Model;
+	using BralaRia.ClassManager.Tool;
+	public class book_list : PageWap
+	{
+
+		private string InstanceName = PubConstant.GetAppString("InstanceName");
+		public string KL_CheckIPTime =  PubConstant.GetAppString("KL_CheckIPTime");
+		public string action = "";
+		public string linkURL ="";
+		public string condition ="";
+		public string ERROR ="";
+		public string INFO ="";
+		public string id = "0";
+		public string lpage = "";
+
+		public List<wap2_games_waBao_Model> listVo = null;
+		public StringBuilder strhtml = new StringBuilder();
+		public long kk=1;
+		public long index =0;
+		public long total =0;
+		public long pageSize =10;
+		public long CurrentPage =1;
+		public string content = "";
+		public string toyears = "";
+
+		
+		protected void Page_Load(object sender, System.EventArgs e)
+		{
+            //action类别
+            action = GetRequestValue("action");
+            id = GetRequestValue("nid");
+            lpage = GetRequestValue("lpage");
+			content = GetRequestValue("content");
+			toyears = GetRequestValue("toyears");		
+			
+
+			switch (action)
+			{
+				case "class":
+					showclass();
+					break;
+				default:
+					showclass();
+					break;
+			}
+
+			
+		}
+
+
+
+		/// <summary>
+		/// 某类信息列表
+		/// </summary>
+		public void showclass()
+		{
+            condition = " siteid=" + siteid;
+			if(WapTool.IsNumeric(content))
+			{
+				condition +=" and period="+content;
+			}
+			if(WapTool.IsNumeric(toyears))
+			{
+				condition +=" and years='"+toyears+"'";
+			}
+         
+			try
+			{
+				
+                if (classVo.ismodel < 1)
+                {
+                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                }
+                else
+                {
+                    pageSize = System.Convert.ToInt32(classVo.ismodel);
+                }
+
+
+                wap2_games_waBao_BLL bll = new wap2_games_waBao_BLL(InstanceName);
+
+                 if ( GetRequestValue("getTotal") != "" &&  GetRequestValue("getTotal") != "0")
+                {
+                    total = System.Convert.ToInt32(  GetRequestValue("getTotal") );
+                }
+                else
+                {
+                    total = bll.GetListCount(condition);
+                }
+
+                if (GetRequestValue("page") != "")
+                {
+                    CurrentPage = long.Parse(GetRequestValue("page"));
+                }
+
+                CurrentPage = WapTool.CheckCurrpage( total, pageSize, CurrentPage );
+                this.index = pageSize * (CurrentPage - 1);
+
+
+
+				linkURL = http_start + "games/waBao/book_list.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;content="+content+"&amp;lpage="+lpage+"&amp;getTotal="+total;
+
+
+				linkURL = WapTool.GetPageLink(ver, lang, System.Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+				
+                listVo = bll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
+				
+		
+			
+			}
+			catch (Exception E)
+			{
+				//显示错误信息
+				ERROR = E.ToString();
+				
+
+			}	
+		}	
+	}
+}

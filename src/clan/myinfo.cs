@@ -1,0 +1,46 @@
+using System;
+using BralaRia.Lang.Web;
+using BralaRia.Lang.Collections;
+using BralaRia.ClassManager;
+using BralaRia.ClassManager.Config;
+using BralaRia.ClassManager.Enum;
+using BralaRia.ClassManager.Tool;
+using BralaRia.ClassManager.Model;
+using BralaRia.ClassManager.BLL;
+using System.Collections.Generic;
+using System.Text;
+
+
+
+namespace BralaRia.WebSite.clan
+{
+    public class myinfo : PageWap
+    {
+        private string InstanceName = PubConstant.GetAppString("InstanceName");
+        public sys_ad_show_Model adVo = new sys_ad_show_Model();
+        public string ERROR = "";
+        public StringBuilder strhtml = new StringBuilder();
+        public List<wap_clan_user_Model> bookVo = null;
+        public string id = "";
+        public string touserid = "";
+
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+            // ***** 验证是否登陆 ******//
+            IsLogin(userid, GetUrlQueryString());
+            id = GetRequestValue("id");
+            touserid = GetRequestValue("touserid");
+            if (!WapTool.IsNumeric(id))
+            {
+                id = "0";
+            }
+            if (!WapTool.IsNumeric(touserid))
+            {
+                touserid = "0";
+            }
+
+            wap_clan_user_BLL xddxx1_3 = new wap_clan_user_BLL(InstanceName);
+            bookVo = xddxx1_3.GetListVo("siteid=" + siteid + " and  userid=" + touserid + "");
+        }
+    }
+}
