@@ -49,15 +49,14 @@ namespace BralaRia.WebSite.Games.egg
 
             wap2_games_config_BLL dal = new wap2_games_config_BLL(InstanceName);
             configVo = dal.GetModel("gameen='egg' and siteid=" + siteid);//游戏设置
-            // The first visit creates the row with defaults. The default string holds eight
-            // values, so index 8 has no value in it.
+            // The first visit creates the row with the same nine defaults as the game page.
             if (configVo == null)
             {
                 configVo = new wap2_games_config_Model();
                 configVo.siteid = siteVo.siteid;
                 configVo.gameEn = "egg";
                 configVo.gameCn = "砸金蛋";
-                configVo.config = "100|6|1000|8|10000|10|5|2";
+                configVo.config = "100|6|1000|8|10000|10|95|5|2";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
                 configVo.updateTime = DateTime.Now;
