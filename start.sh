@@ -29,6 +29,7 @@ http {
 EOF
 fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:$FCGI_PORT /printlog=false &
 FCGI=$!
-trap 'kill $FCGI 2>/dev/null; rm -rf "$RUN"' EXIT
 nginx -p "$RUN" -c "$RUN/nginx.conf" &
+NGINX=$!
+trap 'kill $FCGI $NGINX 2>/dev/null; rm -rf "$RUN"' EXIT
 wait -n
