@@ -131,3 +131,51 @@ create table wap2_games_rank (
   rankTimes bigint not null default 0,
   rankMoney bigint not null default 0
 );
+
+-- stone
+create table wap2_games_stone (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickName nvarchar(50) not null default '',
+  myMoney bigint not null default 0,
+  myStone bigint not null default 0,
+  state bigint not null default 0,
+  winUserid bigint not null default 0,
+  winNickname nvarchar(50) not null default '',
+  winStone bigint not null default 0,
+  winTime datetime,
+  addtime datetime
+);
+
+-- shoot
+create table wap2_games_shoot (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickName nvarchar(50) not null default '',
+  myMoney bigint not null default 0,
+  myShoot bigint not null default 0,
+  state bigint not null default 0,
+  winUserid bigint not null default 0,
+  winNickname nvarchar(50) not null default '',
+  winShoot bigint not null default 0,
+  winTime datetime,
+  addtime datetime
+);
+
+-- war
+create table wap2_games_war (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickName nvarchar(50) not null default '',
+  myMoney bigint not null default 0,
+  myWar bigint not null default 0,
+  state bigint not null default 0,
+  winUserid bigint not null default 0,
+  winNickname nvarchar(50) not null default '',
+  winWar bigint not null default 0,
+  winTime datetime,
+  addtime datetime
+);

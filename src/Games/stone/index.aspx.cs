@@ -7,7 +7,7 @@ namespace BralaRia.WebSite.Games.stone
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            base.Response.Redirect(this.http_start+"games/stone/main.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid);
+            base.Response.Redirect(this.http_start+"games/stone/main.aspx?siteid=" + this.siteid + "&classid=" + this.classid);
         }
     }
 }

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 
 namespace BralaRia.WebSite.Games.stone
 {
-    public class index : PageWap
+    public class main : PageWap
     {
         private string InstanceName = PubConstant.GetAppString("InstanceName");
         public StringBuilder strhtml = new StringBuilder();

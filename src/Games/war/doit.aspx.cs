@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
+using BralaRia.ClassManager;
 using BralaRia.ClassManager.BLL;
 using BralaRia.ClassManager.Jk;
 using BralaRia.ClassManager.Model;
@@ -162,6 +163,12 @@ namespace BralaRia.WebSite.Games.war
 
                         if(bookVo.state == 3)
                         {
+                            MainBll.UpdateSQL("update [user] set money=money+" + bookVo.myMoney + " where siteid=" + siteid + " and userid=" + bookVo.userid + "");
+                            SaveBankLog(bookVo.userid.ToString(), "游戏赢币", bookVo.myMoney.ToString(), siteid, "系统", "军团打平");
+                            if(WapTool.getArryString(siteVo.Version, '|', 46) == "1")
+                            {
+                                SaveMessage(siteid, "系统消息", "军团打平", "退币:" + bookVo.myMoney + "个" + siteVo.sitemoneyname + "", bookVo.userid.ToString(), "", 1);
+                            }
                         }
                         else if(bookVo.state == 1)
                         {
