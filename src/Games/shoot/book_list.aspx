@@ -1,0 +1,12 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="BralaRia.WebSite.Games.shoot.Book_List" %>
+<% string q = "siteid=" + siteid + "&amp;classid=" + classid + "&amp;sid=" + sid; string[] names = { "", "左边", "中间", "右边" }; %>
+<!DOCTYPE html>
+<html><head><meta charset="utf-8"/><title>射门记录</title></head><body>
+<h3><% if (touserid == "") { %>射门记录<% } else if (type == "0") { %>ID:<%=HttpUtility.HtmlEncode(touserid)%> 发起的挑战<% } else { %>ID:<%=HttpUtility.HtmlEncode(touserid)%> 的应战<% } %></h3>
+<% if (ERROR != "") { %><div class="error"><%=HttpUtility.HtmlEncode(ERROR)%></div><% } %>
+<% if (listVo != null) { foreach (var b in listVo) { %><div><%=index + kk%>. [<%=b.id%>] <%=HttpUtility.HtmlEncode(b.nickName)%>(ID:<%=b.userid%>) 押 <%=b.myMoney%> <%=siteVo.sitemoneyname%>
+<% if (b.state == 0) { %>等待应战<% } else { %>射向<%=names[b.myShoot]%>，<%=HttpUtility.HtmlEncode(b.winNickname)%>(ID:<%=b.winUserid%>) 扑向<%=names[b.winShoot]%>：<%=b.state == 1 ? "应战者赢" : "发起者赢"%><% } %>（<%=b.addtime.ToString("MM-dd HH:mm")%>）</div>
+<% kk++; } if (listVo.Count == 0) { %><div>暂无记录。</div><% } } %>
+<%=linkURL%>
+<div><a href="book_list.aspx?<%=q%>&amp;type=0&amp;touserid=<%=userid%>">我的挑战</a> | <a href="book_list.aspx?<%=q%>&amp;type=1&amp;touserid=<%=userid%>">我的应战</a> | <a href="index.aspx?<%=q%>">返回射门</a></div>
+</body></html>
