@@ -50,8 +50,10 @@ namespace Site.Tests
             BaseUrl = "http://127.0.0.1:" + port + "/";
             for (int i = 0; ; i++)
             {
-                try { if ((int)http.GetAsync(BaseUrl + "web.config").Result.StatusCode > 0) break; }
-                catch (AggregateException) { if (i > 120) throw; Thread.Sleep(500); }
+                // nginx answers 502 until the Mono server behind it is up
+                try { if ((int)http.GetAsync(BaseUrl + "web.config").Result.StatusCode != 502) break; }
+                catch (AggregateException) { if (i > 240) throw; }
+                Thread.Sleep(500);
             }
         }
 

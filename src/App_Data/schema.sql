@@ -131,3 +131,65 @@ create table wap2_games_rank (
   rankTimes bigint not null default 0,
   rankMoney bigint not null default 0
 );
+
+-- horse
+create table wap2_games_horse (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  periodID bigint not null default 0,
+  startTime datetime,
+  endTime datetime,
+  Result nvarchar(50) not null default '',
+  num bigint not null default 0,
+  winAllMoney bigint not null default 0,
+  type1Money bigint not null default 0,
+  type2Money bigint not null default 0,
+  type3Money bigint not null default 0,
+  type4Money bigint not null default 0,
+  type5Money bigint not null default 0,
+  type6Money bigint not null default 0
+);
+
+create table wap2_games_horseUser (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickname nvarchar(50) not null default '',
+  periodID bigint not null default 0,
+  types bigint not null default 0,
+  typesName nvarchar(50) not null default '',
+  myMoney bigint not null default 0,
+  getMoney bigint not null default 0,
+  state bigint not null default 0
+);
+
+-- quankun
+create table wap2_games_quankun (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  periodID bigint not null default 0,
+  startTime datetime,
+  endTime datetime,
+  Result nvarchar(50) not null default '',
+  num bigint not null default 0,
+  winAllMoney bigint not null default 0,
+  type1Money bigint not null default 0,
+  type2Money bigint not null default 0,
+  type3Money bigint not null default 0,
+  type4Money bigint not null default 0,
+  type5Money bigint not null default 0,
+  type6Money bigint not null default 0
+);
+
+create table wap2_games_quankunUser (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickname nvarchar(50) not null default '',
+  periodID bigint not null default 0,
+  types bigint not null default 0,
+  typesName nvarchar(50) not null default '',
+  myMoney bigint not null default 0,
+  getMoney bigint not null default 0,
+  state bigint not null default 0
+);

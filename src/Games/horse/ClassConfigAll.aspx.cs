@@ -56,9 +56,8 @@ namespace BralaRia.WebSite.Games.horse
                 configVo.siteid = siteVo.siteid;
                 configVo.gameEn = "horse";
                 configVo.gameCn = GamesClassManager.Tool.GetGameCN("horse");
-                // Default config. Its 14 fields are reduced to 13 on the first save, because only
-                // par0 to par12 are written back.
-                configVo.config = "95|5|5|5|5|5|5|5|100|20000|1000000|5|5|0";
+                // Default config: the 13 fields par0 to par12 that are written back on save.
+                configVo.config = "95|5|5|5|5|5|5|5|100|20000|5|5|0";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
                 configVo.updateTime = DateTime.Now;

@@ -3,7 +3,7 @@ using BralaRia.ClassManager.Tool;
 
 namespace BralaRia.WebSite.Games.horse
 {
-    public class doit : BralaRia.WebSite.Games.PageWap
+    public class doit : PageWap
     {
         #region page_load
         private string InstanceName = BralaRia.ClassManager.PubConstant.GetAppString("InstanceName");

@@ -75,7 +75,7 @@ namespace BralaRia.WebSite.Games.horse
                 // Position 0 is the payout percent, 1 to 6 are the per-horse multipliers read by
                 // GetPer, 7 is the round length in minutes, and 10 feeds hasTotal and showRe. With
                 // this default a round lasts 5 minutes.
-                configVo.config = "95|5|5|5|5|5|5|5|100|20000|1000000|5|5|0";
+                configVo.config = "95|5|5|5|5|5|5|5|100|20000|5|5|0";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
                 configVo.updateTime = System.DateTime.Now;

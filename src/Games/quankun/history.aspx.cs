@@ -35,7 +35,7 @@ namespace BralaRia.WebSite.Games.quankun
         protected void Page_Load(object sender, EventArgs e)
         {
             action = GetRequestValue("action");
-            this.MainBll.UpdateSQL("delete  from wap2_games_quankun where id not in(select top 10 id from wap2_games_quankun where siteid=" + this.siteid + " order by id desc) ");
+            this.MainBll.UpdateSQL("delete  from wap2_games_quankun where siteid=" + this.siteid + " and id not in(select top 10 id from wap2_games_quankun where siteid=" + this.siteid + " order by id desc) ");
             this.MainBll.UpdateSQL("delete from wap2_games_quankunUser where siteid=" + this.siteid + " and periodID not in(select top 10 periodID from wap2_games_quankun where siteid=" + this.siteid + ") ");
             switch (action)
             {

@@ -1,121 +1,289 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Text;
+using System.Security.Cryptography;
 using BralaRia.ClassManager.BLL;
-using BralaRia.ClassManager.Tool;
 using BralaRia.ClassManager.Model;
-using BralaRia.ClassManager.PubStruct;
-using BralaRia.ClassManager.DBUtility;
+using BralaRia.ClassManager.Tool;
 using GamesClassManager;
+using BralaRia.ClassManager;
+
 namespace BralaRia.WebSite.Games.quankun
 {
-    public partial class ClassConfigAll : PageWap
+    public partial class index : PageWap 
     {
-        #region ============ Model ============
-        private string InstanceName = BralaRia.ClassManager.PubConstant.GetAppString("InstanceName");
-        public string action = "";
-        public string INFO = "";
+        private string InstanceName = PubConstant.GetAppString("InstanceName");
+        public StringBuilder strhtml = new StringBuilder();
         public string ERROR = "";
-        public string par0 = "";
-        public string par1 = "";
-        public string par2 = "";
-        public string par3 = "";
-        public string par4 = "";
-        public string par5 = "";
-        public string par6 = "";
-        public string par7 = "";
-        public string par8 = "";
-        public string par9 = "";
-        public string par10 = "";
-        public string par11 = "";
-        public string par12 = "";
-        public string par13 = "";
-        public string par14 = "";
-        public string backtype = "";
-
-        public wap2_games_config_Model configVo = new wap2_games_config_Model();//模型类
-        #endregion
-        
+        public List<wap2_games_quankun_Model> listVo = new List<wap2_games_quankun_Model>();
+        public wap2_games_config_Model configVo = new wap2_games_config_Model();
+        public sys_ad_show_Model adVo = new sys_ad_show_Model();
+        public List<wap2_games_chat_Model> relistVo = null;
+        public wap2_games_quankun_Model bookVo = new wap2_games_quankun_Model();
+        public wap2_games_quankun_Model lastVo = new wap2_games_quankun_Model();
+        public long leftTime = 0;
+        public string type0 = "";
+        public string type1 = "";
+        public string type2 = "";
+        public string type3 = "";
+        public string type4 = "";
+        public string type5 = "";
+        public string type6 = "";
+        public long showRe = 5;
+        public string hasTotal = "";
+        public string GOTime = "";
+        public long start = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
-            action = GetRequestValue("action");
-            backtype = GetRequestValue("backtype");
 
+            if (GetRequestValue("action") == "del")
+            {
+                IsCheckManagerLvl("|00|01|", classVo.adminusername, GetUrlQueryString());
+                MainBll.UpdateSQL("delete from wap2_games_quankun where siteid=" + siteid);
+            }
 
-            this.IsCheckManagerLvl("|00|01|", "", "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+            sys_ad_show_BLL adBll = new sys_ad_show_BLL(InstanceName);
+            adVo = adBll.GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
-
-            //实例化
-            wap2_games_config_BLL Bll = new wap2_games_config_BLL(this.InstanceName);
-            configVo = Bll.GetModel("gameen='quankun' and siteid=" + this.siteid + "");
+            wap2_games_config_BLL gBll = new wap2_games_config_BLL(InstanceName);
+            configVo = gBll.GetModel("gameen='quankun' and siteid=" + siteid);
             if (configVo == null)
             {
                 configVo = new wap2_games_config_Model();
-                configVo.siteid = this.siteVo.siteid;
+                configVo.siteid = siteVo.siteid;
                 configVo.gameEn = "quankun";
                 configVo.gameCn = Tool.GetGameCN("quankun");
-                configVo.config = "95|5|5|5|5|5|5|5|100|20000|1000000|5|2|5|0";
+                // Fields by index: 0 is the payout percentage, 1 to 6 are the multipliers for
+                // faces 1 to 6, 7 is the round length in minutes, 10 is the pool total, 11 is the
+                // number of chat lines shown, and 12 sets how a roll of 6 is handled.
+                configVo.config = "95|5|5|5|5|5|5|5|100|20000|1000000|5|2|5";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
-                Bll.Add(configVo);
+                gBll.Add(configVo);
             }
-            par0 = WapTool.getArryString(configVo.config, '|', 0);
-            par1 = WapTool.getArryString(configVo.config, '|', 1);
-            par2 = WapTool.getArryString(configVo.config, '|', 2);
-            par3 = WapTool.getArryString(configVo.config, '|', 3);
-            par4 = WapTool.getArryString(configVo.config, '|', 4);
-            par5 = WapTool.getArryString(configVo.config, '|', 5);
-            par6 = WapTool.getArryString(configVo.config, '|', 6);
-            par7 = WapTool.getArryString(configVo.config, '|', 7);
-            par8 = WapTool.getArryString(configVo.config, '|', 8);
-            par9 = WapTool.getArryString(configVo.config, '|', 9);
-            par10 = WapTool.getArryString(configVo.config, '|', 10);
-            par11 = WapTool.getArryString(configVo.config, '|', 11);
-            par12 = WapTool.getArryString(configVo.config, '|', 12);
-            par13 = WapTool.getArryString(configVo.config, '|', 13);
-            par14 = WapTool.getArryString(configVo.config, '|', 14);
-            if (action == "gomod")
+
+            type0 = WapTool.getArryString(configVo.config, '|', 0);
+            type1 = WapTool.getArryString(configVo.config, '|', 1);
+            type2 = WapTool.getArryString(configVo.config, '|', 2);
+            type3 = WapTool.getArryString(configVo.config, '|', 3);
+            type4 = WapTool.getArryString(configVo.config, '|', 4);
+            type5 = WapTool.getArryString(configVo.config, '|', 5);
+            type6 = WapTool.getArryString(configVo.config, '|', 6);
+            GOTime = WapTool.getArryString(configVo.config, '|', 7);
+            
+            hasTotal = WapTool.getArryString(configVo.config, '|', 10);
+
+            bool isTrue = false;
+            wap2_games_quankun_BLL gpbll = new wap2_games_quankun_BLL(InstanceName);
+            bookVo = gpbll.GetModel(" siteid=" + siteid+" order by id desc");
+            if(bookVo != null)
             {
-                try
+                if (bookVo.Result != "")
                 {
-                    par0 = GetRequestValue("par0");
-                    par1 = GetRequestValue("par1");
-                    par2 = GetRequestValue("par2");
-                    par3 = GetRequestValue("par3");
-                    par4 = GetRequestValue("par4");
-                    par5 = GetRequestValue("par5");
-                    par6 = GetRequestValue("par6");
-                    par7 = GetRequestValue("par7");
-                    par8 = GetRequestValue("par8");
-                    par9 = GetRequestValue("par9");
-                    par10 = GetRequestValue("par10");
-                    par11 = GetRequestValue("par11");
-                    par12 = GetRequestValue("par12");
-                    par13 = GetRequestValue("par13");
-                    par14 = GetRequestValue("par14");
-                    if (!WapTool.IsNumeric(par0)) par0 = "0";
-                    if (!WapTool.IsNumeric(par1)) par1 = "0";
-                    if (!WapTool.IsNumeric(par2)) par2 = "0";
-                    if (!WapTool.IsNumeric(par3)) par3 = "0";
-                    if (!WapTool.IsNumeric(par4)) par4 = "0";
-                    if (!WapTool.IsNumeric(par5)) par5 = "0";
-                    if (!WapTool.IsNumeric(par6)) par6 = "0";
-                    if (!WapTool.IsNumeric(par7)) par7 = "0";
-                    if (!WapTool.IsNumeric(par8)) par8 = "0";
-                    if (!WapTool.IsNumeric(par9)) par9 = "0";
-                    if (!WapTool.IsNumeric(par10)) par10 = "0";
-                    if (!WapTool.IsNumeric(par11)) par11 = "0";
-                    if (!WapTool.IsNumeric(par12)) par12 = "0";
-                    if (!WapTool.IsNumeric(par13)) par13 = "0";
-                    if (!WapTool.IsNumeric(par14)) par14 = "0";
-                    configVo.config = par0 + "|" + par1 + "|" + par2 + "|" + par3 + "|" + par4 + "|" + par5 + "|" + par6 + "|" + par7 + "|" + par8 + "|" + par9 + "|" + par10 + "|" + par11 + "|" + par12 + "|" + par13 + "" + "|" + par14 + "";
-                    Bll.Update(configVo); INFO = "OK";
+                    isTrue = true;
                 }
-                catch (Exception ex)
+                else
                 {
-                    this.ERROR = WapTool.ErrorToString(ex.ToString());
+                    TimeSpan ts = bookVo.endTime - DateTime.Now;
+                    // The string split drops the fraction, so 12.9 seconds becomes 12. A value of
+                    // -0.4 becomes "-0", which parses to 0, so the round still counts as expired.
+                    leftTime = long.Parse((ts.TotalSeconds.ToString().Split('.'))[0]);
+                    if (leftTime <= 0)
+                    {
+                        start = bookVo.periodID ;
+
+                        // The upper bound is exclusive, so this gives a face from 1 to 6.
+                        bookVo.num = RollNumber(1, 7);
+
+                        string jun = WapTool.getArryString(configVo.config, '|', 12);
+                        if (!WapTool.IsNumeric(jun))
+                            jun = "2";
+
+                        // A roll of 6 is redone. If index 12 is 4 or less, the new roll is limited
+                        // to 1 to 4. Otherwise it is rolled that many more times and only the last
+                        // roll is kept, so 6 can still come up.
+                        if (bookVo.num == 6)
+                        {
+                            if (int.Parse(jun) <= 4)
+                            {
+                                bookVo.num = RollNumber(1, 5);
+                            }
+                            else
+                            {
+                                for (int i = 0; i < int.Parse(jun); i++)
+                                {
+                                    bookVo.num = RollNumber(1, 7);
+                                }
+                            }
+                        }
+
+
+                        // The end time is set to the actual settle moment before the result is
+                        // saved, so later requests see a non-empty Result and skip settling.
+                        bookVo.endTime = DateTime.Now;
+                        bookVo.Result = bookVo.num.ToString() + "点";
+                        gpbll.Update(bookVo);
+                        List<wap2_games_quankunUser_Model> List_Uservo = new List<wap2_games_quankunUser_Model>();
+                        wap2_games_quankunUser_BLL guBll = new wap2_games_quankunUser_BLL(InstanceName);
+                        long cc = guBll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
+                        // The page size equals the total count, so every bet of this period comes
+                        // back in one page.
+                        List_Uservo = guBll.GetListVo(cc, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", cc);
+                        
+                        long winAllMoney = 0;
+
+                        for (int i = 0; i < List_Uservo.Count; i++)
+                        {
+                            if (bookVo.num == List_Uservo[i].types)
+                            {
+                                List_Uservo[i].state = 1;
+                                // Integer math truncates. With the default config, a bet of 100 on
+                                // face 3 pays 100 * 5 * 95 / 100 = 475.
+                                List_Uservo[i].getMoney = List_Uservo[i].myMoney * GetPer((int)List_Uservo[i].types) * long.Parse(type0) / 100;
+                                winAllMoney += List_Uservo[i].getMoney;
+                                guBll.Update(List_Uservo[i]);
+
+                                // The balance is raised in SQL relative to the stored value rather
+                                // than written from a value in memory.
+                                MainBll.UpdateSQL("update [user] set money=money+" + List_Uservo[i].getMoney + " where siteid=" + siteid + " and userid=" + List_Uservo[i].userid);
+                                SaveBankLog(List_Uservo[i].userid.ToString(), "游戏赢币", List_Uservo[i].getMoney.ToString(), siteid, "系统", "乾坤宝[" + List_Uservo[i].types + "]中了");
+                                // Win messages are sent only when flag 46 of the site version
+                                // string is "1".
+                                if (WapTool.getArryString(siteVo.Version, '|', 46) == "1")
+                                {
+                                    SaveMessage(siteid, "系统消息", "第" + bookVo.periodID + "期乾坤宝赢了", "乾坤宝第" + bookVo.periodID + "期投注[" + List_Uservo[i].types + "]赢:" + List_Uservo[i].getMoney.ToString() + "个" + siteVo.sitemoneyname, List_Uservo[i].userid.ToString());
+                                }
+
+                                GamesClassManager.Tool.SaveGamesRank(siteVo.siteid, List_Uservo[i].userid, List_Uservo[i].nickname, "quankun", "1", List_Uservo[i].getMoney);
+
+                                // Each payout lowers the pool, but never below 1000. The config
+                                // row is saved after every winner, so the stored pool follows each
+                                // payout.
+                                long settotal = long.Parse(hasTotal) - List_Uservo[i].getMoney;
+                                if (settotal < 1000) settotal = 1000;
+                                hasTotal = settotal.ToString();
+                                configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 10, settotal.ToString());
+                                gBll.Update(configVo);
+                            }
+                            else
+                            {
+                                GamesClassManager.Tool.SaveGamesRank(siteVo.siteid, List_Uservo[i].userid, List_Uservo[i].nickname, "quankun", "0", List_Uservo[i].myMoney);
+                            }
+                        }
+                        
+                        // Bets that were not marked as wins are still at state 0 and are set to
+                        // lost (2) in a single statement.
+                        MainBll.UpdateSQL("update wap2_games_quankunuser set state=2 where siteid=" + siteid + " and periodID=" + bookVo.periodID + " and state=0");
+
+
+
+                        // The total paid out is written once, after all winners have been handled.
+                        bookVo.winAllMoney = winAllMoney;
+                        gpbll.Update(bookVo);
+                        isTrue = true;
+                    }
                 }
+            }
+            else
+            {
+                isTrue = true;
+            }
+            if (isTrue)
+            {
+                if (bookVo != null)
+                    bookVo = null;
+
+                // A value of 1000 is used when no expired round was settled on this request, so
+                // the new period is numbered 1001.
+                if (start == 0)
+                    start = 1000;
+
+                bookVo = new wap2_games_quankun_Model();
+                bookVo.siteid = siteVo.siteid;
+                bookVo.startTime = DateTime.Now;
+                // GOTime comes from config index 7 and must be numeric, because double.Parse
+                // throws on anything else.
+                bookVo.endTime = DateTime.Now.AddMinutes(double.Parse(GOTime));
+                bookVo.Result = "";
+                bookVo.periodID = start + 1;
+                long aa = gpbll.Add(bookVo);
+                bookVo.id = aa;
+                TimeSpan ts = bookVo.endTime - DateTime.Now;
+                leftTime = long.Parse((ts.TotalSeconds.ToString().Split('.'))[0]);
+            }
+
+            lastVo = gpbll.GetModel(" siteid=" + siteid + " and result<>'' order by id desc");
+
+            // An empty index 11 keeps the default of 5. A value of 0 turns off the chat list.
+            if (WapTool.getArryString(configVo.config, '|', 11) != "")
+            {
+                showRe = long.Parse(WapTool.getArryString(configVo.config, '|', 11));
+            }
+            if (showRe > 0)
+            {
+                wap2_games_chat_BLL cphat = new wap2_games_chat_BLL(InstanceName);
+                relistVo = cphat.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id",100,1);
+            }
+
+            string flag = WapTool.getFcountSubMoneyFlag(siteid, userid, IP);
+            // The per-visitor flag string records games already counted, so a visit to this game
+            // is counted only once per flag row. Single quotes are doubled before the values are
+            // put into the SQL text.
+            if (flag.IndexOf("quankun") < 0)
+            {
+                VisiteCount("在玩<a href=\"" + http_start + "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;sid=[sid]\">乾坤宝</a>");
+                MainBll.UpdateSQL("update [fcount] set SubMoneyFlag='" + (flag ?? "").Replace("'", "''") + "quankun,' where fip='" + (IP ?? "").Replace("'", "''") + "' and fuserid=" + siteid + " and userid=" + userid);
             }
         }
+
+
+        /// <summary>
+        /// Returns a value in [minValue, maxValue). maxValue must be greater than minValue, because
+        /// a range of 0 would divide by zero.
+        /// </summary>
+        private static int RollNumber(int minValue, int maxValue)
+        {
+            uint range = (uint)(maxValue - minValue);
+            // Values at or above limit are rejected so that every remainder is equally likely. For
+            // a range of 6: 4294967295 % 6 = 3, so limit = 4294967292.
+            uint limit = uint.MaxValue - (uint.MaxValue % range);
+            byte[] buffer = new byte[4];
+            uint value;
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+            {
+                do
+                {
+                    rng.GetBytes(buffer);
+                    value = BitConverter.ToUInt32(buffer, 0);
+                } while (value >= limit);
+            }
+            return (int)(minValue + (value % range));
+        }
+
+        /// <summary>
+        /// 取得系数
+        /// </summary>
+        public long GetPer(int types)
+        {
+            long returnLong = 0;
+            try
+            {
+                returnLong = long.Parse(WapTool.getArryString(configVo.config, '|', types));
+            }
+            catch (Exception)
+            {
+                returnLong = 1;
+            }
+            return returnLong;
+        }
+
     }
+
+
 }
