@@ -131,3 +131,31 @@ create table wap2_games_rank (
   rankTimes bigint not null default 0,
   rankMoney bigint not null default 0
 );
+
+-- lucky28
+create table wap2_games_lucky28 (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  periodID bigint not null default 0,
+  startTime datetime,
+  endTime datetime,
+  Result nvarchar(10) not null default '',
+  num1 bigint not null default 0,
+  num2 bigint not null default 0,
+  num3 bigint not null default 0,
+  winAllMoney bigint not null default 0,
+  People bigint not null default 0
+);
+
+create table wap2_games_lucky28User (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickname nvarchar(50) not null default '',
+  periodID bigint not null default 0,
+  types bigint not null default 0,
+  typesName nvarchar(10) not null default '',
+  myMoney bigint not null default 0,
+  getMoney bigint not null default 0,
+  state bigint not null default 0
+);

@@ -1,4 +1,5 @@
 using System;
+using BralaRia.ClassManager;
 using BralaRia.ClassManager.BLL;
 using BralaRia.ClassManager.Model;
 using BralaRia.ClassManager.Tool;

@@ -22,7 +22,7 @@ namespace BralaRia.WebSite.Games
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            IsCheckManagerLvl("|00|01", "", "");//检查有无管理权限
+            IsCheckManagerLvl("|00|01|", "", "");//检查有无管理权限
 
 
             if (classid == "0") { classVo.classname = "游戏大厅"; }

@@ -29,7 +29,7 @@ namespace BralaRia.WebSite.Games.lucky28
         protected void Page_Load(object sender, EventArgs e)
         {
             this.action = base.GetRequestValue("action");
-            base.MainBll.UpdateSQL("delete  from wap2_games_lucky28 where id not in(select top 50 id from wap2_games_lucky28 where siteid=" + this.siteid + " order by id desc) ");
+            base.MainBll.UpdateSQL("delete  from wap2_games_lucky28 where siteid=" + this.siteid + " and id not in(select top 50 id from wap2_games_lucky28 where siteid=" + this.siteid + " order by id desc) ");
             object[] objArray1 = new object[] { "delete from wap2_games_lucky28User where siteid=", this.siteid, " and periodID not in(select top 50 periodID from wap2_games_lucky28 where siteid=", this.siteid, ") " };
             base.MainBll.UpdateSQL(string.Concat(objArray1));
             this.showclass();

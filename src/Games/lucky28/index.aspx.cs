@@ -145,14 +145,14 @@ namespace BralaRia.WebSite.Games.lucky28
 
                         long getMoney=0;
 
-                        //计算总投注人数
+                        //计算中奖号码的总投注额
                         long totalNum = luckyUser.GetTotalMoneyCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID + " and typesName='" + bookVo.Result + "'");
                         long outmoney = 0;
 
                         if(totalNum>0){
-                            // The pool is split by the count of winning entries. For example, a
-                            // pool of 1000000 with 4 winners gives 250000. With no winners, or a
-                            // quotient below 1, outmoney becomes 2.
+                            // The pool is split by the coins staked on the winning sum. For example, a
+                            // pool of 1000000 with 400 coins on it gives 2500 per coin staked. With no
+                            // winners, or a quotient below 1, outmoney becomes 2.
                             outmoney=long.Parse(totalMoney)/totalNum;
                         }
                         if (outmoney < 1) outmoney = 2;
@@ -165,7 +165,7 @@ namespace BralaRia.WebSite.Games.lucky28
                             {
                                 listUser[i].state = 1;
                                 // Payout is stake × outmoney × percent / 100, with integer
-                                // division last. For example, 10 × 250000 × 95 / 100 = 2375000.
+                                // division last. For example, 100 × 2500 × 95 / 100 = 237500.
                                 listUser[i].getMoney = listUser[i].myMoney * outmoney * long.Parse(type0) / 100;
                                 getMoney += listUser[i].getMoney;
                                 luckyUser.Update(listUser[i]);
