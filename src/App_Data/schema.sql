@@ -180,6 +180,8 @@ create table wap2_games_war (
   addtime datetime
 -- horse
 create table wap2_games_horse (
+-- lucky28
+create table wap2_games_lucky28 (
   id bigint identity(1,1) primary key,
   siteid bigint not null,
   periodID bigint not null default 0,
@@ -197,6 +199,15 @@ create table wap2_games_horse (
 );
 
 create table wap2_games_horseUser (
+  Result nvarchar(10) not null default '',
+  num1 bigint not null default 0,
+  num2 bigint not null default 0,
+  num3 bigint not null default 0,
+  winAllMoney bigint not null default 0,
+  People bigint not null default 0
+);
+
+create table wap2_games_lucky28User (
   id bigint identity(1,1) primary key,
   siteid bigint not null,
   userid bigint not null,
@@ -235,6 +246,7 @@ create table wap2_games_quankunUser (
   periodID bigint not null default 0,
   types bigint not null default 0,
   typesName nvarchar(50) not null default '',
+  typesName nvarchar(10) not null default '',
   myMoney bigint not null default 0,
   getMoney bigint not null default 0,
   state bigint not null default 0
