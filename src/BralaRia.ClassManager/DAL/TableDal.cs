@@ -99,12 +99,16 @@ namespace BralaRia.ClassManager.DAL
             return Query("select top 1 * from " + Table + " where " + where).FirstOrDefault();
         }
 
+        /// <summary>Inserts the row, gives the model its new id and returns it.</summary>
         public int Add(M model)
         {
             PropertyInfo[] cols = props.Where(p => !p.Name.Equals(Key, StringComparison.OrdinalIgnoreCase)).ToArray();
             string sql = "insert into " + Table + "(" + string.Join(",", cols.Select(p => p.Name)) + ") values("
                 + string.Join(",", cols.Select((p, i) => "@p" + i)) + ");select SCOPE_IDENTITY()";
-            return Convert.ToInt32(Scalar(sql, cols.Select(p => p.GetValue(model)).ToArray()));
+            int id = Convert.ToInt32(Scalar(sql, cols.Select(p => p.GetValue(model)).ToArray()));
+            PropertyInfo key = props.FirstOrDefault(p => p.Name.Equals(Key, StringComparison.OrdinalIgnoreCase));
+            if (key != null) key.SetValue(model, Convert.ChangeType(id, key.PropertyType));
+            return id;
         }
 
         public void Update(M model)
