@@ -131,3 +131,69 @@ create table wap2_games_rank (
   rankTimes bigint not null default 0,
   rankMoney bigint not null default 0
 );
+
+-- apple
+create table wap2_games_apple (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  appleID bigint not null default 0,
+  num bigint not null default 0,
+  Result nvarchar(50) not null default '',
+  startTime datetime,
+  endTime datetime,
+  winAllMoney bigint not null default 0,
+  type1 bigint not null default 0,
+  type2 bigint not null default 0,
+  type4 bigint not null default 0,
+  type6 bigint not null default 0,
+  type8 bigint not null default 0,
+  type10 bigint not null default 0,
+  type12 bigint not null default 0,
+  type14 bigint not null default 0
+);
+
+create table wap2_games_appleUser (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickname nvarchar(50) not null default '',
+  appleID bigint not null default 0,
+  types bigint not null default 0,
+  typesName nvarchar(50) not null default '',
+  myMultiple bigint not null default 0,
+  myMoney bigint not null default 0,
+  getMoney bigint not null default 0,
+  state bigint not null default 0
+);
+
+-- touzi
+create table wap2_games_touzi (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  touziID bigint not null default 0,
+  num1 bigint not null default 0,
+  num2 bigint not null default 0,
+  num3 bigint not null default 0,
+  Result nvarchar(50) not null default '',
+  startTime datetime,
+  endTime datetime,
+  winAllMoney decimal(18,2) not null default 0,
+  type1Money bigint not null default 0,
+  type2Money bigint not null default 0,
+  type3Money bigint not null default 0,
+  type4Money bigint not null default 0,
+  type5Money bigint not null default 0
+);
+
+create table wap2_games_touziUser (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickname nvarchar(50) not null default '',
+  touziID bigint not null default 0,
+  types bigint not null default 0,
+  typesName nvarchar(50) not null default '',
+  myMoney bigint not null default 0,
+  getMoney bigint not null default 0,
+  state bigint not null default 0
+);

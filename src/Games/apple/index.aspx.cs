@@ -55,6 +55,7 @@ namespace BralaRia.WebSite.Games.apple
             {
                 IsCheckManagerLvl("|00|01|", classVo.adminusername, GetUrlQueryString());
                 MainBll.UpdateSQL("delete from wap2_games_apple where siteid=" + siteid);
+                MainBll.UpdateSQL("delete from wap2_games_appleUser where siteid=" + siteid);
             }
             #endregion
 
@@ -120,14 +121,12 @@ namespace BralaRia.WebSite.Games.apple
                     { //大三元 大四喜
                         if (int.Parse(coth) > 4)
                         {
-                            r = new Random(int.Parse(coth));
                             bookVo.num = r.Next(1, 10);
                         }
                         else
                         {
                             for (int i = 0; i < int.Parse(coth); i++)
                             {
-                                r = new Random(i);
                                 bookVo.num = r.Next(1, 15);
                             }
                         }

@@ -55,12 +55,13 @@ namespace BralaRia.WebSite.Games.touzi
         {
 
 
-            // Wipes every round of this site; only the manager levels passed to IsCheckManagerLvl
+            // Wipes every round of this site and its bets; only the manager levels passed to IsCheckManagerLvl
             // may reach the delete.
             if (GetRequestValue("action") == "del")
             {
                 IsCheckManagerLvl("|00|01|", classVo.adminusername, GetUrlQueryString());
                 MainBll.UpdateSQL("delete from wap2_games_touzi where siteid=" + siteid);
+                MainBll.UpdateSQL("delete from wap2_games_touziUser where siteid=" + siteid);
             }
 
 
