@@ -55,6 +55,7 @@ namespace BralaRia.WebSite.Games.apple
             {
                 IsCheckManagerLvl("|00|01|", classVo.adminusername, GetUrlQueryString());
                 MainBll.UpdateSQL("delete from wap2_games_apple where siteid=" + siteid);
+                MainBll.UpdateSQL("delete from wap2_games_appleUser where siteid=" + siteid);
             }
             #endregion
 

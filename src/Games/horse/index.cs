@@ -59,6 +59,7 @@ namespace BralaRia.WebSite.Games.horse
             {
                 IsCheckManagerLvl("|00|01|", classVo.adminusername, GetUrlQueryString());
                 MainBll.UpdateSQL("delete from wap2_games_horse where siteid=" + siteid);
+                MainBll.UpdateSQL("delete from wap2_games_horseUser where siteid=" + siteid);
             }
 
 

@@ -55,10 +55,11 @@ namespace BralaRia.WebSite.Games.lucky28
             //--检查是否进行清除操作---------------------------
             if (GetRequestValue("action") == "del")
             {
-                // Clearing every round for this site first goes through the manager-level check
+                // Clearing every round and bet for this site first goes through the manager-level check
                 // for levels 00 and 01.
                 IsCheckManagerLvl("|00|01|", classVo.adminusername, GetUrlQueryString());
                 MainBll.UpdateSQL("delete from wap2_games_lucky28 where siteid=" + siteid);
+                MainBll.UpdateSQL("delete from wap2_games_lucky28User where siteid=" + siteid);
             }
 
 

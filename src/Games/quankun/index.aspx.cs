@@ -44,6 +44,7 @@ namespace BralaRia.WebSite.Games.quankun
             {
                 IsCheckManagerLvl("|00|01|", classVo.adminusername, GetUrlQueryString());
                 MainBll.UpdateSQL("delete from wap2_games_quankun where siteid=" + siteid);
+                MainBll.UpdateSQL("delete from wap2_games_quankunUser where siteid=" + siteid);
             }
 
             sys_ad_show_BLL adBll = new sys_ad_show_BLL(InstanceName);
