@@ -53,7 +53,7 @@ namespace BralaRia.WebSite.Games.horse
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            // del removes every horse round for the site. The page then goes on, finds no round,
+            // del removes every horse round and bet for the site. The page then goes on, finds no round,
             // and opens a new one.
             if (GetRequestValue("action") == "del")
             {
