@@ -178,10 +178,10 @@ create table wap2_games_war (
   winWar bigint not null default 0,
   winTime datetime,
   addtime datetime
+);
+
 -- horse
 create table wap2_games_horse (
--- lucky28
-create table wap2_games_lucky28 (
   id bigint identity(1,1) primary key,
   siteid bigint not null,
   periodID bigint not null default 0,
@@ -199,15 +199,6 @@ create table wap2_games_lucky28 (
 );
 
 create table wap2_games_horseUser (
-  Result nvarchar(10) not null default '',
-  num1 bigint not null default 0,
-  num2 bigint not null default 0,
-  num3 bigint not null default 0,
-  winAllMoney bigint not null default 0,
-  People bigint not null default 0
-);
-
-create table wap2_games_lucky28User (
   id bigint identity(1,1) primary key,
   siteid bigint not null,
   userid bigint not null,
@@ -230,6 +221,55 @@ create table wap2_games_quankun (
   Result nvarchar(50) not null default '',
   num bigint not null default 0,
   winAllMoney bigint not null default 0,
+  type1Money bigint not null default 0,
+  type2Money bigint not null default 0,
+  type3Money bigint not null default 0,
+  type4Money bigint not null default 0,
+  type5Money bigint not null default 0,
+  type6Money bigint not null default 0
+);
+
+create table wap2_games_quankunUser (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickname nvarchar(50) not null default '',
+  periodID bigint not null default 0,
+  types bigint not null default 0,
+  typesName nvarchar(50) not null default '',
+  myMoney bigint not null default 0,
+  getMoney bigint not null default 0,
+  state bigint not null default 0
+);
+
+-- lucky28
+create table wap2_games_lucky28 (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  periodID bigint not null default 0,
+  startTime datetime,
+  endTime datetime,
+  Result nvarchar(10) not null default '',
+  num1 bigint not null default 0,
+  num2 bigint not null default 0,
+  num3 bigint not null default 0,
+  winAllMoney bigint not null default 0,
+  People bigint not null default 0
+);
+
+create table wap2_games_lucky28User (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  nickname nvarchar(50) not null default '',
+  periodID bigint not null default 0,
+  types bigint not null default 0,
+  typesName nvarchar(10) not null default '',
+  myMoney bigint not null default 0,
+  getMoney bigint not null default 0,
+  state bigint not null default 0
+);
+
 -- apple
 create table wap2_games_apple (
   id bigint identity(1,1) primary key,
@@ -280,11 +320,6 @@ create table wap2_games_touzi (
   type2Money bigint not null default 0,
   type3Money bigint not null default 0,
   type4Money bigint not null default 0,
-  type5Money bigint not null default 0,
-  type6Money bigint not null default 0
-);
-
-create table wap2_games_quankunUser (
   type5Money bigint not null default 0
 );
 
@@ -293,10 +328,6 @@ create table wap2_games_touziUser (
   siteid bigint not null,
   userid bigint not null,
   nickname nvarchar(50) not null default '',
-  periodID bigint not null default 0,
-  types bigint not null default 0,
-  typesName nvarchar(50) not null default '',
-  typesName nvarchar(10) not null default '',
   touziID bigint not null default 0,
   types bigint not null default 0,
   typesName nvarchar(50) not null default '',
