@@ -69,7 +69,7 @@ namespace BralaRia.WebSite.Games.ball
                 {
                     onceTime = base.GetRequestValue("onceTime");
 
-                    MainBll.UpdateSQL("update wap2_games_tbalist set p_ison=1,p_onceTime='"+DateTime.Parse(onceTime)+"'  where siteid=" + siteid + " and id=" + bookVo.ID);
+                    MainBll.UpdateSQL("update wap2_games_tbalist set p_ison=1,p_onceTime='"+DateTime.Parse(onceTime).ToString("yyyy-MM-dd HH:mm:ss")+"'  where siteid=" + siteid + " and id=" + bookVo.ID);
                     INFO = "OK";
                 }
                 catch (Exception e1)

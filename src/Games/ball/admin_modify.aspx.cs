@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Collections.Generic;
 using System.Text;
+using BralaRia.ClassManager;
 using BralaRia.ClassManager.BLL;
 using BralaRia.ClassManager.Jk;
 using BralaRia.ClassManager.Model;

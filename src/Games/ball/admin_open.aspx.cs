@@ -95,8 +95,8 @@ namespace BralaRia.WebSite.Games.ball
                     if (iType == "2")
                     {
                         //设置正常，结算，并且开奖返回为本金
-                        MainBll.UpdateSQL("update tb_tbalist set p_active=2,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
-                        MainBll.UpdateSQL("update tb_TBaPay set p_active=2,p_case=0,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + ",p_getMoney=payCent where siteid=" + siteid + " and bcid=" + bookVo.ID);
+                        MainBll.UpdateSQL("update wap2_games_TBaList set p_active=2,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
+                        MainBll.UpdateSQL("update wap2_games_TBaPay set p_active=2,p_case=0,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + ",p_getMoney=payCent where siteid=" + siteid + " and bcid=" + bookVo.ID);
                     }
                     else
                     {
@@ -105,20 +105,19 @@ namespace BralaRia.WebSite.Games.ball
                             //准备结算
                             DateTime p_oncetime = DateTime.Parse(onceTime);
                             //设置正常，准备结算
-                            MainBll.UpdateSQL("update tb_tbalist set p_active=3,p_oncetime='" + p_oncetime + "',p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
+                            MainBll.UpdateSQL("update wap2_games_TBaList set p_active=3,p_oncetime='" + p_oncetime.ToString("yyyy-MM-dd HH:mm:ss") + "',p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
 
                             //准备结算
                             List<wap2_games_TBaPay_Model> listVo = new List<wap2_games_TBaPay_Model>();
                             wap2_games_TBaPay_BLL bllBet = new wap2_games_TBaPay_BLL(InstanceName);
-                            listVo = bllBet.GetListType7_countVo(1, 1);
+                            listVo = bllBet.GetListVo("siteid=" + siteid + " and bcid=" + bookVo.ID);
                             for (int kk = 0; listVo != null && kk < listVo.Count; kk++)
                             {
                                 TimeSpan mm = p_oncetime - listVo[kk].paytimes;
-                                if (listVo[kk].PayType == 1)
                                 {
                                     if (mm.TotalSeconds > 0)
                                     {
-                                        listVo[kk].p_getMoney = 1234;//无效
+                                        listVo[kk].p_getMoney = listVo[kk].payCent * GamesClassManager.Tool.GetBallPayRate(listVo[kk].PayType, listVo[kk].payonLuone, listVo[kk].payonLutwo, listVo[kk].payonLuthr, listVo[kk].p_pk, listVo[kk].p_pn, listVo[kk].p_dx_pk, long.Parse(resultone), long.Parse(resulttwo));//按赛果结算
                                         listVo[kk].p_active = 1;
                                     }
                                     else
@@ -139,20 +138,19 @@ namespace BralaRia.WebSite.Games.ball
                         else
                         {
                             //设置正常，结算
-                            MainBll.UpdateSQL("update tb_tbalist set p_active=1,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
+                            MainBll.UpdateSQL("update wap2_games_TBaList set p_active=1,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
 
                             //准备结算
                             List<wap2_games_TBaPay_Model> listVo = new List<wap2_games_TBaPay_Model>();
                             wap2_games_TBaPay_BLL bllBet = new wap2_games_TBaPay_BLL(InstanceName);
-                            listVo = bllBet.GetListType7_countVo(1, 1);
+                            listVo = bllBet.GetListVo("siteid=" + siteid + " and bcid=" + bookVo.ID);
                             for (int kk = 0; listVo != null && kk < listVo.Count; kk++)
                             {
-                                if (listVo[kk].PayType == 1)
                                 {
                                     TimeSpan mm = bookVo.p_oncetime - listVo[kk].paytimes;
                                     if (mm.TotalSeconds > 0)
                                     {
-                                        listVo[kk].p_getMoney = 1234;//无效
+                                        listVo[kk].p_getMoney = listVo[kk].payCent * GamesClassManager.Tool.GetBallPayRate(listVo[kk].PayType, listVo[kk].payonLuone, listVo[kk].payonLutwo, listVo[kk].payonLuthr, listVo[kk].p_pk, listVo[kk].p_pn, listVo[kk].p_dx_pk, long.Parse(resultone), long.Parse(resulttwo));//按赛果结算
                                         listVo[kk].p_active = 1;
                                     }
                                     else
@@ -173,6 +171,20 @@ namespace BralaRia.WebSite.Games.ball
                         }
                     }
 
+                    //串串：所有场次都已结算的注单，按各场每注返还的倍数连乘派奖（退回的场次算1倍）
+                    wap2_games_TBaPay_super_BLL bllSuper = new wap2_games_TBaPay_super_BLL(InstanceName);
+                    wap2_games_TBaPay_BLL bllLeg = new wap2_games_TBaPay_BLL(InstanceName);
+                    foreach (wap2_games_TBaPay_super_Model sVo in bllSuper.GetListVo("siteid=" + siteid + " and is_open=1 and p_active=0 and id in (select types from wap2_games_TBaPay where siteid=" + siteid + " and bcid=" + bookVo.ID + ")"))
+                    {
+                        List<wap2_games_TBaPay_Model> legs = bllLeg.GetListVo("siteid=" + siteid + " and types=" + sVo.ID);
+                        if (legs.Exists(x => x.p_active == 0)) continue;
+                        decimal rate = 1;
+                        foreach (wap2_games_TBaPay_Model x in legs)
+                            rate *= x.p_active == 2 ? 1 : GamesClassManager.Tool.GetBallPayRate(x.PayType, x.payonLuone, x.payonLutwo, x.payonLuthr, x.p_pk, x.p_pn, x.p_dx_pk, x.p_result_one, x.p_result_two);
+                        sVo.p_getMoney = sVo.payCent * rate;
+                        sVo.p_active = 1;
+                        bllSuper.Update(sVo);
+                    }
 
                     INFO = "OK";
                 }

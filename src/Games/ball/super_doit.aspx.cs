@@ -17,7 +17,7 @@ using BralaRia.ClassManager.WinForm;
 namespace BralaRia.WebSite.Games.ball
 {
     /// <summary>
-    /// Adds or removes one bet on a match in the site's open slip, then lists the member's bets in
+    /// Adds or removes one bet on a match in the member's open slip, then lists the member's bets in
     /// that slip.
     /// </summary>
     public class super_doit : PageWap
@@ -128,10 +128,10 @@ namespace BralaRia.WebSite.Games.ball
             #region  //创建投注id值
 
             wap2_games_TBaPay_super_BLL spayBll = new wap2_games_TBaPay_super_BLL(InstanceName);
-            // At most one unpublished slip (is_open=0) is expected per site. When none exists, the
-            // first member to reach this page creates it and becomes its owner, and every bet
-            // below is tied to it through types.
-            sVo = spayBll.GetModel(" siteid=" + siteid + " and is_open=0"); //判断超级号的
+            // Each member has at most one unpublished slip (is_open=0). When none exists, this
+            // page creates it with the member as its owner, and every bet below is tied to it
+            // through types.
+            sVo = spayBll.GetModel(" siteid=" + siteid + " and payusid=" + userid + " and is_open=0"); //判断超级号的
 
             if (sVo == null)
             {
@@ -188,6 +188,10 @@ namespace BralaRia.WebSite.Games.ball
                     }
                     if (bookVo != null)
                     {
+                        if (Array.IndexOf(new string[] { "1", "2", "3", "4", "5", "6", "7" }, paytype) < 0)
+                        {
+                            ShowTipInfo("请选择投注玩法！", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                        }
                         // Each market group has its own closed flag, so closing one market only
                         // blocks the bet kinds in that group.
                         if (bookVo.p_isluckone == 1)

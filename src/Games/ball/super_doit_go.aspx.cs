@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
+using BralaRia.ClassManager;
 using BralaRia.ClassManager.BLL;
 using BralaRia.ClassManager.Model;
 using BralaRia.ClassManager.Jk;
@@ -162,7 +163,7 @@ namespace BralaRia.WebSite.Games.ball
                     mymoney = "0";
 
                 wap2_games_TBaPay_super_BLL sBll = new wap2_games_TBaPay_super_BLL(InstanceName);
-                sVo = sBll.GetModel(" siteid=" + siteid + " and is_open=0");
+                sVo = sBll.GetModel(" siteid=" + siteid + " and payusid=" + userid + " and is_open=0");
                 if(sVo == null)
                     ShowTipInfo("查无记录，请重新选择赛事！", "games/ball/super_index.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;page=" + page + "");
 
@@ -189,6 +190,7 @@ namespace BralaRia.WebSite.Games.ball
 
                 sVo.payview = sb.ToString();
                 sVo.is_open = 1;
+                sVo.payCent = long.Parse(mymoney);
                 sBll.Update(sVo);
 
                 MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid + "");

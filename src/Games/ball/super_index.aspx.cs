@@ -159,7 +159,7 @@ namespace BralaRia.WebSite.Games.ball
                 }
 
                 wap2_games_TBaPay_super_BLL guan = new wap2_games_TBaPay_super_BLL(InstanceName);
-                wap2_games_TBaPay_super_Model guanVo = guan.GetModel(" siteid=" + siteid + " and is_open=0");
+                wap2_games_TBaPay_super_Model guanVo = guan.GetModel(" siteid=" + siteid + " and payusid=" + userid + " and is_open=0");
                 if (guanVo == null)
                 {
 
