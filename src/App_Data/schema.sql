@@ -131,3 +131,75 @@ create table wap2_games_rank (
   rankTimes bigint not null default 0,
   rankMoney bigint not null default 0
 );
+
+-- happyTen
+create table wap2_games_happyTen (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  years nvarchar(10) not null default '',
+  period bigint not null default 0,
+  ball1 nvarchar(10) not null default '',
+  ball2 nvarchar(10) not null default '',
+  ball3 nvarchar(10) not null default '',
+  ball4 nvarchar(10) not null default '',
+  ball5 nvarchar(10) not null default '',
+  ball6 nvarchar(10) not null default '',
+  ball7 nvarchar(10) not null default '',
+  ball8 nvarchar(10) not null default '',
+  OpenTime datetime,
+  state bigint not null default 0
+);
+
+create table wap2_games_happyTen_bet (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  bookid bigint not null default 0,
+  years nvarchar(10) not null default '',
+  peroid bigint not null default 0,
+  userid bigint not null default 0,
+  nickname nvarchar(50) not null default '',
+  types bigint not null default 0,
+  types_content nvarchar(200) not null default '',
+  betTime datetime,
+  betMoney bigint not null default 0,
+  GetMoney bigint not null default 0,
+  state bigint not null default 0,
+  attribute bigint not null default 0,
+  num bigint not null default 0
+);
+
+-- waBao
+create table wap2_games_waBao (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  years nvarchar(10) not null default '',
+  period bigint not null default 0,
+  ball1 nvarchar(10) not null default '',
+  ball2 nvarchar(10) not null default '',
+  ball3 nvarchar(10) not null default '',
+  ball4 nvarchar(10) not null default '',
+  ball5 nvarchar(10) not null default '',
+  ball6 nvarchar(10) not null default '',
+  ball7 nvarchar(10) not null default '',
+  ball8 nvarchar(10) not null default '',
+  OpenTime datetime,
+  state bigint not null default 0
+);
+
+create table wap2_games_waBao_bet (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  bookid bigint not null default 0,
+  years nvarchar(10) not null default '',
+  peroid bigint not null default 0,
+  userid bigint not null default 0,
+  nickname nvarchar(50) not null default '',
+  types bigint not null default 0,
+  types_content nvarchar(200) not null default '',
+  betTime datetime,
+  betMoney bigint not null default 0,
+  GetMoney bigint not null default 0,
+  state bigint not null default 0,
+  attribute bigint not null default 0,
+  num bigint not null default 0
+);

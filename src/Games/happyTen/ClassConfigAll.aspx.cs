@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using BralaRia.ClassManager.BLL;
 using BralaRia.ClassManager.Model;
 using BralaRia.ClassManager.Tool;
+using BralaRia.ClassManager;
 namespace BralaRia.WebSite.Games.happyTen
 {
     /// <summary>

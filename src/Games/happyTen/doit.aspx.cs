@@ -253,7 +253,8 @@ namespace BralaRia.WebSite.Games.happyTen
                     }
                     else
                     {
-                        if (userVo.money < long.Parse(mymoney) * num)
+                        // a combination bet (types 3-16) costs one stake, whatever its pick count
+                        if (userVo.money < long.Parse(mymoney) * (myhappyTen != "1" && myhappyTen != "2" ? 1 : num))
                         {
                             INFO = "NOMONEY";
                         }

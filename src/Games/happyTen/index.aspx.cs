@@ -185,8 +185,8 @@ namespace BralaRia.WebSite.Games.happyTen
                         }
                         else
                         {
-                            // State 2 is saved before payout. The results list and the GetLastInfo
-                            // winner queries select on state=2.
+                            // State 2 is saved before payout. The results list selects on state=2;
+                            // the bets themselves end in state 1.
                             bookVo.state = 2;
                             wap2_games_happyTen_BLL.Update(bookVo);
 
@@ -386,7 +386,8 @@ namespace BralaRia.WebSite.Games.happyTen
 
         /// <summary>
         /// This fills the totals for a given period: distinct bettors, pick count, and amount
-        /// staked (betmoney × num). It also fills the same three for bets in state 2. An empty SQL
+        /// staked (betmoney × num). It also fills the same three for the winning bets (settled,
+        /// state 1, with getmoney &gt; 0). An empty SQL
         /// sum becomes "0".
         /// </summary>
         public void GetLastInfo(long id)
@@ -395,8 +396,8 @@ namespace BralaRia.WebSite.Games.happyTen
             strSql.Append("select * from ");
             strSql.Append("(select count(userid)as last_people from  (select userid  from wap2_games_happyTen_bet  where siteid=" + siteid + " and bookid=" + id + "  group  by userid ) a)y,");
             strSql.Append("(select sum(num) as last_doit,sum(betmoney*num) as last_money  from wap2_games_happyTen_bet  where siteid=" + siteid + " and bookid=" + id + "  )b,");
-            strSql.Append("(select count(userid)as last_people_win from (select userid  from wap2_games_happyTen_bet  where siteid=" + siteid + " and bookid=" + id + " and state=2 group  by userid ) c)z,");
-            strSql.Append("(select sum(num) as last_doit_win,sum(betmoney*num) as last_money_win from wap2_games_happyTen_bet  where siteid=" + siteid + "  and bookid=" + id + " and state=2 )d");
+            strSql.Append("(select count(userid)as last_people_win from (select userid  from wap2_games_happyTen_bet  where siteid=" + siteid + " and bookid=" + id + " and state=1 and getmoney >0 group  by userid ) c)z,");
+            strSql.Append("(select sum(num) as last_doit_win,sum(betmoney*num) as last_money_win from wap2_games_happyTen_bet  where siteid=" + siteid + "  and bookid=" + id + " and state=1 and getmoney >0 )d");
             DataSet ds = BralaRia.ClassManager.ExUtility.DbHelperSQL.ExecuteDataset(WapTool._ConnStr, CommandType.Text, strSql.ToString());
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
@@ -483,7 +484,7 @@ namespace BralaRia.WebSite.Games.happyTen
             {
                 if (arrNum[i] == tmp)
                 {
-                    tmp = ra.Next(minValue, maxValue);
+                    tmp = ra.Next(minValue, maxValue + 1);
                     getNum(arrNum, tmp, minValue, maxValue, ra);
                 }
             }
@@ -509,8 +510,8 @@ namespace BralaRia.WebSite.Games.happyTen
             //生成不同数字
             for (c = 0; c <= num - 1; c++)
             {
-                // Random.Next excludes the upper bound, so Next(1, 20) yields values from 1 to 19.
-                tmp = ra.Next(minValue, maxValue);
+                // Random.Next excludes the upper bound, so maxValue + 1 lets 20 be drawn too (01-20).
+                tmp = ra.Next(minValue, maxValue + 1);
                 arry[c] = getNum(arry, tmp, minValue, maxValue, ra);
             }
             for (c = 0; c < arry.Length; c++)

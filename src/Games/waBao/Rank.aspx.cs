@@ -6,6 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Text;
+using BralaRia.ClassManager;
 using BralaRia.ClassManager.BLL;
 using BralaRia.ClassManager.Jk;
 using BralaRia.ClassManager.Model;

@@ -358,8 +358,8 @@ namespace BralaRia.WebSite.Games.waBao
             sb.Append("(select count(userid)as last_people from  (select userid  from wap2_games_waBao_bet  where siteid=" + siteid + " and bookid=" + id + "  group  by userid ) a)y,");
             sb.Append("(select sum(num) as last_doit,sum(betmoney*num) as last_money  from wap2_games_waBao_bet  where siteid=" + siteid + " and bookid=" + id + "  )b,");
 
-            sb.Append("(select count(userid)as last_people_win from (select userid  from wap2_games_waBao_bet  where siteid=" + siteid + " and bookid=" + id + " and state=2 group  by userid ) c)z,");
-            sb.Append("(select sum(num) as last_doit_win,sum(betmoney*num) as last_money_win from wap2_games_waBao_bet  where siteid=" + siteid + "  and bookid=" + id + " and state=2 )d");
+            sb.Append("(select count(userid)as last_people_win from (select userid  from wap2_games_waBao_bet  where siteid=" + siteid + " and bookid=" + id + " and state=1 and getmoney >0 group  by userid ) c)z,");
+            sb.Append("(select sum(num) as last_doit_win,sum(betmoney*num) as last_money_win from wap2_games_waBao_bet  where siteid=" + siteid + "  and bookid=" + id + " and state=1 and getmoney >0 )d");
 
             DataSet ds = DbHelperSQL.ExecuteDataset(WapTool._ConnStr, CommandType.Text, sb.ToString());
 
