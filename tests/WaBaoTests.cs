@@ -67,6 +67,7 @@ namespace Site.Tests
             Assert.Equal(triple ? "豹" : "", Ball(id, 8));
             Assert.Contains("上期(第" + period + "期)开宝：" + d1 + "," + d2 + "," + d3 + " 和" + sum, index);
             Assert.Contains("第" + (period + 1) + "期", index);
+            Assert.Contains("上期 1 人下注 5 注共 500；中奖 1 人 " + (triple ? 1 : 4) + " 注", index);
 
             long won = triple ? Pay("16", cfg) : Pay("1", cfg) + Pay("17", cfg);
             Assert.Equal(triple ? 0 : Pay("1", cfg), GetMoney(uid, "1"));
