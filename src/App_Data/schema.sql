@@ -131,3 +131,38 @@ create table wap2_games_rank (
   rankTimes bigint not null default 0,
   rankMoney bigint not null default 0
 );
+
+-- marksix
+create table wap2_games_MarkSix (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  years nvarchar(10) not null default '',
+  period bigint not null default 0,
+  OpenTime datetime,
+  state bigint not null default 0,
+  ball1 nvarchar(10) not null default '',
+  ball2 nvarchar(10) not null default '',
+  ball3 nvarchar(10) not null default '',
+  ball4 nvarchar(10) not null default '',
+  ball5 nvarchar(10) not null default '',
+  ball6 nvarchar(10) not null default '',
+  ballTeMa nvarchar(10) not null default ''
+);
+
+create table wap2_games_MarkSix_bet (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  bookid bigint not null default 0,
+  years nvarchar(10) not null default '',
+  peroid bigint not null default 0,
+  userid bigint not null,
+  nickname nvarchar(50) not null default '',
+  types bigint not null default 0,
+  types_content nvarchar(500) not null default '',
+  betTime datetime,
+  betMoney bigint not null default 0,
+  GetMoney bigint not null default 0,
+  state bigint not null default 0,
+  attribute bigint not null default 0,
+  num bigint not null default 0
+);

@@ -47,7 +47,7 @@ public class Rank_List : PageWap
 		// Only the losses list (type 2) needs manager level 00 or 01.
 		if (type== "2"){
 	    //检查权限
-	      IsCheckManagerLvl("|00|01|", "", "games/happyTen/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+	      IsCheckManagerLvl("|00|01|", "", "games/marksix/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
 		}
 		
 		condition= " siteid="+siteid;//默认搜索条件

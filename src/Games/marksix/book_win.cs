@@ -462,6 +462,7 @@ namespace BralaRia.WebSite.Games.marksix
                 marksix[4] = betVo.ball5;
                 marksix[5] = betVo.ball6;
                 int k = 0;
+                int t = 0;
                 int i = 0;
                 for (i = 0; i < marksix.Length; i++)
                 {
@@ -474,9 +475,9 @@ namespace BralaRia.WebSite.Games.marksix
 
                 if (istrue[1] == betVo.ballTeMa)
                 {
-                    i = 1;
+                    t = 1;
                 }
-                if (k == 1 && i == 1)
+                if (k == 1 && t == 1)
                 {
                     return true;
                 }

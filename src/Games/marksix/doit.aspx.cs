@@ -4,7 +4,7 @@ using GamesClassManager;
 
 namespace BralaRia.WebSite.Games.marksix
 {
-    public class doit : BralaRia.WebSite.Games.PageWap
+    public class doit : PageWap
     {
         #region page_load
         private string InstanceName = BralaRia.ClassManager.PubConstant.GetAppString("InstanceName");
@@ -80,7 +80,7 @@ namespace BralaRia.WebSite.Games.marksix
                    selurl = selurl + "," + selcontent;   
                 }
                 
-                num = Tool.CountNum(selurl);
+                num = Tool.MarkSix_CountNum(selurl);
                 #endregion
             }
             #endregion
@@ -162,7 +162,7 @@ namespace BralaRia.WebSite.Games.marksix
 
                 if (!WapTool.IsNumeric(mymoney)) mymoney = "0";
                 #region 判断当前性质
-                num = GamesClassManager.Tool.CountNum(content);
+                num = GamesClassManager.Tool.MarkSix_CountNum(content);
                 if (myMarkSix == "56")
                 {
                     
@@ -220,6 +220,11 @@ namespace BralaRia.WebSite.Games.marksix
 
                     content = arr[0] + "," + arr[1] ;
                 }                                
+                // These types are one note whatever the number of picks, before the coins are checked.
+                if ((myMarkSix == "19" || myMarkSix == "20" || myMarkSix == "21"||myMarkSix=="51"||myMarkSix=="56") && num > 0)
+                {
+                    num = 1;
+                }
                 if (mymoney == "0" || content.Trim() == "" || num == 0)
                 {
                     INFO = "NUMBER";
@@ -249,10 +254,6 @@ namespace BralaRia.WebSite.Games.marksix
                         {
                             myMarkSix = "16";
                         } 
-                    }
-                    if (myMarkSix == "19" || myMarkSix == "20" || myMarkSix == "21"||myMarkSix=="51"||myMarkSix=="56")
-                    {
-                        num = 1;
                     }
                             #region  检查每次投注限额
                     if (MaxMoney != "0")

@@ -31,16 +31,16 @@ namespace BralaRia.WebSite.Games.marksix
         protected void Page_Load(object sender, EventArgs e)
         {
             // The numbers are drawn independently, so the same value can appear more than once
-            // among the seven.
+            // among the seven. The upper bound is excluded, so (1, 50) gives 1 to 49.
             using (RandomNumberGenerator ranNum = RandomNumberGenerator.Create())
             {
-                ball1 = NextInt(ranNum, 1, 49).ToString();
-                ball2 = NextInt(ranNum, 1, 49).ToString();
-                ball3 = NextInt(ranNum, 1, 49).ToString();
-                ball4 = NextInt(ranNum, 1, 49).ToString();
-                ball5 = NextInt(ranNum, 1, 49).ToString();
-                ball6 = NextInt(ranNum, 1, 49).ToString();
-                ballTM = NextInt(ranNum, 1, 49).ToString();
+                ball1 = NextInt(ranNum, 1, 50).ToString();
+                ball2 = NextInt(ranNum, 1, 50).ToString();
+                ball3 = NextInt(ranNum, 1, 50).ToString();
+                ball4 = NextInt(ranNum, 1, 50).ToString();
+                ball5 = NextInt(ranNum, 1, 50).ToString();
+                ball6 = NextInt(ranNum, 1, 50).ToString();
+                ballTM = NextInt(ranNum, 1, 50).ToString();
             }
             
             
@@ -49,7 +49,7 @@ namespace BralaRia.WebSite.Games.marksix
         private static int NextInt(RandomNumberGenerator rng, int minValue, int maxValue)
         {
             // The range is maxValue − minValue and the result is minValue + value % range, so the
-            // upper bound is excluded. With (1, 49), the results run from 1 to 48.
+            // upper bound is excluded.
             uint range = (uint)(maxValue - minValue);
             // Values at or above limit are drawn again, so each residue of range is equally likely
             // (rejection sampling to avoid modulo bias).
