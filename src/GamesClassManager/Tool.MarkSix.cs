@@ -117,5 +117,36 @@ namespace GamesClassManager
             if (n == 0) return "";
             return n / 10 + n % 10 >= 7 ? "合大" : "合小";
         }
+
+        /// <summary>The display name of a mark six bet type (myMarkSix / types).</summary>
+        public static string MarkSix_TypeName(long types)
+        {
+            switch (types)
+            {
+                case 9: return "特码";
+                case 10: return "正码";
+                case 11: return "平特肖";
+                case 12: return "特肖";
+                case 13: return "五行";
+                case 14: return "红波";
+                case 15: return "绿波";
+                case 16: return "蓝波";
+                case 17: return "特码单双";
+                case 18: return "特码大小";
+                case 19: return "二全中";
+                case 20: return "三中二(含三中)";
+                case 21: return "三中二";
+                case 51: return "特串";
+                case 52: return "平特尾";
+                case 53: return "特尾";
+                case 54: return "特头";
+                case 55: return "家禽野兽";
+                case 56: return "六肖";
+                case 57: return "半波";
+                case 58: return "合数单双";
+                case 59: return "合数大小";
+                default: return types.ToString();
+            }
+        }
     }
 }
