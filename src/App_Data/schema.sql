@@ -131,3 +131,83 @@ create table wap2_games_rank (
   rankTimes bigint not null default 0,
   rankMoney bigint not null default 0
 );
+
+-- clan
+create table wap_clan_list (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  createid bigint not null default 0,
+  clan_name nvarchar(50) not null default '',
+  clan_memberCount bigint not null default 0,
+  clan_money bigint not null default 0,
+  clan_mark bigint not null default 0,
+  clan_createdate datetime,
+  clan_joinmoney bigint not null default 0,
+  clan_img nvarchar(200) not null default '',
+  clan_notice nvarchar(1000) not null default '',
+  clan_join bit not null default 1,
+  clan_bbs bigint not null default 0,
+  clan_chat bigint not null default 0,
+  clan_maxMemberCount bigint not null default 0,
+  adminstrator nvarchar(200) not null default ''
+);
+
+create table wap_clan_user (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  ismaster bit not null default 0,
+  clan_id bigint not null,
+  clan_joindate datetime,
+  power bigint not null default 0,
+  mark bigint not null default 0,
+  pk_attack bigint not null default 0,
+  pk_attacked bigint not null default 0
+);
+
+create table wap_clan_setting (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  createmoney bigint not null default 0,
+  weekmenber bigint not null default 0,
+  power bigint not null default 0,
+  transfermoney bigint not null default 0,
+  needlvls bigint not null default 0,
+  addMenberNeedMoney bigint not null default 0,
+  maxclan bigint not null default 0,
+  maxclanadd bigint not null default 0,
+  addPowerNeedMoney bigint not null default 0
+);
+
+create table wap_clan_request (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  doid bigint not null default 0,
+  clan_id bigint not null,
+  request_state bigint not null default 0,
+  request_message nvarchar(500) not null default '',
+  request_time datetime,
+  request_type bigint not null default 0
+);
+
+create table wap_clan_pk (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null,
+  jointime datetime,
+  attacktime datetime
+);
+
+create table wap_clan_pk_message (
+  id bigint identity(1,1) primary key,
+  siteid bigint not null,
+  userid bigint not null default 0,
+  nickname nvarchar(50) not null default '',
+  douserid bigint not null default 0,
+  donickname nvarchar(50) not null default '',
+  time datetime,
+  type bigint not null default 0,
+  message nvarchar(1000) not null default '',
+  clan_id bigint
+);

@@ -32,6 +32,7 @@ namespace BralaRia.WebSite.clan
             tomoney = GetRequestValue("tomoney");
             changePW = GetRequestValue("changePW");
             id = GetRequestValue("id");
+            if (!WapTool.IsNumeric(id)) id = "0";
 
             backurl = Request.QueryString.Get("backurl");
             if (backurl == null || backurl == "")
@@ -62,7 +63,7 @@ namespace BralaRia.WebSite.clan
 
             wap_clan_user_BLL xddxx1_3 = new wap_clan_user_BLL(InstanceName);
             wap_clan_user_Model user_Vo = new wap_clan_user_Model();
-            user_Vo = xddxx1_3.GetModel("siteid=" + siteid + " and userid=" + userid + "");
+            user_Vo = xddxx1_3.GetModel("siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
             if (user_Vo == null)
             {
                 ShowTipInfo("您不是本族成员，无权操作。", backurl);
@@ -107,7 +108,7 @@ namespace BralaRia.WebSite.clan
                 string FLAG1 = DateTime.Now.ToString("yyyyMMddhhmmss") + "-" + userid + "";
                 MainBll.UpdateSQL("update [user] set money=money - " + tomoney + " where siteid=" + siteid + " and userid=" + userid + "");
 
-                MainBll.UpdateSQL("update wap_clan_user set power =power+" + NEWMONEY + " where siteid=" + siteid + " and userid=" + userid + "");
+                MainBll.UpdateSQL("update wap_clan_user set power =power+" + NEWMONEY + " where siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
                 SaveBankLog(userid, "购买能量", "-" + tomoney.ToString(), userid, nickname, "购买家族战斗能量" + NEWMONEY);
                 INFO = "OK";
                 

@@ -85,8 +85,8 @@ namespace BralaRia.WebSite.clan
                 CurrentPage = long.Parse(GetRequestValue("page"));
             }
 
-            // total is still 0 here, so this check runs before the real count is known.
-            CurrentPage = WapTool.CheckCurrpage(total, pageSize, CurrentPage);
+            // The page is checked against the real total below; here only its lower bound.
+            if (CurrentPage < 1) CurrentPage = 1;
 
             if (CurrentPage == 1)
             {

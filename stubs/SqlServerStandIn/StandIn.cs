@@ -124,6 +124,8 @@ namespace SqlServerStandIn
             sql = dateUnit.Replace(sql, "DATEDIFF('$1',");
             sql = Regex.Replace(sql, @"@@identity|scope_identity\s*\(\s*\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"@@rowcount", "changes()", RegexOptions.IgnoreCase);
+            // "insert into t(cols) (select ...)": SQLite takes the select without its brackets.
+            sql = Regex.Replace(sql, @"^(\s*insert\s+into\s+[\w\[\]]+\s*\([^)]*\)\s*)\((\s*select\b.*)\)\s*$", "$1$2", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             Match m;
             while ((m = topN.Match(sql)).Success)
             {

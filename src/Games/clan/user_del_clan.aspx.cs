@@ -96,7 +96,7 @@ namespace BralaRia.WebSite.games.clan
                     mymaxclan = bookBll.GetListCount(" siteid=" + siteid + " and createid=" + touserid);
                     if (mymaxclan >= configVo.maxclan)
                     {
-                        ShowTipInfo("每个会员最多创建:" + configVo.maxclan + "个家族，会员ID:" + touserid + "已经创建:" + mymaxclan + "个了！", "clan/user_del_clan.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + id);
+                        ShowTipInfo("每个会员最多创建:" + configVo.maxclan + "个家族，会员ID:" + touserid + "已经创建:" + mymaxclan + "个了！", "games/clan/user_del_clan.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + id);
                     }
                     //------------------   
                     //---------判断是否本族会员---------- 
@@ -106,7 +106,7 @@ namespace BralaRia.WebSite.games.clan
                     muser = muserBll.GetModel(" siteid=" + siteid + " and userid=" + touserid + " and clan_id=" + id);
                     if (muser == null)
                     {
-                        ShowTipInfo("会员ID:" + touserid + "非本族成员，不能转让，请联系对方先成为本族成员才可以。", "clan/user_del_clan.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + id);
+                        ShowTipInfo("会员ID:" + touserid + "非本族成员，不能转让，请联系对方先成为本族成员才可以。", "games/clan/user_del_clan.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + id);
                     }
                     //---------------------
                     bookVo.createid = long.Parse(touserid);

@@ -1,0 +1,19 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="BralaRia.WebSite.clan.buyPowerAdmin" %>
+<% string q = "siteid=" + siteid + "&amp;classid=" + classid + "&amp;sid=" + sid; %>
+<!DOCTYPE html>
+<html><head><meta charset="utf-8"/><title>为全族购买能量</title></head><body>
+<h3><%=HttpUtility.HtmlEncode(bookVo.clan_name)%> 为全族购买能量</h3>
+<% if (INFO == "OK") { %><div id="info">购买成功！从家族资金花费 <%=HttpUtility.HtmlEncode(tomoney)%> <%=siteVo.sitemoneyname%>，平均分给每个成员。</div>
+<% } else if (INFO == "PWERR") { %><div id="info">密码错误！</div>
+<% } else if (INFO == "NUM") { %><div id="info">数量须为正整数！</div>
+<% } else if (INFO == "WAITING") { %><div id="info">操作太快了，请稍后再试！</div>
+<% } else if (INFO == "NOTMONEY") { %><div id="info">家族资金不够，或不够每人 <%=STATE%> 个！</div><% } %>
+<div>家族资金：<%=bookVo.clan_money%> <%=siteVo.sitemoneyname%>，成员 <%=bookVo.clan_memberCount%> 人，每个<%=siteVo.sitemoneyname%>可兑换 <%=STATE%> 能量。</div>
+<form method="post" action="buyPowerAdmin.aspx?<%=q%>">
+<input type="hidden" name="action" value="add"/><input type="hidden" name="id" value="<%=id%>"/><input type="hidden" name="backurl" value="<%=backurl%>"/>
+<div>花费家族资金：<input name="tomoney" value="<%=HttpUtility.HtmlEncode(tomoney)%>"/></div>
+<div>我的密码：<input type="password" name="changePW"/></div>
+<input type="submit" value="购买"/>
+</form>
+<div><a href="<%=http_start + backurl%>">返回</a></div>
+</body></html>
