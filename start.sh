@@ -20,6 +20,7 @@ http {
     root $PWD/src;
     location / {
       include /etc/nginx/fastcgi_params;
+      fastcgi_param HTTP_HOST \$host:\$server_port;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
       fastcgi_pass 127.0.0.1:$FCGI_PORT;

@@ -15,5 +15,5 @@
 <div>我的密码：<input type="password" name="changePW"/></div>
 <input type="submit" value="购买"/>
 </form>
-<div><a href="<%=http_start + backurl%>">返回</a></div>
+<div><a href="<%=http_start + HttpUtility.HtmlDecode(backurl)%>">返回</a></div>
 </body></html>

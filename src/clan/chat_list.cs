@@ -143,7 +143,7 @@ namespace BralaRia.WebSite.clan
 			 if(WapTool.IsNumeric(rob))
 			 {
 			      
-			      long ss=0;
+			      long ss=-1;
 			      
 			      
 			      
@@ -162,7 +162,7 @@ namespace BralaRia.WebSite.clan
 			      }
 			       
 			     
-			     if(ss==0 || ss> long.Parse(_times)*2+60   )
+			     if(ss==-1 || ss> long.Parse(_times)*2+60   )
 			     {
 			       
 			       MainBll.UpdateSQL("update [user] set money=money+"+HongBaoMoney[int.Parse(rob)]+" where siteid="+ siteid +" and userid="+ userid);//首先给人加币

@@ -7,7 +7,7 @@
 <% } else if (INFO == "NUMBER") { %><div id="info">申请理由不能为空！</div>
 <% } else if (INFO == "NOMONEY") { %><div id="info">你的<%=siteVo.sitemoneyname%>不够加入费用 <%=bookVo.clan_joinmoney%>！</div>
 <% } else if (INFO == "MAXCLAN") { %><div id="info">每人最多加入 <%=configVo != null ? configVo.maxclanadd : 0%> 个家族，你已达上限！</div>
-<% } else if (INFO == "HASEXIT") { %><div id="info">你已经是本家族成员了！</div><% } %>
+<% } else if (INFO == "HASEXIT") { %><div id="info">你已经是本家族成员，或已经申请过了，请等待审核！</div><% } %>
 <% if (ERROR != "") { %><div class="error"><%=ERROR%></div><% } %>
 <div>加入费用：<%=bookVo.clan_joinmoney%> <%=siteVo.sitemoneyname%>（申请时扣除，审核不通过退还）</div>
 <form method="post" action="joinclan.aspx?<%=q%>">

@@ -74,10 +74,12 @@ namespace BralaRia.WebSite.clan
                     // mymaxclan counts every clan the user already belongs to on this site and is
                     // compared with the site's maxclanadd limit.
                     mymaxclan = ubll.GetListCount(" siteid=" + siteid + " and userid=" + userid);
-                    long ishave = ubll.GetListCount(" siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
+                    // A member, or a user whose request is still pending, can't file another one.
+                    long ishave = ubll.GetListCount(" siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id)
+                        + new BralaRia.ClassManager.BLL.wap_clan_request_BLL(InstanceName).GetListCount(" siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
 
                     // Checks run in this order and the first failure sets INFO: empty message, too
-                    // little money, clan limit reached, already a member.
+                    // little money, clan limit reached, already a member or already asked.
                     if (remark.Trim() == "")
                     {
                         INFO = "NUMBER";
