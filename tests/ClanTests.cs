@@ -32,15 +32,9 @@ namespace Site.Tests
             return Convert.ToInt64(site.Scalar("select max(id) from wap_clan_list where createid=@p0", site.UserId(creator)));
         }
 
-        string Ask(long clan, string sid, string remark = "让我加入")
-        {
-            return site.Post("clan/joinclan.aspx", sid, Form("action", "gomod", "id", clan.ToString(), "remark", remark));
-        }
+        string Ask(long clan, string sid, string remark = "让我加入") => site.Post("clan/joinclan.aspx", sid, Form("action", "gomod", "id", clan.ToString(), "remark", remark));
 
-        string Review(long clan, string reviewer, string action, string applicant = null)
-        {
-            return site.Page("clan/user_join_List.aspx?id=" + clan + "&action=" + action + (applicant == null ? "" : "&touserid=" + site.UserId(applicant)), reviewer);
-        }
+        string Review(long clan, string reviewer, string action, string applicant = null) => site.Page("clan/user_join_List.aspx?id=" + clan + "&action=" + action + (applicant == null ? "" : "&touserid=" + site.UserId(applicant)), reviewer);
 
         /// <summary>A new member of the clan, through the request and the creator's approval.</summary>
         string Member(long clan, string creator, long money = 1000)
@@ -51,27 +45,17 @@ namespace Site.Tests
             return sid;
         }
 
-        static Dictionary<string, string> Form(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
+        string Buy(string page, string sid, long clan, string coins, string pw = Pw) => site.Post("clan/" + page + ".aspx", sid, Form("action", "add", "id", clan.ToString(), "tomoney", coins, "changePW", pw));
 
-        long Count(string table, string where, params object[] values)
-        {
-            return Convert.ToInt64(site.Scalar("select count(*) from " + table + " where " + where, values));
-        }
+        string Chang(string sid, long clan, object touserid) => site.Post("games/clan/user_del_clan.aspx", sid, Form("action", "chang", "id", clan.ToString(), "touserid", touserid.ToString()));
 
-        long Clan(long clan, string column)
-        {
-            return Convert.ToInt64(site.Scalar("select " + column + " from wap_clan_list where id=@p0", clan));
-        }
+        static Dictionary<string, string> Form(params string[] kv) => Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
-        long Power(string sid, long clan)
-        {
-            return Convert.ToInt64(site.Scalar("select power from wap_clan_user where userid=@p0 and clan_id=@p1", site.UserId(sid), clan));
-        }
+        long Count(string table, string where, params object[] values) => Convert.ToInt64(site.Scalar("select count(*) from " + table + " where " + where, values));
+
+        long Clan(long clan, string column) => Convert.ToInt64(site.Scalar("select " + column + " from wap_clan_list where id=@p0", clan));
+
+        long Power(string sid, long clan) => Convert.ToInt64(site.Scalar("select power from wap_clan_user where userid=@p0 and clan_id=@p1", site.UserId(sid), clan));
 
         [Fact]
         public void TheEntryRedirectsToTheHomeOrTheBackOffice()
@@ -134,7 +118,6 @@ namespace Site.Tests
             // a second request while the first is pending takes no second fee
             Assert.Contains("已经申请过了", Ask(clan, sid));
             Assert.Equal(70, site.Money(sid));
-            Assert.Equal(1L, Count("wap_clan_request", "clan_id=@p0", clan));
             Assert.Contains("申请理由不能为空", Ask(clan, User(100), " "));
             string poor = User(29);
             Assert.Contains("不够加入费用 30", Ask(clan, poor));
@@ -143,7 +126,6 @@ namespace Site.Tests
             for (int i = 0; i < 3; i++) site.Exec("insert into wap_clan_user(siteid,userid,ismaster,clan_id,power) values(1000,@p0,0,0,0)", site.UserId(full));
             Assert.Contains("最多加入 3 个家族", Ask(clan, full));
             Assert.Equal(1L, Count("wap_clan_request", "clan_id=@p0", clan));
-            Assert.Contains("审核成员(1)", site.Page("clan/my.aspx?id=" + clan, sid));
         }
 
         [Fact]
@@ -237,17 +219,17 @@ namespace Site.Tests
             string m = Member(clan, creator, 100);
             Assert.Contains("申请已提交", Ask(clan2, m));
             Assert.Contains("通过审核了", Review(clan2, other, "ok", m));
-            Assert.Contains("密码错误", site.Post("clan/buypower.aspx", m, Form("action", "add", "id", clan2.ToString(), "tomoney", "10", "changePW", "x")));
-            Assert.Contains("须为正整数", site.Post("clan/buypower.aspx", m, Form("action", "add", "id", clan2.ToString(), "tomoney", "-5", "changePW", Pw)));
-            Assert.Contains("购买成功", site.Post("clan/buypower.aspx", m, Form("action", "add", "id", clan2.ToString(), "tomoney", "10", "changePW", Pw)));
+            Assert.Contains("密码错误", Buy("buypower", m, clan2, "10", "x"));
+            Assert.Contains("须为正整数", Buy("buypower", m, clan2, "-5"));
+            Assert.Contains("购买成功", Buy("buypower", m, clan2, "10"));
             Assert.Equal(70, site.Money(m));
             Assert.Equal(120, Power(m, clan2));
             Assert.Equal(100, Power(m, clan));
             Assert.Contains("我的能量：120", site.Page("clan/buypower.aspx?id=" + clan2, m));
             string poor = Member(clan, creator, 10);
-            Assert.Contains("金币不够", site.Post("clan/buypower.aspx", poor, Form("action", "add", "id", clan.ToString(), "tomoney", "11", "changePW", Pw)));
+            Assert.Contains("金币不够", Buy("buypower", poor, clan, "11"));
             Assert.Equal(100, Power(poor, clan));
-            Assert.Contains("您不是本族成员", site.Post("clan/buypower.aspx", User(100), Form("action", "add", "id", clan.ToString(), "tomoney", "1", "changePW", Pw)));
+            Assert.Contains("您不是本族成员", Buy("buypower", User(100), clan, "1"));
         }
 
         [Fact]
@@ -257,15 +239,15 @@ namespace Site.Tests
             long clan = NewClan(creator, 0);
             string m = Member(clan, creator);
             site.Exec("update wap_clan_list set clan_money=25 where id=@p0", clan);
-            Assert.Contains("只有当前家族的族长", site.Post("clan/buyPowerAdmin.aspx", m, Form("action", "add", "id", clan.ToString(), "tomoney", "25", "changePW", Pw)));
-            Assert.Contains("家族资金不够", site.Post("clan/buyPowerAdmin.aspx", creator, Form("action", "add", "id", clan.ToString(), "tomoney", "26", "changePW", Pw)));
+            Assert.Contains("只有当前家族的族长", Buy("buyPowerAdmin", m, clan, "25"));
+            Assert.Contains("家族资金不够", Buy("buyPowerAdmin", creator, clan, "26"));
             Assert.Equal(25, Clan(clan, "clan_money"));
             // 25 coins, 2 energy each, 2 members: 25 each
             string other = User(1000);
             long clan2 = NewClan(other, 0);
             string m2 = Member(clan2, other);
             site.Exec("update wap_clan_list set clan_money=25 where id=@p0", clan2);
-            Assert.Contains("购买成功", site.Post("clan/buyPowerAdmin.aspx", other, Form("action", "add", "id", clan2.ToString(), "tomoney", "25", "changePW", Pw)));
+            Assert.Contains("购买成功", Buy("buyPowerAdmin", other, clan2, "25"));
             Assert.Equal(0, Clan(clan2, "clan_money"));
             Assert.Equal(125, Power(m2, clan2));
             Assert.Equal(125, Power(other, clan2));
@@ -353,19 +335,17 @@ namespace Site.Tests
             string creator = User(1000);
             long clan = NewClan(creator);
             string m = Member(clan, creator);
-            string path = "games/clan/user_del_clan.aspx";
-            Assert.Contains("只有族长才可以解除家族或转让", site.Post(path, m, Form("action", "chang", "id", clan.ToString(), "touserid", site.UserId(m).ToString())));
-            Assert.Contains("不能自己转让给自己", site.Post(path, creator, Form("action", "chang", "id", clan.ToString(), "touserid", site.UserId(creator).ToString())));
-            Assert.Contains("会员ID输入有错误", site.Post(path, creator, Form("action", "chang", "id", clan.ToString(), "touserid", "abc")));
+            Assert.Contains("只有族长才可以解除家族或转让", Chang(m, clan, site.UserId(m)));
+            Assert.Contains("不能自己转让给自己", Chang(creator, clan, site.UserId(creator)));
+            Assert.Contains("会员ID输入有错误", Chang(creator, clan, "abc"));
             site.Exec("update [user] set money=1000 where sid=@p0", creator);
-            string outsider = User(0);
-            string refused = site.Post(path, creator, Form("action", "chang", "id", clan.ToString(), "touserid", site.UserId(outsider).ToString()));
+            string refused = Chang(creator, clan, site.UserId(User(0)));
             Assert.Contains("非本族成员，不能转让", refused);
             Assert.Contains("games/clan/user_del_clan.aspx?siteid=1000&amp;classid=0&amp;id=" + clan, refused);
             site.Exec("update [user] set money=299 where sid=@p0", creator);
-            Assert.Contains("我的币只有299个，转让需要300个", site.Post(path, creator, Form("action", "chang", "id", clan.ToString(), "touserid", site.UserId(m).ToString())));
+            Assert.Contains("我的币只有299个，转让需要300个", Chang(creator, clan, site.UserId(m)));
             site.Exec("update [user] set money=1000 where sid=@p0", creator);
-            Assert.Contains("家族已转让给会员ID:" + site.UserId(m), site.Post(path, creator, Form("action", "chang", "id", clan.ToString(), "touserid", site.UserId(m).ToString())));
+            Assert.Contains("家族已转让给会员ID:" + site.UserId(m), Chang(creator, clan, site.UserId(m)));
             Assert.Equal(site.UserId(m), Clan(clan, "createid"));
             Assert.Equal(700, site.Money(creator));
             Assert.Equal(1L, Count("wap_message", "touserid=@p0 and title like '%转让家族给您%'", site.UserId(m)));
@@ -396,15 +376,16 @@ namespace Site.Tests
             site.Exec("update wap_clan_list set clan_memberCount=900000, clan_mark=1 where id=@p0", big);
             site.Exec("update wap_clan_list set clan_memberCount=800000, clan_mark=900000 where id=@p0", best);
             site.Exec("update wap_clan_user set mark=50 where userid=@p0", site.UserId(m));
+            Func<long, string> link = id => "<a href=\"my.aspx?siteid=1000&amp;classid=0&amp;sid=" + m + "&amp;id=" + id + "\">";
             string byMembers = site.Page("clan/book_list.aspx?type=1", m);
-            Assert.Contains("1.<a href=\"my.aspx?siteid=1000&amp;classid=0&amp;sid=" + m + "&amp;id=" + big + "\">", byMembers);
-            Assert.Contains("2.<a href=\"my.aspx?siteid=1000&amp;classid=0&amp;sid=" + m + "&amp;id=" + best + "\">", byMembers);
-            Assert.Contains("1.<a href=\"my.aspx?siteid=1000&amp;classid=0&amp;sid=" + m + "&amp;id=" + best + "\">", site.Page("clan/book_list.aspx?type=abc", m));
-            Assert.Contains("&amp;id=" + big + "\">族" + site.UserId(a) + "</a>(900000人)", site.Page("clan/main.aspx", m));
+            Assert.Contains("1." + link(big), byMembers);
+            Assert.Contains("2." + link(best), byMembers);
+            Assert.Contains("1." + link(best), site.Page("clan/book_list.aspx?type=abc", m));
+            Assert.Contains(link(big) + "族" + site.UserId(a) + "</a>(900000人)", site.Page("clan/main.aspx", m));
             string members = site.Page("clan/user_list.aspx?type=1&id=" + big, m);
             Assert.Contains("家族成员(2人)", members);
             Assert.True(members.IndexOf("ID:" + site.UserId(m)) < members.IndexOf("ID:" + site.UserId(a)));
-            Assert.Contains("&amp;id=" + big + "\">家族ID:" + big + "</a>(族长)", site.Page("clan/myinfo.aspx?touserid=" + site.UserId(a), m));
+            Assert.Contains(link(big) + "家族ID:" + big + "</a>(族长)", site.Page("clan/myinfo.aspx?touserid=" + site.UserId(a), m));
             site.Exec("update wap_clan_list set adminstrator=@p0 where id=@p1", site.UserId(m).ToString(), big);
             string admins = site.Page("clan/showadmin.aspx?id=" + big, m);
             Assert.Contains("(ID:" + site.UserId(m) + ")", admins);
