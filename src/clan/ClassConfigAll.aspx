@@ -11,8 +11,8 @@
 <div>新家族成员上限(0为50)：<input name="weekmenber" value="<%=configVo.weekmenber%>"/></div>
 <div>新成员战斗能量：<input name="power" value="<%=configVo.power%>"/></div>
 <div>转让家族需要<%=siteVo.sitemoneyname%>：<input name="transfermoney" value="<%=configVo.transfermoney%>"/></div>
-<div>needlvls：<input name="needlvls" value="<%=configVo.needlvls%>"/></div>
-<div>addMenberNeedMoney：<input name="addMenberNeedMoney" value="<%=configVo.addMenberNeedMoney%>"/></div>
+<div>needlvls(暂未使用)：<input name="needlvls" value="<%=configVo.needlvls%>"/></div>
+<div>addMenberNeedMoney(暂未使用)：<input name="addMenberNeedMoney" value="<%=configVo.addMenberNeedMoney%>"/></div>
 <div>每人最多创建家族数：<input name="maxclan" value="<%=configVo.maxclan%>"/></div>
 <div>每人最多加入家族数：<input name="maxclanadd" value="<%=configVo.maxclanadd%>"/></div>
 <div>每个<%=siteVo.sitemoneyname%>兑换能量：<input name="addPowerNeedMoney" value="<%=configVo.addPowerNeedMoney%>"/></div>

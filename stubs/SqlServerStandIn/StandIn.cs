@@ -2,7 +2,7 @@
 // command) over Mono.Data.Sqlite on a real SQLite file, registered in web.config under the
 // invariant name SqlServerStandIn (the site's connection string names it as its provider). It rewrites only the T-SQL forms the site uses:
 // "select top N" (to "limit N"), identity(1,1) columns and text columns (case-insensitive, as
-// SQL Server's default collation), @@IDENTITY / SCOPE_IDENTITY() / @@ROWCOUNT, and it adds
+// SQL Server's default collation), @@IDENTITY / SCOPE_IDENTITY() / @@ROWCOUNT, "insert into t(..) (select ..)", and it adds
 // GETDATE() and DATEDIFF(unit, a, b) as SQLite functions. Connection string keys besides
 // SQLite's: Schema=<file> creates the database from that T-SQL file when the database file is
 // missing; |DataDirectory| is the application's data folder. The environment variable SITE_DB,
