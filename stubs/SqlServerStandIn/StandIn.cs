@@ -2,7 +2,7 @@
 // command) over Mono.Data.Sqlite on a real SQLite file, registered in web.config under the
 // invariant name SqlServerStandIn (the site's connection string names it as its provider). It rewrites only the T-SQL forms the site uses:
 // "select top N" (to "limit N"), identity(1,1) columns and text columns (case-insensitive, as
-// SQL Server's default collation), @@IDENTITY / SCOPE_IDENTITY() / @@ROWCOUNT, and it adds
+// SQL Server's default collation), @@IDENTITY / SCOPE_IDENTITY() / @@ROWCOUNT, "insert into t(..) (select ..)", and it adds
 // GETDATE() and DATEDIFF(unit, a, b) as SQLite functions. Connection string keys besides
 // SQLite's: Schema=<file> creates the database from that T-SQL file when the database file is
 // missing; |DataDirectory| is the application's data folder. The environment variable SITE_DB,
@@ -124,6 +124,8 @@ namespace SqlServerStandIn
             sql = dateUnit.Replace(sql, "DATEDIFF('$1',");
             sql = Regex.Replace(sql, @"@@identity|scope_identity\s*\(\s*\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"@@rowcount", "changes()", RegexOptions.IgnoreCase);
+            // "insert into t(cols) (select ...)": SQLite takes the select without its brackets.
+            sql = Regex.Replace(sql, @"^(\s*insert\s+into\s+[\w\[\]]+\s*\([^)]*\)\s*)\((\s*select\b.*)\)\s*$", "$1$2", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             Match m;
             while ((m = topN.Match(sql)).Success)
             {

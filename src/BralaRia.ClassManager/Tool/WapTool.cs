@@ -106,10 +106,12 @@ namespace BralaRia.ClassManager.Tool
             return (http.StartsWith("http") ? http : "http://" + http).TrimEnd('/') + "/";
         }
 
-        /// <summary>A link in WAP form: every '&amp;' separator written as "&amp;amp;".</summary>
+        /// <summary>A link in WAP form: every '&amp;' separator written once as "&amp;amp;", however often it was escaped.</summary>
         public static string URLtoWAP(string url)
         {
-            return (url ?? "").Replace("&amp;", "&").Replace("&", "&amp;");
+            url = url ?? "";
+            while (url.Contains("&amp;")) url = url.Replace("&amp;", "&");
+            return url.Replace("&", "&amp;");
         }
 
         /// <summary>Stores a column's row count, read back as classVo.total.</summary>
