@@ -8,35 +8,18 @@ using System.Reflection;
 
 namespace BralaRia.ClassManager.DAL
 {
-    /// <summary>
-    /// Data access for one table, working over the public properties of its model: the
-    /// connection string named by InstanceName in web.config, through its provider's factory.
-    /// Values always go in as parameters; where, order and the table name come from the code.
-    /// </summary>
-    public class TableDal<M> where M : class, new()
+    /// <summary>Connections to the site's database and commands with their values as parameters.</summary>
+    public static class DbAccess
     {
-        static readonly PropertyInfo[] props = typeof(M).GetProperties(BindingFlags.Public | BindingFlags.Instance);
-        readonly string instanceName;
-        public readonly string Table;
-        public readonly string Key;
-
-        public TableDal(string instanceName, string table, string key)
-        {
-            this.instanceName = instanceName;
-            Table = table;
-            Key = key;
-        }
-
-        public DbConnection Open()
-        {
-            return Open(instanceName);
-        }
-
-        public static DbConnection Open(string instanceName)
+        /// <summary>
+        /// An open connection through the provider factory of the connection string that
+        /// instanceName names in web.config; connectionString, when given, replaces its text.
+        /// </summary>
+        public static DbConnection Open(string instanceName, string connectionString = null)
         {
             ConnectionStringSettings cs = ConfigurationManager.ConnectionStrings[instanceName];
             DbConnection conn = DbProviderFactories.GetFactory(cs.ProviderName).CreateConnection();
-            conn.ConnectionString = cs.ConnectionString;
+            conn.ConnectionString = connectionString ?? cs.ConnectionString;
             conn.Open();
             return conn;
         }
@@ -54,18 +37,48 @@ namespace BralaRia.ClassManager.DAL
             }
             return cmd;
         }
+    }
+
+    /// <summary>
+    /// Data access for one table, working over the public properties of its model: the
+    /// connection string named by InstanceName in web.config, through its provider's factory.
+    /// Values always go in as parameters; where, order and the table name come from the code.
+    /// </summary>
+    public class TableDal<M> where M : class, new()
+    {
+        static readonly PropertyInfo[] props = typeof(M).GetProperties(BindingFlags.Public | BindingFlags.Instance);
+        readonly string instanceName;
+        public readonly string Table;
+        public readonly string Key;
+        /// <summary>The model's key property (null when it has none) and the other columns.</summary>
+        readonly PropertyInfo keyProp;
+        readonly PropertyInfo[] cols;
+
+        public TableDal(string instanceName, string table, string key)
+        {
+            this.instanceName = instanceName;
+            Table = table;
+            Key = key;
+            keyProp = props.FirstOrDefault(p => p.Name.Equals(key, StringComparison.OrdinalIgnoreCase));
+            cols = props.Where(p => p != keyProp).ToArray();
+        }
+
+        DbConnection Open()
+        {
+            return DbAccess.Open(instanceName);
+        }
 
         public int Execute(string sql, params object[] values)
         {
             using (DbConnection conn = Open())
-            using (DbCommand cmd = Command(conn, sql, values))
+            using (DbCommand cmd = DbAccess.Command(conn, sql, values))
                 return cmd.ExecuteNonQuery();
         }
 
         public object Scalar(string sql, params object[] values)
         {
             using (DbConnection conn = Open())
-            using (DbCommand cmd = Command(conn, sql, values))
+            using (DbCommand cmd = DbAccess.Command(conn, sql, values))
                 return cmd.ExecuteScalar();
         }
 
@@ -74,16 +87,18 @@ namespace BralaRia.ClassManager.DAL
         {
             var list = new List<M>();
             using (DbConnection conn = Open())
-            using (DbCommand cmd = Command(conn, sql, values))
+            using (DbCommand cmd = DbAccess.Command(conn, sql, values))
             using (DbDataReader r = cmd.ExecuteReader())
             {
+                PropertyInfo[] map = Enumerable.Range(0, r.FieldCount)
+                    .Select(i => props.FirstOrDefault(x => string.Equals(x.Name, r.GetName(i), StringComparison.OrdinalIgnoreCase))).ToArray();
                 for (long row = 0; r.Read(); row++)
                 {
                     if (row < skip) continue;
                     M m = new M();
-                    for (int i = 0; i < r.FieldCount; i++)
+                    for (int i = 0; i < map.Length; i++)
                     {
-                        PropertyInfo p = props.FirstOrDefault(x => string.Equals(x.Name, r.GetName(i), StringComparison.OrdinalIgnoreCase));
+                        PropertyInfo p = map[i];
                         if (p == null || r.IsDBNull(i)) continue;
                         Type t = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
                         p.SetValue(m, Convert.ChangeType(r.GetValue(i), t));
@@ -102,22 +117,18 @@ namespace BralaRia.ClassManager.DAL
         /// <summary>Inserts the row, gives the model its new id and returns it.</summary>
         public int Add(M model)
         {
-            PropertyInfo[] cols = props.Where(p => !p.Name.Equals(Key, StringComparison.OrdinalIgnoreCase)).ToArray();
             string sql = "insert into " + Table + "(" + string.Join(",", cols.Select(p => p.Name)) + ") values("
                 + string.Join(",", cols.Select((p, i) => "@p" + i)) + ");select SCOPE_IDENTITY()";
             int id = Convert.ToInt32(Scalar(sql, cols.Select(p => p.GetValue(model)).ToArray()));
-            PropertyInfo key = props.FirstOrDefault(p => p.Name.Equals(Key, StringComparison.OrdinalIgnoreCase));
-            if (key != null) key.SetValue(model, Convert.ChangeType(id, key.PropertyType));
+            if (keyProp != null) keyProp.SetValue(model, Convert.ChangeType(id, keyProp.PropertyType));
             return id;
         }
 
         public void Update(M model)
         {
-            PropertyInfo[] cols = props.Where(p => !p.Name.Equals(Key, StringComparison.OrdinalIgnoreCase)).ToArray();
-            PropertyInfo key = props.First(p => p.Name.Equals(Key, StringComparison.OrdinalIgnoreCase));
             string sql = "update " + Table + " set " + string.Join(",", cols.Select((p, i) => p.Name + "=@p" + i))
                 + " where " + Key + "=@p" + cols.Length;
-            Execute(sql, cols.Select(p => p.GetValue(model)).Concat(new[] { key.GetValue(model) }).ToArray());
+            Execute(sql, cols.Select(p => p.GetValue(model)).Concat(new[] { keyProp.GetValue(model) }).ToArray());
         }
 
         public int GetListCount(string where)

@@ -1,4 +1,3 @@
-using System.Configuration;
 using System.Data;
 using System.Data.Common;
 
@@ -10,13 +9,9 @@ namespace BralaRia.ClassManager.ExUtility
         public static DataSet ExecuteDataset(string connStr, CommandType type, string sql)
         {
             var ds = new DataSet();
-            ConnectionStringSettings cs = ConfigurationManager.ConnectionStrings[PubConstant.GetAppString("InstanceName")];
-            using (DbConnection conn = DbProviderFactories.GetFactory(cs.ProviderName).CreateConnection())
+            using (DbConnection conn = DAL.DbAccess.Open(PubConstant.GetAppString("InstanceName"), connStr))
             {
-                conn.ConnectionString = connStr;
-                conn.Open();
-                DbCommand cmd = conn.CreateCommand();
-                cmd.CommandText = sql;
+                DbCommand cmd = DAL.DbAccess.Command(conn, sql);
                 cmd.CommandType = type;
                 using (DbDataReader r = cmd.ExecuteReader())
                 {
