@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BralaRia.ClassManager.DAL;
 
 namespace BralaRia.ClassManager.BLL
@@ -17,6 +18,9 @@ namespace BralaRia.ClassManager.BLL
         public M GetModel(string where) { return dal.GetModel(where); }
 
         public M GetModel(long id) { return dal.GetModel(dal.Key + "=" + id); }
+
+        /// <summary>The row of this site with this id, or null.</summary>
+        public M GetModel(long siteid, long id) { return dal.Query("select * from " + dal.Table + " where siteid=@p0 and " + dal.Key + "=@p1", 0, siteid, id).FirstOrDefault(); }
 
         public int Add(M model) { return dal.Add(model); }
 
