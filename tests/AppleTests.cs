@@ -99,8 +99,10 @@ namespace Site.Tests
             Assert.Equal(0, Bets(sid));
             Assert.Equal(30, site.Money(sid));
             // a non-numeric multiple counts as 1, an unknown type as type 1
-            Assert.Contains("下注成功：苹果 1 倍，共 1", Bet(sid, round, 3, "abc"));
+            string ok = Bet(sid, round, 3, "abc");
+            Assert.Contains("下注成功：苹果 1 倍，共 1", ok);
             Assert.Equal(29, site.Money(sid));
+            Assert.Contains("你有 29 金币", ok);
             for (int i = 0; i < 4; i++) Bet(sid, round, 2, 1);
             Assert.Contains("每期最多下5注！您已下5注了", Bet(sid, round, 2, 1));
             Assert.Equal(25, site.Money(sid));

@@ -347,6 +347,7 @@ namespace Site.Tests
             site.Exec("update [user] set money=1000 where sid=@p0", creator);
             Assert.Contains("家族已转让给会员ID:" + site.UserId(m), Chang(creator, clan, site.UserId(m)));
             Assert.Equal(site.UserId(m), Clan(clan, "createid"));
+            Assert.Contains("ID:" + site.UserId(m) + "</a>(族长)", site.Page("clan/user_list.aspx?id=" + clan, m));
             Assert.Equal(700, site.Money(creator));
             Assert.Equal(1L, Count("wap_message", "touserid=@p0 and title like '%转让家族给您%'", site.UserId(m)));
             Assert.Contains("你已退出家族", site.Page("games/clan/user_out.aspx?action=godel&id=" + clan, creator));

@@ -16,6 +16,7 @@ namespace Site.Tests
             Assert.Contains("贫民区：每砸一次 100", site.Page("games/egg/index.aspx?type=1", sid));
             string page = site.Page("games/egg/doit.aspx?type=1&myegg=3", sid);
             long money = site.Money(sid);
+            Assert.Contains("你有 " + money + " 金币", page);
             if (page.Contains("恭喜砸中")) Assert.Equal(1000 + 570, money);
             else { Assert.Contains("没砸中，输了 100", page); Assert.Equal(900, money); }
             Assert.Equal(1L, site.Scalar("select count(*) from wap_bankLog where userid=@p0", site.UserId(sid)));

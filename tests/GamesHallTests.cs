@@ -72,6 +72,15 @@ namespace Site.Tests
         }
 
         [Fact]
+        public void AnotherSitesAdminIsRefusedThisSitesChatWipe()
+        {
+            site.Exec("insert into [user](userid,siteid,sid,nickname,money,managerlvl) values(990000,990000,'admin990000','站长',0,'01')");
+            long mine = AddChat(1000, "keep" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            Assert.Contains("您没有权限进行此操作！", site.Page("games/chat/admin_userlistWAP.aspx?action=godelall", "admin990000"));
+            Assert.Equal(1L, ChatCount(mine));
+        }
+
+        [Fact]
         public void TheSuperAdminDeletesChatLinesOfAnySite()
         {
             long other = AddChat(2000, "far" + Guid.NewGuid().ToString("N").Substring(0, 6));

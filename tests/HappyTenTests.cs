@@ -119,7 +119,7 @@ namespace Site.Tests
             Assert.Equal(250, site.Money(sid));
             Assert.Equal(0L, site.Scalar("select count(*) from wap2_games_happyTen_bet where userid=@p0", site.UserId(sid)));
             // a combination costs one stake, whatever its pick count: five picks at 100 with 250 coins
-            Assert.Contains("下注成功", Bet(sid, id, 16, "01,02,03,04,05", "100"));
+            Assert.Contains("你有 150 金币", Bet(sid, id, 16, "01,02,03,04,05", "100"));
             Assert.Equal(150, site.Money(sid));
             DrawNow(id, sid);
             Assert.Contains("此期已结束下注", Bet(sid, id, 1, "05", "100"));
@@ -197,6 +197,7 @@ namespace Site.Tests
             string wins = site.Page(G + "book_list_win.aspx?typeid=1", sid);
             Assert.Contains("中奖 950(未兑)", wins);
             Assert.DoesNotContain("未中", wins);
+            Assert.Contains("页 共" + site.AddSettledBets("wap2_games_happyTen_bet", 1) + "条", site.Page(G + "book_list_win.aspx?typeid=1", sid));
             Assert.Contains("中奖 950", site.Page(G + "book_user_win.aspx", sid));
             string index = site.Page(G + "index.aspx", sid);
             Assert.Matches("中奖 [1-9][0-9]* 人 [1-9]", index);

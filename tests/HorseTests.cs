@@ -134,7 +134,7 @@ namespace Site.Tests
             Assert.Equal(Default, site.Scalar("select config from wap2_games_config where siteid=1000 and gameen='horse'"));
             string sid = site.AddUser(50000);
             long period = OpenRound();
-            Assert.Contains("投注成功", Bet(sid, period, 2, "100"));
+            Assert.Contains("你有 49900 金币", Bet(sid, period, 2, "100"));
 
             Assert.Contains("投注金额须在 100 至 20000", Bet(sid, period, 2, "99"));
             Assert.Contains("投注金额须在 100 至 20000", Bet(sid, period, 2, "20001"));

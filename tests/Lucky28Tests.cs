@@ -109,8 +109,10 @@ namespace Site.Tests
             SetCaps("0", "0");
             long p = OpenPeriod();
             string sid = site.AddUser(1000);
-            Assert.Contains("投注成功！共 1 注", site.Page("games/lucky28/doit.aspx?id=" + p + "&action=gomod&content=,30&mymoney=100", sid));
+            string ok = site.Page("games/lucky28/doit.aspx?id=" + p + "&action=gomod&content=,30&mymoney=100", sid);
+            Assert.Contains("投注成功！共 1 注", ok);
             Assert.Equal(900, site.Money(sid));
+            Assert.Contains("：900</div>", ok);
             Draw(p);
             Assert.Equal(2L, site.Scalar("select state from wap2_games_lucky28User where userid=@p0", site.UserId(sid)));
             Assert.Equal(900, site.Money(sid));

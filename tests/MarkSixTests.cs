@@ -53,13 +53,16 @@ namespace Site.Tests
             foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 38, 51, 52, 53, 54, 55, 56, 57, 58, 59, 67, 68 }) form["par" + i] = c[i];
             form["par1"] = "关闭";
             form["par9"] = "45.5";
+            form["par38"] = "95.5";
             Assert.Contains("保存成功", site.Post(Dir + "ClassConfigAll.aspx", "owner", form));
             Assert.StartsWith("0|关闭|", Config());
             Assert.Equal("45.5", Config().Split('|')[9]);
+            Assert.Equal("0", Config().Split('|')[38]);
             Assert.Contains("维护中", site.Page(Dir + "doit.aspx?id=" + Period(0) + "&myMarkSix=9", site.AddUser(100)));
 
             form["par1"] = "开启";
             form["par9"] = c[9];
+            form["par38"] = c[38];
             site.Post(Dir + "ClassConfigAll.aspx", "owner", form);
             Assert.Equal(string.Join("|", c), Config());
         }
@@ -89,7 +92,7 @@ namespace Site.Tests
             string sel = site.Page(Dir + "doit.aspx?id=" + id + "&myMarkSix=9&action=sel&selurl=,07&selcontent=3", sid);
             Assert.Contains("value=\",07,03\"", sel);
             Assert.Contains("（2注）", sel);
-            Assert.Contains("下注成功", Bet(sid, id, "9", ",07,03", "100"));
+            Assert.Contains("我的金币：800", Bet(sid, id, "9", ",07,03", "100"));
             Assert.Equal(800, site.Money(sid));
             // six signs are one note: 100 coins are enough for a stake of 100
             string six = site.AddUser(100);
@@ -271,6 +274,7 @@ namespace Site.Tests
             string page = site.Page(Dir + "book_list_win.aspx?typeid=53", a);
             Assert.Contains("特尾：7 1注×100 中 855(未兑)", page);
             Assert.DoesNotContain("特尾：3 ", page);
+            Assert.Contains("页 共" + site.AddSettledBets("wap2_games_MarkSix_bet", 53) + "条", site.Page(Dir + "book_list_win.aspx?typeid=53", a));
         }
 
         [Fact]

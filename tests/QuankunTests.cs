@@ -172,8 +172,10 @@ namespace Site.Tests
             Assert.Equal(150, site.Money(sid));
             Assert.Equal(0L, site.Scalar("select count(*) from wap2_games_quankunUser where userid=@p0", site.UserId(sid)));
 
-            Assert.Contains("投注成功：1点 100", Bet(sid, period, "9", "100"));
+            string ok = Bet(sid, period, "9", "100");
+            Assert.Contains("投注成功：1点 100", ok);
             Assert.Equal(50, site.Money(sid));
+            Assert.Contains("你有 50 金币", ok);
         }
     }
 }

@@ -74,6 +74,14 @@ namespace Site.Tests
             return sid;
         }
 
+        /// <summary>Adds 11 won and 3 lost settled bets of a type to a lottery's bet table; gives back how many of that type won.</summary>
+        public long AddSettledBets(string table, int type)
+        {
+            for (int i = 0; i < 14; i++)
+                Exec("insert into " + table + "(siteid,userid,types,types_content,betTime,betMoney,GetMoney,state,num) values(@p0,1,@p1,'1',getdate(),10,@p2,1,1)", SiteId, type, i < 11 ? 20 : 0);
+            return Convert.ToInt64(Scalar("select count(*) from " + table + " where siteid=@p0 and types=@p1 and state=1 and GetMoney>0", SiteId, type));
+        }
+
         public long UserId(string sid) { return Convert.ToInt64(Scalar("select userid from [user] where sid=@p0", sid)); }
 
         public long Money(string sid) { return Convert.ToInt64(Scalar("select money from [user] where sid=@p0", sid)); }

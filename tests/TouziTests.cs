@@ -123,7 +123,7 @@ namespace Site.Tests
             string sid = site.AddUser(1000);
             Assert.Contains("下注成功", Bet(sid, round, 1, 200));
             Assert.Contains("每期最多投300币！您已投200币了", Bet(sid, round, 2, 101));
-            Assert.Contains("下注成功", Bet(sid, round, 2, 100));
+            Assert.Contains("你有 700 金币", Bet(sid, round, 2, 100));
             Assert.Equal(700, site.Money(sid));
         }
 

@@ -53,7 +53,7 @@ namespace Site.Tests
             long period = (long)site.Scalar("select period from wap2_games_waBao where id=@p0", id);
             Assert.Contains("下注成功", Bet(sid, id, "1", "1,2", "100"));   // big and small
             Assert.Contains("下注成功", Bet(sid, id, "17", "1,2", "100"));  // odd and even
-            Assert.Contains("下注成功", Bet(sid, id, "16", "1", "100"));    // any triple
+            Assert.Contains("你有 4500 金币", Bet(sid, id, "16", "1", "100"));    // any triple
             Assert.Equal(4500, site.Money(sid));
 
             string index = DrawNow(id, sid);
@@ -158,6 +158,7 @@ namespace Site.Tests
             string wins = site.Page(G + "book_list_win.aspx?typeid=15", sid);
             Assert.Equal(triple, wins.Contains("第" + period + "期"));
             Assert.DoesNotContain("和值8/13：", wins);
+            Assert.Contains("页 共" + site.AddSettledBets("wap2_games_waBao_bet", 15) + "条", site.Page(G + "book_list_win.aspx?typeid=15", sid));
         }
 
         [Fact]

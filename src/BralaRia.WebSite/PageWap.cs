@@ -92,6 +92,8 @@ namespace BralaRia.WebSite
         /// <summary>Writes a message page with its back link and ends the request.</summary>
         public void ShowTipInfo(string msg, string backurl)
         {
+            if (tipWritten) Response.End();
+            tipWritten = true;
             string back = http_start + (backurl == "" ? HTM + "?siteid=" + siteid + "&amp;classid=" + classid : backurl);
             Response.Clear();
             Response.ContentType = "text/html";
@@ -100,8 +102,23 @@ namespace BralaRia.WebSite
             Response.End();
         }
 
+        bool tipWritten;
+
+        /// <summary>Once a tip was written nothing more of the page is, even where the end of the request was caught.</summary>
+        protected override void Render(System.Web.UI.HtmlTextWriter writer)
+        {
+            if (!tipWritten) base.Render(writer);
+        }
+
+        /// <summary>Whether the user's levels count on this page: 00 on every site, the others only on the user's own site.</summary>
+        bool OnOwnSite()
+        {
+            return userVo.managerlvl == "00" || userVo.siteid.ToString() == siteid;
+        }
+
         bool HasLevel(string lvls, string adminusername)
         {
+            if (!OnOwnSite()) return false;
             string lvl = userVo.managerlvl ?? "";
             if (lvl != "" && lvls.Split('|').Contains(lvl)) return true;
             return userid != "0" && (adminusername ?? "").Split(',', '|', '#').Contains(userid);
@@ -124,7 +141,7 @@ namespace BralaRia.WebSite
         {
             string mine = userVo.managerlvl ?? "";
             bool ok = lvl.Contains("|") ? HasLevel(lvl, adminusername)
-                : (WapTool.IsNumeric(mine) && string.CompareOrdinal(mine, lvl) <= 0) || HasLevel("", adminusername);
+                : (OnOwnSite() && WapTool.IsNumeric(mine) && string.CompareOrdinal(mine, lvl) <= 0) || HasLevel("", adminusername);
             if (!ok) ShowTipInfo("您没有权限进行此操作！", backurl);
         }
 

@@ -10,7 +10,7 @@
 <h4>热门家族</h4>
 <% if (hotClanListVo != null) { foreach (var c in hotClanListVo) { %><div class="clan"><a href="my.aspx?<%=q%>&amp;id=<%=c.id%>"><%=HttpUtility.HtmlEncode(c.clan_name)%></a>(<%=c.clan_memberCount%>人)</div><% } } %>
 <h4>我加入的家族</h4>
-<% if (myListVo != null) { foreach (var m in myListVo) { %><div class="mine"><a href="my.aspx?<%=q%>&amp;id=<%=m.clan_id%>">家族ID:<%=m.clan_id%></a><%=m.ismaster ? "(族长)" : ""%> 能量:<%=m.power%></div><% } } %>
+<% if (myListVo != null) { foreach (var m in myListVo) { %><div class="mine"><a href="my.aspx?<%=q%>&amp;id=<%=m.clan_id%>">家族ID:<%=m.clan_id%></a><%=clanBll.GetModel(m.clan_id)?.createid == m.userid ? "(族长)" : ""%> 能量:<%=m.power%></div><% } } %>
 <div><a href="ClassConfigAll.aspx?<%=q%>">家族参数设置(管理员)</a></div>
 <% if (adVo != null) { %><div class="ad"><%=adVo.secondShowDown%></div><% } %>
 </body></html>

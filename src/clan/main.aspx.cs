@@ -21,6 +21,8 @@ namespace BralaRia.WebSite.clan
     public partial class main : PageWap
     {
         private string InstanceName = PubConstant.GetAppString("InstanceName");
+        /// <summary>The clans, whose createid marks the creator (a hand-over changes it, not the members' ismaster).</summary>
+        public wap_clan_list_BLL clanBll = new wap_clan_list_BLL(PubConstant.GetAppString("InstanceName"));
         public sys_ad_show_Model adVo = new sys_ad_show_Model();
         public string ERROR = "";
         public List<wap_clan_list_Model> hotClanListVo = null;

@@ -17,6 +17,8 @@ namespace BralaRia.WebSite.clan
     public class myinfo : PageWap
     {
         private string InstanceName = PubConstant.GetAppString("InstanceName");
+        /// <summary>The clans, whose createid marks the creator (a hand-over changes it, not the members' ismaster).</summary>
+        public wap_clan_list_BLL clanBll = new wap_clan_list_BLL(PubConstant.GetAppString("InstanceName"));
         public sys_ad_show_Model adVo = new sys_ad_show_Model();
         public string ERROR = "";
         public StringBuilder strhtml = new StringBuilder();

@@ -21,6 +21,8 @@ namespace BralaRia.WebSite.clan
     public partial class user_List : PageWap
     {
         private string InstanceName = PubConstant.GetAppString("InstanceName");
+        /// <summary>The clans, whose createid marks the creator (a hand-over changes it, not the members' ismaster).</summary>
+        public wap_clan_list_BLL clanBll = new wap_clan_list_BLL(PubConstant.GetAppString("InstanceName"));
         public string KL_CheckIPTime = PubConstant.GetAppString("KL_CheckIPTime");
 
         public string action = "";

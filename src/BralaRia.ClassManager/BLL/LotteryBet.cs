@@ -13,10 +13,16 @@ namespace BralaRia.ClassManager.BLL
         /// <summary>All matching bets, in betting order.</summary>
         public List<M> GetListVo_ALL(string where) { return dal.GetListVo(where + " order by id asc"); }
 
-        /// <summary>A page of the matching bets that won (settled, with a prize).</summary>
+        /// <summary>The matching bets that won (settled, with a prize).</summary>
+        static string Won(string where) { return "(" + where + ") and state=1 and GetMoney>0"; }
+
+        /// <summary>How many of the matching bets won: the count that GetListVo_Win pages.</summary>
+        public int GetListCount_Win(string where) { return GetListCount(Won(where)); }
+
+        /// <summary>A page of the matching bets that won.</summary>
         public List<M> GetListVo_Win(long pageSize, long pageIndex, string where, string fields, string orderField, long total, int orderType)
         {
-            return GetListVo(pageSize, pageIndex, "(" + where + ") and state=1 and GetMoney>0", fields, orderField, total, orderType);
+            return GetListVo(pageSize, pageIndex, Won(where), fields, orderField, total, orderType);
         }
     }
 }

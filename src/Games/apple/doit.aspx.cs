@@ -207,11 +207,12 @@ namespace BralaRia.WebSite.Games.apple
                     // is applied in SQL against the stored balance, not against userVo.money.
                     appleUserBll.Add(addVo);
                     MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid);
+                    userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
                     SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "苹果机下注[" + mymultiple + "]");
 
                     // Only the day of the month is compared with the last update. When it differs,
                     // the daily counters restart from this bet.
-                    if (configVo.updateTime.Day == System.DateTime.Now.Day)
+                    if (configVo.updateTime.Date == System.DateTime.Now.Date)
                     {
                         configVo.todayTimes += 1;
                         configVo.todayMoney += mymoney;

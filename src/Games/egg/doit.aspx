@@ -5,7 +5,7 @@
 <h3>砸金蛋 - <%=typename%></h3>
 <% if (INFO == "OK") { %>
 <div id="result">你砸的是 <%=myegg%> 号蛋，金蛋在 <%=sysegg%> 号。
-<% if (myegg == sysegg) { %>恭喜砸中，赢得 <%=getmoney%> <%=siteVo.sitemoneyname%>！<% } else { %>没砸中，输了 <%=needmoney%> <%=siteVo.sitemoneyname%>。<% } %></div>
+<% if (myegg == sysegg) { %>恭喜砸中，赢得 <%=getmoney%> <%=siteVo.sitemoneyname%>！<% } else { %>没砸中，输了 <%=needmoney%> <%=siteVo.sitemoneyname%>。<% } %>你有 <%=userVo.money%> <%=siteVo.sitemoneyname%></div>
 <% } else if (INFO == "NOMONEY") { %>
 <div id="result">你的<%=siteVo.sitemoneyname%>不够 <%=needmoney%>，不能砸这个区的蛋。</div>
 <% } %>

@@ -133,7 +133,8 @@ namespace BralaRia.WebSite.Games.egg
                         SaveBankLog(userVo.userid.ToString(), "游戏输币", "-" + getmoney.ToString(), siteid, "系统", "没砸中金蛋");
                         GamesClassManager.Tool.SaveGamesRank(siteVo.siteid, userVo.userid, userVo.nickname, "egg", "0", needmoney);
                     }
-                    if (configVo.updateTime.Day == System.DateTime.Now.Day)
+                    userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the smash
+                    if (configVo.updateTime.Date == System.DateTime.Now.Date)
                     {
                         configVo.todayTimes = configVo.todayTimes + 1;
                         configVo.todayMoney = configVo.todayMoney + needmoney;

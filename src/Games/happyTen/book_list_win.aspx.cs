@@ -95,7 +95,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 }
                 else
                 {
-                    total = wap2_games_happyTen_bet_BLL.GetListCount(condition);
+                    total = wap2_games_happyTen_bet_BLL.GetListCount_Win(condition);
                 }
 
                 if (GetRequestValue("page") != "")

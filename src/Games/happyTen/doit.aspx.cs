@@ -318,10 +318,11 @@ namespace BralaRia.WebSite.Games.happyTen
                                     bet_book.Add(addVo);
 
                                     MainBll.UpdateSQL("update [user] set money=money- " + (long.Parse(mymoney) * num) + " where siteid=" + siteid + " and userid=" + userVo.userid);
+                                    userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
 
                                     SaveBankLog(userid, "游戏下注", "-" + (long.Parse(mymoney) * num).ToString(), userid, nickname, "快乐十分下注");
 
-                                    if (configVo.updateTime.Day == DateTime.Now.Day)
+                                    if (configVo.updateTime.Date == DateTime.Now.Date)
                                     {
                                         configVo.todayTimes = configVo.todayTimes + 1;
                                         configVo.todayMoney = configVo.todayMoney + long.Parse(mymoney) * num;

@@ -158,8 +158,9 @@ namespace BralaRia.WebSite.Games.horse
                     bookuserBll.Add(addVo);
                      
                     MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid);//减掉下注币
+                    userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
                     base.SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "赛马下注");
-                    if (configVo.updateTime.Day == System.DateTime.Now.Day)
+                    if (configVo.updateTime.Date == System.DateTime.Now.Date)
                     {
                         configVo.todayTimes = configVo.todayTimes + 1;
                         configVo.todayMoney = configVo.todayMoney + long.Parse(mymoney);

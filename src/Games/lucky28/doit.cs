@@ -226,11 +226,12 @@ namespace BralaRia.WebSite.Games.lucky28
                                         }
 										
 											MainBll.UpdateSQL("update [user] set money=money- " + ((long.Parse(mymoney) * num))  + " where siteid=" + siteid + " and userid=" + userVo.userid);
+											userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
 											SaveBankLog( userid.ToString(), "游戏下注", "-" + (long.Parse(mymoney) * num) , siteid, "系统", "幸运28共" + num + "注");
 										
 										
 
-									if (configVo.updateTime.Day == System.DateTime.Now.Day)
+									if (configVo.updateTime.Date == System.DateTime.Now.Date)
                                     {
                                         configVo.todayTimes += num;
                                         configVo.todayMoney += (long.Parse(mymoney) * num);

@@ -125,7 +125,7 @@ namespace BralaRia.WebSite.Games.marksix
                 // Rows to skip: with pageSize 10 and page 3, index is 20.
                 index = pageSize * (CurrentPage - 1);
                 // getTotal carries the total forward so the next page does not recount.
-                linkURL = http_start + "games/marksix/admin_bet.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;content=" + HttpUtility.UrlEncode(content) + "&amp;lpage=" + HttpUtility.UrlEncode(lpage) + "&amp;getTotal=" + total + "";
+                linkURL = http_start + "games/marksix/admin_bet.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;content=" + HttpUtility.UrlEncode(content) + "&amp;lpage=" + HttpUtility.UrlEncode(lpage) + "&amp;toyears=" + HttpUtility.UrlEncode(toyears) + "&amp;getTotal=" + total + "";
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
                 listVo = cbll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
             }

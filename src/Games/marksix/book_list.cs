@@ -104,7 +104,7 @@ namespace BralaRia.WebSite.Games.marksix
                 // For example, page 4 with size 10 starts after 30 rows.
                 index = pageSize * (CurrentPage - 1);
                 // The link carries total as getTotal so following pages reuse it.
-                linkURL = http_start + "games/marksix/book_list.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;content=" + HttpUtility.UrlEncode(content) + "&amp;lpage=" + HttpUtility.UrlEncode(lpage) + "&amp;getTotal=" + total + "";
+                linkURL = http_start + "games/marksix/book_list.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;content=" + HttpUtility.UrlEncode(content) + "&amp;lpage=" + HttpUtility.UrlEncode(lpage) + "&amp;toyears=" + HttpUtility.UrlEncode(toyears) + "&amp;getTotal=" + total + "";
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
                 listVo = cbll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
             }

@@ -84,7 +84,7 @@ namespace BralaRia.WebSite.Games.marksix
                 }
                 else
                 {
-                    total = listBll.GetListCount(this.condition);//条数
+                    total = listBll.GetListCount_Win(this.condition);//条数
                 }
                 if (GetRequestValue("page") != "")//指定到具体的页码
                 {

@@ -161,6 +161,7 @@ namespace BralaRia.WebSite.Games.quankun
 
                                     addBll.Add(addVo);
                                     MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid);
+                                    userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
                                     SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "乾坤宝下注");
 
                                     //更改配置信息中的今日数据

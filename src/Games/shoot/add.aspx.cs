@@ -126,7 +126,7 @@ namespace BralaRia.WebSite.Games.shoot
                         model.winTime = System.DateTime.Now;
                         model.addtime = System.DateTime.Now;
                         long lngInfoID = bll.Add(model);
-                        if (configVo.updateTime.Day == System.DateTime.Now.Day)
+                        if (configVo.updateTime.Date == System.DateTime.Now.Date)
                         {
                             configVo.todayTimes = configVo.todayTimes + 1;
                             configVo.todayMoney = configVo.todayMoney + long.Parse(mymoney);

@@ -93,7 +93,7 @@ namespace BralaRia.WebSite.Games.waBao
                 }
                 else
                 {
-                    total = bookBll.GetListCount(condition);
+                    total = bookBll.GetListCount_Win(condition);
                 }
                 if (GetRequestValue("page") != "")
                 {

@@ -189,10 +189,11 @@ namespace BralaRia.WebSite.Games.waBao
                                 addBll.Add(addVo);
                                 //-------扣会员币----------
                                 MainBll.UpdateSQL("update [user] set money=money- " + (long.Parse(mymoney) * num) + " where siteid=" + siteid + " and userid=" + userVo.userid); //更新 
+                                userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
                                 //------记录游戏下注记录-----
                                 SaveBankLog(userid, "游戏下注", "-" + (long.Parse(mymoney) * num), userid, nickname, "挖宝下注");
                                 //--------记录投注账户-----------
-                                if (configVo.updateTime.Day == DateTime.Now.Day)
+                                if (configVo.updateTime.Date == DateTime.Now.Date)
                                 {
                                     configVo.todayTimes = configVo.todayTimes + 1;
                                     configVo.todayMoney = configVo.todayMoney + long.Parse(mymoney) * num;

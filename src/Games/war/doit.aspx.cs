@@ -192,7 +192,7 @@ namespace BralaRia.WebSite.Games.war
                             SaveBankLog(userid.ToString(), "游戏输币", "-" + bookVo.myMoney.ToString(), siteid, "系统", "军团输了");
 
                             MainBll.UpdateSQL("update [user] set money=money+ " + (bookVo.myMoney + bookVo.myMoney * per / 100) + " where siteid=" + siteid + " and userid=" + bookVo.userid + "");
-                            SaveBankLog(bookVo.userid.ToString(), "游戏赢币", (bookVo.myMoney + bookVo.myMoney * per / 100).ToString(), siteid, "系统", "吹牛打赢了");
+                            SaveBankLog(bookVo.userid.ToString(), "游戏赢币", (bookVo.myMoney + bookVo.myMoney * per / 100).ToString(), siteid, "系统", "军团打赢了");
                             SaveMessage(siteid, "系统消息", "军团赢了", "军团赢:" + (bookVo.myMoney + bookVo.myMoney * per / 100).ToString() + "个" + siteVo.sitemoneyname + "", bookVo.userid.ToString(), "", 1);
 
                             #region 排行
