@@ -21,8 +21,8 @@ namespace BralaRia.WebSite.clan
     public partial class user_List : PageWap
     {
         private string InstanceName = PubConstant.GetAppString("InstanceName");
-        /// <summary>The clans, whose createid marks the creator (a hand-over changes it, not the members' ismaster).</summary>
-        public wap_clan_list_BLL clanBll = new wap_clan_list_BLL(PubConstant.GetAppString("InstanceName"));
+        /// <summary>The clan listed, whose createid marks the creator (a hand-over changes it, not the members' ismaster).</summary>
+        public wap_clan_list_Model clanVo;
         public string KL_CheckIPTime = PubConstant.GetAppString("KL_CheckIPTime");
 
         public string action = "";
@@ -49,6 +49,7 @@ namespace BralaRia.WebSite.clan
             if (!WapTool.IsNumeric(type)) type = "0";
             if (!WapTool.IsNumeric(id)) id = "0";
             condition = " siteid=" + siteid + " and clan_id=" + id;
+            clanVo = new wap_clan_list_BLL(InstanceName).GetModel(siteVo.siteid, long.Parse(id));
 
             try
             {
