@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Web;
 using BralaRia.ClassManager;
 using BralaRia.ClassManager.BLL;
@@ -183,6 +185,29 @@ namespace BralaRia.WebSite
             if (lastActions.TryGetValue(key, out last) && (DateTime.Now - last).TotalSeconds < seconds) return true;
             lastActions[key] = DateTime.Now;
             return false;
+        }
+
+        static readonly ConcurrentDictionary<string, SemaphoreSlim> siteLocks = new ConcurrentDictionary<string, SemaphoreSlim>();
+        readonly List<SemaphoreSlim> held = new List<SemaphoreSlim>();
+
+        /// <summary>
+        /// Waits until no other request of this site holds the site's lock and holds it until this
+        /// request ends, then reads the user again: coins, bets and rounds read after it are what
+        /// the requests before left, so a check and the change that rests on it run as one.
+        /// </summary>
+        public void LockSite()
+        {
+            SemaphoreSlim s = siteLocks.GetOrAdd(siteid, k => new SemaphoreSlim(1));
+            s.Wait();
+            held.Add(s);
+            if (userid != "0") userVo = MainBll.GetModel(userVo.userid) ?? userVo;
+        }
+
+        protected override void OnUnload(EventArgs e)
+        {
+            foreach (SemaphoreSlim s in held) s.Release();
+            held.Clear();
+            base.OnUnload(e);
         }
 
         TableDal<user_Model> Db()
