@@ -222,6 +222,33 @@ namespace Site.Tests
         }
 
         [Fact]
+        public void PostsSentAtOnceTakeNoMoreThanTheBalance()
+        {
+            foreach (string game in new[] { "stone", "shoot", "war" })
+            {
+                string sid = site.AddUser(1000);
+                System.Threading.Tasks.Parallel.For(0, 8, i => Add(game, sid, "mymoney", "500"));
+                Assert.Equal(0, site.Money(sid));
+                Assert.Equal(2L, site.Scalar("select count(*) from wap2_games_" + game + " where userid=@p0", site.UserId(sid)));
+            }
+        }
+
+        [Fact]
+        public void AChallengeTakenAtOnceIsSettledOnce()
+        {
+            foreach (string game in new[] { "stone", "shoot", "war" })
+            {
+                string poster = site.AddUser(1000);
+                string[] takers = Enumerable.Range(0, 8).Select(i => site.AddUser(1000)).ToArray();
+                long id = Post(game, poster);
+                // each game's losing answer to the default pick (rock, left, 123)
+                System.Threading.Tasks.Parallel.For(0, 8, i => Take(game, takers[i], id, "mystone", "2", "myshoot", "2", "mywar1", "2", "mywar2", "3", "mywar3", "4"));
+                Assert.Equal(1475, site.Money(poster));
+                Assert.Equal(8 * 1000 - 500, takers.Sum(t => site.Money(t)));
+            }
+        }
+
+        [Fact]
         public void RepeatedWarUnitsAreRefusedOnPostAndTake()
         {
             string poster = site.AddUser(1000), taker = site.AddUser(1000);

@@ -43,6 +43,7 @@ namespace BralaRia.WebSite.Games.egg
             action = GetRequestValue("action");
 
             IsLogin(userid, GetUrlQueryString());
+            LockSite();
 
 
             wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
@@ -99,8 +100,7 @@ namespace BralaRia.WebSite.Games.egg
                     {
                         for (int i = 0; i < (int.Parse(iisLucky)); i++)
                         {
-                            Random ro2 = new Random(i);
-                            sysegg = ro2.Next(1, 9).ToString();//系统蛋
+                            sysegg = ro.Next(1, 9).ToString();//系统蛋
                         }
                     }
 

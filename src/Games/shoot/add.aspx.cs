@@ -45,6 +45,7 @@ namespace BralaRia.WebSite.Games.shoot
             page = GetRequestValue("page");
 
             IsLogin(userid, GetUrlQueryString());
+            LockSite();
             needPassWordToAdmin();
 
             wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
@@ -91,7 +92,7 @@ namespace BralaRia.WebSite.Games.shoot
                     {
                         INFO = "NULL";
                     }
-                    else if (timesCount > cou)
+                    else if (timesCount >= cou)
                     {
                         INFO = "WAITING";
                     }

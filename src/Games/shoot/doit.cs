@@ -35,6 +35,7 @@ namespace BralaRia.WebSite.Games.shoot
 
 			
 			IsLogin(userid,GetUrlQueryString() );
+			LockSite();
             
 			needPassWordToAdmin();
 			
@@ -66,6 +67,7 @@ namespace BralaRia.WebSite.Games.shoot
 			
 			
             BralaRia.ClassManager.BLL.wap2_games_shoot_BLL bll =new BralaRia.ClassManager.BLL.wap2_games_shoot_BLL(InstanceName);
+			if(!WapTool.IsNumeric(id)) id="0";
 			bookVo=bll.GetModel(long.Parse(id));
 			if(bookVo==null)
 			{

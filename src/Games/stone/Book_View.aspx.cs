@@ -28,9 +28,9 @@ namespace BralaRia.WebSite.Games.stone
             type = GetRequestValue("type");
             touserid = GetRequestValue("touserid");
             wap2_games_stone_BLL bll = new wap2_games_stone_BLL(InstanceName);
-            // No check comes before this, so an empty or non-numeric id makes long.Parse throw.
+            if (!WapTool.IsNumeric(id)) id = "0";
             bookVo = bll.GetModel(long.Parse(id));
-            // A missing challenge shows a tip that links back to the stone index page.
+            // A missing (or non-numeric) challenge shows a tip that links back to the stone index page.
             if (bookVo == null)
             {
                 ShowTipInfo("不存在此挑战！", "games/stone/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);

@@ -30,6 +30,7 @@ namespace BralaRia.WebSite.Games.stone
             this.action = base.GetRequestValue("action");
             this.page = base.GetRequestValue("page");
             base.IsLogin(this.userid, base.GetUrlQueryString());
+            base.LockSite();
             base.needPassWordToAdmin();
             wap2_games_config_BLL wap2_games_config_bll = new wap2_games_config_BLL(this.InstanceName);
             this.configVo = wap2_games_config_bll.GetModel("gameen='stone' and siteid=" + this.siteid);
@@ -80,7 +81,7 @@ namespace BralaRia.WebSite.Games.stone
                     {
                         this.INFO = "NULL";
                     }
-                    else if (num > this.cou)
+                    else if (num >= this.cou)
                     {
                         this.INFO = "WAITING";
                     }

@@ -30,6 +30,7 @@ namespace BralaRia.WebSite.Games.stone
             id = GetRequestValue("id");
 
             IsLogin(userid, GetUrlQueryString());
+            LockSite();
             needPassWordToAdmin();
 
             wap2_games_config_BLL bll = new wap2_games_config_BLL(InstanceName);
@@ -62,6 +63,7 @@ namespace BralaRia.WebSite.Games.stone
 
 
             wap2_games_stone_BLL bookbll = new wap2_games_stone_BLL(InstanceName);
+            if (!WapTool.IsNumeric(id)) id = "0";
             bookVo = bookbll.GetModel(long.Parse(id));
 
             if (bookVo == null)

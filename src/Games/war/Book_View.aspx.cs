@@ -35,8 +35,7 @@ namespace BralaRia.WebSite.Games.war
             touserid = GetRequestValue("touserid");
             BralaRia.ClassManager.BLL.wap2_games_war_BLL bll = new BralaRia.ClassManager.BLL.wap2_games_war_BLL(InstanceName);
 
-            // id is parsed without checking, so a missing or non-numeric id throws here instead of
-            // reaching the tip below.
+            if (!ClassManager.Tool.WapTool.IsNumeric(id)) id = "0";
             bookVo = bll.GetModel(long.Parse(id));
 
             if (bookVo == null)

@@ -48,6 +48,7 @@ namespace BralaRia.WebSite.Games.war
             page = GetRequestValue("page");
 
             IsLogin(userid, GetUrlQueryString());
+            LockSite();
 
             //确认交易密码
             needPassWordToAdmin();
@@ -136,7 +137,7 @@ namespace BralaRia.WebSite.Games.war
                     {
                         INFO = "REPEAT";
                     }
-                    else if (p > cou)
+                    else if (p >= cou)
                     {
                         INFO = "WAITING";
                     }

@@ -59,6 +59,7 @@ namespace BralaRia.WebSite.Games.war
             id = GetRequestValue("id");
 
             IsLogin(userid, GetUrlQueryString());
+            LockSite();
             needPassWordToAdmin();
 
             #region 配置信息
@@ -95,6 +96,7 @@ namespace BralaRia.WebSite.Games.war
             
             #region 挑战军团信息
             wap2_games_war_BLL wBll = new wap2_games_war_BLL(InstanceName);
+            if(!WapTool.IsNumeric(id)) id = "0";
             bookVo = wBll.GetModel(Int64.Parse(id));
             if(bookVo == null)
                  ShowTipInfo("不存在此挑战！", "games/war/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
