@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Site.Tests
@@ -72,6 +73,43 @@ namespace Site.Tests
             Assert.Equal(3L, site.Scalar("select rankTimes from wap2_games_rank where gameen='apple' and userid=@p0", site.UserId(b)));
             Assert.Equal(pay - 28, Convert.ToInt64(site.Scalar("select sum(rankMoney) from wap2_games_rank where gameen='apple' and userid in (@p0,@p1)", site.UserId(a), site.UserId(b))));
             Assert.Contains("此期已结束", Bet(site.AddUser(100), round, 1, 1));
+        }
+
+        [Fact]
+        public void BetsAndDrawsSentAtOnceCountEachOnce()
+        {
+            long round = Round();
+            string poor = site.AddUser(30);
+            Parallel.For(0, 8, i => Bet(poor, round, 2, 20));
+            Assert.Equal(1, Bets(poor));
+            string[] many = BetTypes.Select(t => site.AddUser(100)).ToArray();
+            Parallel.For(0, 8, i => Bet(many[i], round, BetTypes[i], 1));
+            Assert.Equal(28L, site.Scalar("select type1+type2+type4+type6+type8+type10+type12+type14 from wap2_games_apple where appleID=@p0 and siteid=1000", round));
+            site.Exec("update wap2_games_apple set endTime='2000-01-01 00:00:00' where siteid=1000 and Result=''");
+            Parallel.For(0, 8, i => site.Page("games/apple/index.aspx", "owner"));
+            Assert.Equal(1L, site.Scalar("select count(*) from wap2_games_apple where siteid=1000 and appleID=@p0", round + 1));
+            // one of the eight types won: each player holds the coins left plus what the bet won, paid once
+            foreach (string s in many.Concat(new[] { poor }))
+                Assert.Equal((s == poor ? 10 : 99) + Convert.ToInt64(site.Scalar("select sum(getMoney) from wap2_games_appleUser where userid=@p0", site.UserId(s))), site.Money(s));
+        }
+
+        [Fact]
+        public void ADrawnNewestRoundIsFollowedByTheNextNumber()
+        {
+            long round = Round();
+            site.Exec("update wap2_games_apple set Result='苹果' where siteid=1000 and appleID=@p0", round);
+            Assert.Equal(round + 1, Round());
+        }
+
+        [Fact]
+        public void TheBigPrizeControlDrawsAgainAtRandom()
+        {
+            // above 4 a drawn big prize (10, 12, 14) is drawn again from 1..9: 4 then comes up about 1 in 10, not 4 in 14
+            site.Exec("update wap2_games_config set config=@p0 where gameen='apple' and siteid=1000", DefaultConfig.Replace("|20|5|2|", "|20|5|9|"));
+            long first = Round();
+            for (int i = 0; i < 100; i++) EndRound();
+            Assert.Equal(0L, site.Scalar("select count(*) from wap2_games_apple where siteid=1000 and appleID>=@p0 and num in (10,12,14)", first));
+            Assert.InRange(Convert.ToInt64(site.Scalar("select count(*) from wap2_games_apple where siteid=1000 and appleID>=@p0 and num=4", first)), 0, 18);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Site.Tests
@@ -64,6 +66,36 @@ namespace Site.Tests
             Assert.Contains("第" + (period + 1) + "期", page);
             Assert.Contains("上期(第" + period + "期)开出：" + num + "点", page);
             Assert.Contains("此期已结束", Bet(sid, period, "1", "100"));
+        }
+
+        [Fact]
+        public void BetsAndDrawsSentAtOnceCountEachOnce()
+        {
+            long period = OpenRound();
+            string poor = site.AddUser(150);
+            Parallel.For(0, 8, i => Bet(poor, period, "1", "100"));
+            Assert.Equal(50, site.Money(poor));
+            string sum = "select type1Money+type2Money+type3Money+type4Money+type5Money+type6Money from wap2_games_quankun where siteid=1000 and periodID=@p0";
+            long before = Convert.ToInt64(site.Scalar(sum, period)), pool = Pool();
+            string[] many = Enumerable.Range(0, 6).Select(i => site.AddUser(100)).ToArray();
+            Parallel.For(0, 6, i => Bet(many[i], period, (i + 1).ToString(), "100"));
+            Assert.Equal(before + 600, site.Scalar(sum, period));
+            Assert.Equal(pool + 600, Pool());
+            site.Exec("update wap2_games_quankun set endTime='2020-01-01 00:00:00' where siteid=1000 and Result=''");
+            Parallel.For(0, 8, i => site.Page("games/quankun/index.aspx", "owner"));
+            Assert.Equal(1L, site.Scalar("select count(*) from wap2_games_quankun where siteid=1000 and periodID=@p0", period + 1));
+            // one of the six faces won: each player holds the coins left plus what the bet won, paid once
+            foreach (string s in many.Concat(new[] { poor }))
+                Assert.Equal((s == poor ? 50 : 0) + Convert.ToInt64(site.Scalar("select sum(getMoney) from wap2_games_quankunUser where userid=@p0", site.UserId(s))), site.Money(s));
+        }
+
+        [Fact]
+        public void ADrawnNewestRoundIsFollowedByTheNextNumber()
+        {
+            long period = OpenRound();
+            site.Exec("update wap2_games_quankun set Result='1点' where siteid=1000 and periodID=@p0", period);
+            site.Page("games/quankun/index.aspx", "owner");
+            Assert.Equal(period + 1, OpenRound());
         }
 
         [Fact]

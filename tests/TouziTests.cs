@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using GamesClassManager;
 using Xunit;
 
@@ -66,6 +67,34 @@ namespace Site.Tests
             Assert.Equal(4L, site.Scalar("select rankTimes from wap2_games_rank where gameen='touzi' and userid=@p0", site.UserId(sid)));
             Assert.Equal(190 * wins - 100 * (4 - wins), site.Scalar("select rankMoney from wap2_games_rank where gameen='touzi' and userid=@p0", site.UserId(sid)));
             Assert.Contains("此期已结束", Bet(site.AddUser(1000), round, 1, 100));
+        }
+
+        [Fact]
+        public void BetsAndDrawsSentAtOnceCountEachOnce()
+        {
+            long round = Round();
+            string poor = site.AddUser(150);
+            Parallel.For(0, 8, i => Bet(poor, round, 1, 100));
+            Assert.Equal(50, site.Money(poor));
+            string sum = "select type1Money+type2Money+type3Money+type4Money+type5Money from wap2_games_touzi where siteid=1000 and touziID=@p0";
+            long before = Convert.ToInt64(site.Scalar(sum, round));
+            string[] many = Enumerable.Range(0, 5).Select(i => site.AddUser(100)).ToArray();
+            Parallel.For(0, 5, i => Bet(many[i], round, i + 1, 100));
+            Assert.Equal(before + 500, site.Scalar(sum, round));
+            site.Exec("update wap2_games_touzi set endTime='2000-01-01 00:00:00' where siteid=1000 and Result=''");
+            Parallel.For(0, 8, i => site.Page("games/touzi/index.aspx", "owner"));
+            Assert.Equal(1L, site.Scalar("select count(*) from wap2_games_touzi where siteid=1000 and touziID=@p0", round + 1));
+            // each player holds the coins left plus what the bet won, paid once
+            foreach (string s in many.Concat(new[] { poor }))
+                Assert.Equal((s == poor ? 50 : 0) + Convert.ToInt64(site.Scalar("select sum(getMoney) from wap2_games_touziUser where userid=@p0", site.UserId(s))), site.Money(s));
+        }
+
+        [Fact]
+        public void ADrawnNewestRoundIsFollowedByTheNextNumber()
+        {
+            long round = Round();
+            site.Exec("update wap2_games_touzi set Result='大,单' where siteid=1000 and touziID=@p0", round);
+            Assert.Equal(round + 1, Round());
         }
 
         [Fact]

@@ -64,6 +64,7 @@ namespace BralaRia.WebSite.Games.apple
             /********************是否是登录会员**********************/
             IsLogin(userid, GetUrlQueryString());
             /***********************是否是登录会员 结束*******************/
+            LockSite();
 
             wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
             configVo = configBll.GetModel("gameen='apple' and siteid=" + siteid);

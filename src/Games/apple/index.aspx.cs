@@ -99,11 +99,13 @@ namespace BralaRia.WebSite.Games.apple
             bool IsClose = false;
             #region 原始检查
             BLL.wap2_games_apple_BLL bookBll = new BLL.wap2_games_apple_BLL(InstanceName);
+            LockSite();
             bookVo = bookBll.GetModel(" siteid=" + siteid + " order by id desc");
             if (bookVo != null)
             {
                 if (bookVo.Result != "")
                 {
+                    start = bookVo.appleID;
                     IsClose = true;
                 }
                 else
@@ -121,14 +123,12 @@ namespace BralaRia.WebSite.Games.apple
                     { //大三元 大四喜
                         if (int.Parse(coth) > 4)
                         {
-                            r = new Random(int.Parse(coth));
                             bookVo.num = r.Next(1, 10);
                         }
                         else
                         {
                             for (int i = 0; i < int.Parse(coth); i++)
                             {
-                                r = new Random(i);
                                 bookVo.num = r.Next(1, 15);
                             }
                         }

@@ -34,6 +34,7 @@ namespace BralaRia.WebSite.Games.horse
 
             myhorse = GetRequestValue("myhorse");                      
             IsLogin(userid, GetUrlQueryString());           
+            LockSite();
             #region 读配置
             BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
             configVo = configBll.GetModel("gameen='horse' and siteid=" + siteid);

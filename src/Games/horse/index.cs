@@ -101,12 +101,14 @@ namespace BralaRia.WebSite.Games.horse
             wap2_games_horse_BLL bbll = new wap2_games_horse_BLL(InstanceName);
 
             // This is the newest round by id. A non-empty Result means it is already drawn, so a
-            // new round opens.
+            // new round opens with the following number.
+            LockSite();
             bookVo = bbll.GetModel(" siteid=" + siteid + " order by id desc");
             if (bookVo != null)
             {
                 if (bookVo.Result != "")
                 {
+                    start = bookVo.periodID;
                     hasNew = true;
                 }
                 else
@@ -199,7 +201,7 @@ namespace BralaRia.WebSite.Games.horse
                 {
                     bookVo = null;
                 }
-                // start is set only when this request drew a round. Otherwise the new round gets
+                // start is the newest round's periodID. With no round at all the new round gets
                 // periodID 1001.
                 if (start == 0)
                 {

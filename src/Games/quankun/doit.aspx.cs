@@ -43,6 +43,7 @@ namespace BralaRia.WebSite.Games.quankun
             myquankun = GetRequestValue("myquankun");
 
             IsLogin(userid, GetUrlQueryString());
+            LockSite();
 
 
             BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);

@@ -51,6 +51,7 @@ namespace BralaRia.WebSite.Games.quankun
             adVo = adBll.GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
             wap2_games_config_BLL gBll = new wap2_games_config_BLL(InstanceName);
+            LockSite();
             configVo = gBll.GetModel("gameen='quankun' and siteid=" + siteid);
             if (configVo == null)
             {
@@ -87,6 +88,7 @@ namespace BralaRia.WebSite.Games.quankun
             {
                 if (bookVo.Result != "")
                 {
+                    start = bookVo.periodID;
                     isTrue = true;
                 }
                 else
@@ -200,8 +202,8 @@ namespace BralaRia.WebSite.Games.quankun
                 if (bookVo != null)
                     bookVo = null;
 
-                // A value of 1000 is used when no expired round was settled on this request, so
-                // the new period is numbered 1001.
+                // A value of 1000 is used when there is no round at all, so the new period is
+                // numbered 1001.
                 if (start == 0)
                     start = 1000;
 

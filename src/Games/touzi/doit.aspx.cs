@@ -35,6 +35,7 @@ namespace BralaRia.WebSite.Games.touzi
 			if (!WapTool.IsNumeric(this.id)) this.id = "0";
 			this.mytouzi= base.GetRequestValue("mytouzi");
 			base.IsLogin(this.userid, base.GetUrlQueryString());
+			base.LockSite();
 			wap2_games_config_BLL configBll_CF = new wap2_games_config_BLL(this.InstanceName);
 			this.configVo = configBll_CF.GetModel("gameen='touzi' and siteid=" + this.siteid);
 			try

@@ -94,12 +94,14 @@ namespace BralaRia.WebSite.Games.touzi
             #region 开奖
 
             bool checkSelf = false;
+            LockSite();
             bookVo = (new wap2_games_touzi_BLL(InstanceName)).GetModel(" siteid=" + siteid + " order by id desc");
             if (bookVo != null)
             {
                 // A round that already has a Result is settled, so a new round is opened below.
                 if (bookVo.Result != "")
                 {
+                    start = bookVo.touziID;
                     checkSelf = true;
                 }
                 else
@@ -224,8 +226,7 @@ namespace BralaRia.WebSite.Games.touzi
             if (checkSelf)
             {
                 if (bookVo != null) { bookVo = null; }
-                // With no settled round this request, numbering starts at 1000, so the new round
-                // gets 1001.
+                // With no round at all, numbering starts at 1000, so the new round gets 1001.
                 if (start == 0) start = 1000;
                 bookVo = new wap2_games_touzi_Model();
                 bookVo.siteid = siteVo.siteid;
