@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using System.Threading.Tasks;
 using GamesClassManager;
 using Xunit;
 
@@ -11,6 +12,9 @@ namespace Site.Tests
     {
         readonly SiteFixture site;
         static int matches;
+
+        // enough threads that the requests of a Parallel.For below are all sent at once
+        static BallTests() { ThreadPool.SetMinThreads(16, 16); }
 
         public BallTests(SiteFixture site)
         {
@@ -65,6 +69,13 @@ namespace Site.Tests
             Assert.Contains(home + "(受让.半球/一球)客队", view);
             Assert.Contains("大小球(2/2.5)", view);
             Assert.Contains("没有权限", site.Page("games/ball/add.aspx?id=0&ptype=1", player));
+
+            // the manager of another site finds no such match and changes nothing
+            site.Exec("insert into [user](userid,siteid,sid,nickname,money,managerlvl) values(980000,980000,'admin980000','站长',0,'01')");
+            form["p_title"] = "别站联赛";
+            Assert.Contains("不存在此记录", site.Post("games/ball/add.aspx?siteid=980000", "admin980000", form));
+            Assert.Contains("不存在此记录", site.Page("games/ball/admin_open.aspx?siteid=980000&id=" + id, "admin980000"));
+            Assert.Equal(1000L, site.Scalar("select siteid from wap2_games_TBaList where id=@p0 and p_title='改名联赛'", id));
         }
 
         [Fact]
@@ -194,6 +205,46 @@ namespace Site.Tests
         }
 
         [Fact]
+        public void SimultaneousBetsAndRedeemsTakeAndPayOnce()
+        {
+            long id = AddMatch();
+            string sid = site.AddUser(350);
+            site.Page("games/ball/book_view.aspx?id=" + id, sid);
+            Parallel.For(0, 8, i => site.Page("games/ball/doit.aspx?action=goadd&id=" + id + "&ptype=1&paytype=5&mymoney=100", sid));
+            Assert.Equal(50, site.Money(sid));
+            Assert.Equal(3L, site.Scalar("select count(*) from wap2_games_TBaPay where payusid=@p0", site.UserId(sid)));
+            Settle(id, 1, 0);
+            Parallel.For(0, 16, i => site.Page("games/ball/userWin_list.aspx?action=add", sid));
+            Assert.Equal(800, site.Money(sid));
+        }
+
+        [Fact]
+        public void SimultaneousParlayRequestsAddOneLegAndPlaceAndPayOnce()
+        {
+            long[] ids = { AddMatch(), AddMatch(), AddMatch() };
+            string sid = site.AddUser(150);
+            foreach (long id in ids)
+            {
+                site.Page("games/ball/super_book_View.aspx?id=" + id, sid);
+                Parallel.For(0, 8, i => site.Page("games/ball/super_doit.aspx?id=" + id + "&paytype=5", sid));
+            }
+            Assert.Equal(3L, site.Scalar("select count(*) from wap2_games_TBaPay where payusid=@p0", site.UserId(sid)));
+            Parallel.For(0, 8, i => site.Page("games/ball/super_doit_go.aspx?action=go&mymoney=100", sid));
+            Assert.Equal(50, site.Money(sid));
+            foreach (long id in ids) Settle(id, 1, 1, 2);
+            Parallel.For(0, 16, i => site.Page("games/ball/super_userWin_list.aspx?action=add", sid));
+            Assert.Equal(150, site.Money(sid));
+        }
+
+        [Fact]
+        public void TheParlayListKeepsTheTeamSearchOnItsPages()
+        {
+            string tag = "T" + Environment.TickCount;
+            for (int i = 0; i < 11; i++) site.Exec("update wap2_games_TBaList set p_two=@p0 where id=@p1", tag, AddMatch());
+            Assert.Contains("p_one=" + tag + "&amp;page=2", site.Page("games/ball/super_index.aspx?p_one=" + tag, site.AddUser(0)));
+        }
+
+        [Fact]
         public void ParlayMistakesAreRefused()
         {
             long a = AddMatch(), b = AddMatch();
@@ -231,6 +282,7 @@ namespace Site.Tests
             string kind7 = site.Page("games/ball/admin_userbet_list.aspx?id=" + id + "&searchtype=7", "owner");
             Assert.Contains("压客胜(4.00),投30", kind7);
             Assert.DoesNotContain("投100", kind7);
+            Assert.Contains("投100", site.Page("games/ball/admin_userbet_list.aspx?id=" + id, "owner"));
             Assert.Contains("没有权限", site.Page("games/ball/admin_user_bet.aspx?id=" + id, sid));
 
             Assert.Contains("删除成功", site.Page("games/ball/admin_del.aspx?action=godelall&id=" + id, "owner"));

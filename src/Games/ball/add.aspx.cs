@@ -42,9 +42,10 @@ namespace BralaRia.WebSite.Games.ball
 			
            this.bookVo = new wap2_games_TBaList_Model();
 			wap2_games_TBaList_BLL vbll=new wap2_games_TBaList_BLL(this.InstanceName);
-			bookVo=vbll.GetModel(long.Parse(this.id));
+			bookVo=vbll.GetModel(this.siteVo.siteid, long.Parse(this.id));
 			if (this.bookVo==null)
 			{
+				if (this.id != "0") base.ShowTipInfo("不存在此记录", "games/ball/admin_book_list.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid + "&amp;ptype=" + this.ptype);
 			this.bookVo = new wap2_games_TBaList_Model();
 			this.bookVo.p_TPRtime =DateTime.Now;
 			}

@@ -60,7 +60,7 @@ namespace BralaRia.WebSite.Games.ball
 
             bookVo = new wap2_games_TBaList_Model();
             wap2_games_TBaList_BLL xxx = new wap2_games_TBaList_BLL(InstanceName);
-            bookVo = xxx.GetModel(long.Parse(id));
+            bookVo = xxx.GetModel(siteVo.siteid, long.Parse(id));
 
             if (bookVo == null)
             {

@@ -58,7 +58,7 @@ namespace BralaRia.WebSite.Games.ball
 
             bookVo = new wap2_games_TBaList_Model();
             wap2_games_TBaList_BLL Bll = new wap2_games_TBaList_BLL(InstanceName);
-            bookVo = Bll.GetModel(long.Parse(id));
+            bookVo = Bll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)
             {
                 ShowTipInfo("不存在此记录", "games/ball/admin_book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype);

@@ -123,7 +123,7 @@ namespace BralaRia.WebSite.Games.ball
             
             bookVo = new wap2_games_TBaList_Model();
             wap2_games_TBaList_BLL bLL = new wap2_games_TBaList_BLL(InstanceName);
-            bookVo = bLL.GetModel(Int64.Parse(id));
+            bookVo = bLL.GetModel(siteVo.siteid, Int64.Parse(id));
             if(bookVo == null)
                 ShowTipInfo("不存在此记录", "games/ball/admin_book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "");
 

@@ -73,7 +73,7 @@ namespace BralaRia.WebSite.Games.ball
             wap2_games_TBaList_BLL bllBOOK = new wap2_games_TBaList_BLL(InstanceName);
             //***********************************************************************
             //查询信息
-            bookVo = bllBOOK.GetModel(long.Parse(id));
+            bookVo = bllBOOK.GetModel(siteVo.siteid, long.Parse(id));
             //***********************************************************************
 
             if (bookVo == null)

@@ -60,7 +60,7 @@ namespace BralaRia.WebSite.Games.ball
         public void showclass()
         {
             this.condition = " siteid=" + this.siteid + " and bcid="+this.id;
-			if (this.searchtype!="")
+			if (this.searchtype!="0")
 			{
 				this.condition =this.condition+" and paytype ="+this.searchtype;
 			}

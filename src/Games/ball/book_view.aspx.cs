@@ -92,7 +92,7 @@ namespace BralaRia.WebSite.Games.ball
             bookVo = new wap2_games_TBaList_Model();
             wap2_games_TBaList_BLL bll = new wap2_games_TBaList_BLL(InstanceName);
 
-            bookVo = bll.GetModel(long.Parse(id));
+            bookVo = bll.GetModel(siteVo.siteid, long.Parse(id));
 
             // The null check and the deleted check depend on ShowTipInfo ending the request;
             // otherwise bookVo.p_del would be read on null.

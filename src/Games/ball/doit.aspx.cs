@@ -96,6 +96,7 @@ namespace BralaRia.WebSite.Games.ball
                 paytype = paytypeValue.ToString();
 
             IsLogin(userid, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + id + "&amp;page=" + page);
+            LockSite();
             BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
             configVo = configBll.GetModel("gameen='ball' and siteid=" + siteid);
             try
@@ -121,7 +122,7 @@ namespace BralaRia.WebSite.Games.ball
 
             bookVo = new wap2_games_TBaList_Model();
             BralaRia.ClassManager.BLL.wap2_games_TBaList_BLL bookBll = new BralaRia.ClassManager.BLL.wap2_games_TBaList_BLL(InstanceName);
-            bookVo = bookBll.GetModel(long.Parse(id));
+            bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)
             {
                 ShowTipInfo("不存在此记录", "games/ball/index.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype);

@@ -95,7 +95,7 @@ namespace BralaRia.WebSite.Games.ball
             // Login is checked before any slip is created, so the new slip always gets a real
             // member as payusid.
             IsLogin(userid, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + id + "&amp;page=" + page);
-           
+            LockSite();
 
             #region  //游戏基本信息1及验证
             wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
@@ -178,7 +178,7 @@ namespace BralaRia.WebSite.Games.ball
 
                     bookVo = new wap2_games_TBaList_Model();
                     wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
-                    bookVo = bookBll.GetModel(long.Parse(id));
+                    bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
                     if (bookVo == null)
                     {
 
@@ -353,8 +353,8 @@ namespace BralaRia.WebSite.Games.ball
                         }
 
 
-                        // Only kinds 1 to 4 build display text. Kinds 5 to 7 get their odds but
-                        // leave payview unset.
+                        // Every kind builds its display text; kinds 5 to 7 show the three odds of
+                        // the standard market and the one chosen.
                         string payvie = "";
                         if (payVo.PayType == 1)//上下盘，投在上盘，投注信息
                         {
@@ -407,6 +407,11 @@ namespace BralaRia.WebSite.Games.ball
                             }
                             payVo.payview = bookVo.p_one + " VS " + bookVo.p_two + "[br]比赛时间:" + bookVo.p_TPRtime + "[br]大小球" + payvie + "压小球,赔率:" + tVo.p_small_lu.ToString("f2");
 
+                        }
+                        else if (payVo.PayType == 5 || payVo.PayType == 6 || payVo.PayType == 7)//标准盘，投在主胜、平或客胜
+                        {
+                            payvie = "主" + tVo.p_bzs_lu.ToString("f2") + "|" + "平" + tVo.p_bzp_lu.ToString("f2") + "|" + "客" + tVo.p_bzx_lu.ToString("f2");
+                            payVo.payview = bookVo.p_one + " VS " + bookVo.p_two + "[br]比赛时间:" + bookVo.p_TPRtime + "[br]" + payvie + "压" + (payVo.PayType == 5 ? "主胜" : payVo.PayType == 6 ? "平手" : "客胜") + ",赔率:" + (payVo.PayType == 5 ? tVo.p_bzs_lu : payVo.PayType == 6 ? tVo.p_bzp_lu : tVo.p_bzx_lu).ToString("f2");
                         }
 
 

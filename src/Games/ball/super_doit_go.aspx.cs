@@ -131,6 +131,7 @@ namespace BralaRia.WebSite.Games.ball
                 id = "0";
 
             IsLogin(userid, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + id + "&amp;page=" + page);
+            LockSite();
 
             wap2_games_config_BLL cbll = new wap2_games_config_BLL(InstanceName);
             configVo = cbll.GetModel("gameen='ball' and siteid=" + siteid);

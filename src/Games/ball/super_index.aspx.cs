@@ -146,7 +146,8 @@ namespace BralaRia.WebSite.Games.ball
                     + "&amp;classid=" + classid + "&amp;ptype=" + ptype 
                     + "&amp;p_ison=" + p_ison
                     + "&amp;getTotal=" + total
-                    + "&amp;title=" + HttpUtility.UrlEncode(title);
+                    + "&amp;title=" + HttpUtility.UrlEncode(title)
+                    + "&amp;p_one=" + HttpUtility.UrlEncode(p_one);
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
 
                 if (ptype == "3")

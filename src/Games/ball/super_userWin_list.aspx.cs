@@ -81,6 +81,7 @@ namespace BralaRia.WebSite.Games.ball
 
             if (action == "add")
             {
+                LockSite();
                 listVo = BLL.GetListVo(condition);
 
                 for (int i = 0; i < listVo.Count; i++)

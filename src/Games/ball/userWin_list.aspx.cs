@@ -87,6 +87,7 @@ namespace BralaRia.WebSite.Games.ball
             wap2_games_TBaPay_BLL pay = new wap2_games_TBaPay_BLL(InstanceName);
             if (action == "add")
             {
+                LockSite();
                 listVo = pay.GetListVo(condition);
                 for (int ii = 0; listVo != null && ii < listVo.Count; ii++)
                 {
