@@ -57,6 +57,7 @@ namespace BralaRia.WebSite.Games.lucky28
             Random rdm = new Random();
             mylucky28 = (rdm.Next(0, 28)).ToString();
             IsLogin(userid, GetUrlQueryString());
+            LockSite();
 
 
             if (action == "sel")
@@ -132,7 +133,8 @@ namespace BralaRia.WebSite.Games.lucky28
                          if (!WapTool.IsNumeric(conB)) conB ="0";
 
                          string cons="";
-                         for (int j = int.Parse(conA); j <= int.Parse(conB); j++)
+                         // The drawn sum runs from 0 to 27, so a range stops at 27.
+                         for (int j = int.Parse(conA); j <= int.Parse(conB) && j <= 27; j++)
                          {
                              cons += "," + j;
                          }

@@ -67,6 +67,7 @@ namespace BralaRia.WebSite.Games.lucky28
             sys_ad_show_BLL ad = new sys_ad_show_BLL(InstanceName);
             adVo = ad.GetModelBySQL(" and systype='games' and siteid=" + siteid);
             //-------------
+            LockSite();
             wap2_games_config_BLL game = new wap2_games_config_BLL(InstanceName);
             configVo = game.GetModel("gameen='lucky28' and siteid=" + siteid);
             if (configVo == null)
@@ -130,7 +131,7 @@ namespace BralaRia.WebSite.Games.lucky28
                         bookVo.endTime = DateTime.Now;
                         bookVo.Result = (bookVo.num1+ bookVo.num2+ bookVo.num3).ToString();
                         // Saving Result here marks the round as drawn, so later loads take the
-                        // branch at line 95.
+                        // branch above that only opens a new round.
                         lucky.Update(bookVo);
 
 
