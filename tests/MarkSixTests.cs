@@ -123,8 +123,9 @@ namespace Site.Tests
             long drawn = Period(1);
             Assert.Contains("此期已结束下注", Bet(sid, drawn, "9", ",07", "10"));
             Assert.Contains("不存在此期", Bet(sid, 999999, "9", ",07", "10"));
-            site.Exec("update wap2_games_MarkSix set OpenTime=@p0 where id=@p1", DateTime.Now.AddSeconds(60), id);
-            Assert.Contains("不能投注", Bet(sid, id, "9", ",07", "10"));
+            // the cutoff is in minutes: 5 by default
+            site.Exec("update wap2_games_MarkSix set OpenTime=@p0 where id=@p1", DateTime.Now.AddMinutes(4), id);
+            Assert.Contains("最后5分钟不能投注", Bet(sid, id, "9", ",07", "10"));
             site.Exec("update wap2_games_MarkSix set OpenTime=@p0 where id=@p1", DateTime.Now.AddDays(2), id);
             // at most 50000 a period on one type
             string rich = site.AddUser(100000);
@@ -133,6 +134,16 @@ namespace Site.Tests
             Assert.Equal(300, site.Money(sid));
             Assert.Equal(100000, site.Money(rich));
             Assert.Equal(0, Bets(sid) + Bets(rich));
+        }
+
+        [Fact]
+        public void BetsSentAtOnceSpendTheBalanceOnce()
+        {
+            long id = Period(0);
+            string sid = site.AddUser(1000);
+            Lucky28Tests.AtOnce(() => Bet(sid, id, "9", ",07", "1000"));
+            Assert.Equal(0, site.Money(sid));
+            Assert.Equal(1, Bets(sid));
         }
 
         [Fact]
@@ -161,6 +172,18 @@ namespace Site.Tests
             Assert.Equal("3|4365", (string)site.Scalar("select rankTimes||'|'||rankMoney from wap2_games_rank where gameen='MarkSix' and userid=@p0", site.UserId(sid)));
             // an open period is not settled either
             Assert.Contains("不是待结算状态", site.Page(Dir + "book_win.aspx?action=doit&id=" + Period(0), "owner"));
+        }
+
+        [Fact]
+        public void SettlingsSentAtOnceSettleOnce()
+        {
+            long id = Period(0);
+            string sid = site.AddUser(1000);
+            Bet(sid, id, "9", ",07,03", "100");
+            site.Exec("update wap2_games_MarkSix set state=1,ball1='03',ball2='11',ball3='18',ball4='25',ball5='33',ball6='41',ballTeMa='07' where id=@p0", id);
+            Lucky28Tests.AtOnce(() => site.Page(Dir + "book_win.aspx?action=doit&id=" + id, "owner"));
+            Assert.Equal(3800L, site.Scalar("select GetMoney from wap2_games_MarkSix_bet where bookid=@p0", id));
+            Assert.Equal("2|3700", (string)site.Scalar("select rankTimes||'|'||rankMoney from wap2_games_rank where gameen='MarkSix' and userid=@p0", site.UserId(sid)));
         }
 
         /// <summary>Settles one bet of each kind on Draw and gives back each bet's prize by its pick.</summary>
@@ -297,6 +320,9 @@ namespace Site.Tests
             Assert.Equal(80000, site.Money(lose));
             Assert.Equal(0, site.Money(win));
             Assert.Equal("back 10% 80000", (string)site.Scalar("select content from wap_message where touserid=@p0", site.UserId(lose)));
+            // the biggest loss comes first
+            site.Exec("insert into wap2_games_rank(siteid,gameen,userid,nickname,rankTimes,rankMoney) values(1000,'MarkSix',1,'输家丙',1,-100)");
+            Assert.Matches("1\\. 输家乙.*\\s+<div>2\\. 输家丙", site.Page(Dir + "Rank_list.aspx?type=2", "owner"));
         }
 
         [Fact]
@@ -322,6 +348,7 @@ namespace Site.Tests
             {
                 Match m = Regex.Match(site.Page(Dir + "randNum.aspx"), "正码：(\\d+) (\\d+) (\\d+) (\\d+) (\\d+) (\\d+) 特码：(\\d+)");
                 Assert.True(m.Success);
+                Assert.Equal(7, m.Groups.Cast<Group>().Skip(1).Select(g => g.Value).Distinct().Count());
                 for (int g = 1; g <= 7; g++) seen.Add(int.Parse(m.Groups[g].Value));
             }
             Assert.True(seen.Min() >= 1);

@@ -11,7 +11,7 @@
 <div>01号的生肖年份(农历)：<input name="par2" value="<%=par[2]%>"/></div>
 <div>每人每期最多下注次数(0不限)：<input name="par3" value="<%=par[3]%>"/></div>
 <div>每注最少：<input name="par4" value="<%=par[4]%>"/> 每注最多：<input name="par5" value="<%=par[5]%>"/></div>
-<div>开奖前停止下注(秒)：<input name="par6" value="<%=par[6]%>"/></div>
+<div>开奖前停止下注(分钟)：<input name="par6" value="<%=par[6]%>"/></div>
 <div>赔率：</div>
 <% foreach (int i in new int[] { 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 51, 52, 53, 54, 55, 56, 57, 58, 59 }) { %>
 <div><%=GamesClassManager.Tool.MarkSix_TypeName(i)%>：<input name="par<%=i%>" value="<%=par[i]%>"/></div>

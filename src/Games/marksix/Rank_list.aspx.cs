@@ -91,13 +91,14 @@ public class Rank_List : PageWap
 			index = pageSize * (CurrentPage-1);                             //查询开始记录数
 			linkURL=http_start+"games/"+id+"/Rank_list.aspx?siteid="+siteid+"&amp;classid="+classid+"&amp;nid="+id+"&amp;type="+type+"&amp;getTotal="+total;//基本URL,URL里不包含页数('x.aspx?a=a&b=b')
 			linkURL=WapTool.GetPageLink(ver, lang,(long)Convert.ToInt32(total),pageSize,CurrentPage,linkURL);	//得到带分页的链接
-			// Type 0 sorts by rankTimes; types 1 and 2 both sort by rankMoney.
+			// Type 0 sorts by rankTimes; types 1 and 2 both sort by rankMoney, type 2 upwards so the
+			// biggest losses come first.
 			if (type=="0"){
 			listVo = _bll.GetListVo(pageSize, CurrentPage, condition,"*",
 				"rankTimes",total,1);//取得记录对象集合
 			}else{
 			listVo = _bll.GetListVo(pageSize, CurrentPage, condition,"*",
-				"rankMoney",total,1);//取得记录对象集合
+				"rankMoney",total,type=="2" ? 0 : 1);//取得记录对象集合
 			}
 		}
 		catch(Exception ex)

@@ -43,10 +43,11 @@ namespace BralaRia.WebSite.Games.marksix
             IsCheckManagerLvl("|00|01|", "", "games/marksix/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             action = GetRequestValue("action");
             id = GetRequestValue("id");
+            if (!WapTool.IsNumeric(id)) id = "0";
             lpage = GetRequestValue("lpage");
             wap2_games_MarkSix_BLL bll = new wap2_games_MarkSix_BLL(InstanceName);
             bookVo = new wap2_games_MarkSix_Model();
-            // An empty or non-numeric id makes long.Parse throw.
+            // An empty or non-numeric id is taken as 0, which no draw has, so it gets the tip.
             bookVo = bll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)
             {

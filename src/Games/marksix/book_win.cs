@@ -51,8 +51,10 @@ namespace BralaRia.WebSite.Games.marksix
             // Only manager levels 00 and 01 may settle a draw; others are sent back to the game
             // index.
             IsCheckManagerLvl("|00|01|", "", "games/marksix/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+            LockSite();
             action = GetRequestValue("action");
             id = GetRequestValue("id");
+            if (!WapTool.IsNumeric(id)) id = "0";
             lpage = GetRequestValue("lpage");
             wap2_games_config_BLL bll1 = new wap2_games_config_BLL(InstanceName);
             // The game config is one '|' separated string, and its positions are read as payout
@@ -62,8 +64,7 @@ namespace BralaRia.WebSite.Games.marksix
 
             wap2_games_MarkSix_BLL bll = new wap2_games_MarkSix_BLL(InstanceName);
             bookVo = new wap2_games_MarkSix_Model();
-            // The id comes from the query string and is parsed without a check, so a non-numeric
-            // id throws before any settling starts.
+            // An empty or non-numeric id is taken as 0, which no draw has, so it gets the tip.
             bookVo = bll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)
             {

@@ -20,7 +20,7 @@
 <html><head><meta charset="utf-8"/><title>六合彩下注</title></head><body>
 <h3>六合彩 - <%=typeName%></h3>
 <div id="last">上期(第<%=lastVo.period%>期)：<%=lastVo.ball1%> <%=lastVo.ball2%> <%=lastVo.ball3%> <%=lastVo.ball4%> <%=lastVo.ball5%> <%=lastVo.ball6%> 特码 <%=lastVo.ballTeMa%></div>
-<div id="book">第<%=bookVo.period%>期(<%=HttpUtility.HtmlEncode(bookVo.years)%>年) 开奖时间 <%=bookVo.OpenTime%>，离开奖还有 <%=leftTime%> 秒，开奖前 <%=endTimes%> 秒停止下注</div>
+<div id="book">第<%=bookVo.period%>期(<%=HttpUtility.HtmlEncode(bookVo.years)%>年) 开奖时间 <%=bookVo.OpenTime%>，离开奖还有 <%=leftTime%> 秒，开奖前 <%=endTimes%> 分钟停止下注</div>
 <div>每注 <%=min%>-<%=max%> <%=siteVo.sitemoneyname%>，赢家得 <%=per%>%<% if (cou > 0) { %>，每期最多下 <%=cou%> 注<% } %><% if (MaxMoney != "0") { %>，每期最多投 <%=MaxMoney%><% } %><% if (MaxPayMoney != "0") { %>，每种玩法最多投 <%=MaxPayMoney%><% } %>。我的<%=siteVo.sitemoneyname%>：<%=userVo.money%></div>
 <% if (INFO == "OK") { %><div id="result">下注成功！<%=GamesClassManager.Tool.MarkSix_TypeName(long.Parse(myMarkSix))%>：<%=HttpUtility.HtmlEncode(content)%>，共 <%=num%> 注，每注 <%=HttpUtility.HtmlEncode(mymoney)%>。</div>
 <% } else if (INFO == "NOMONEY") { %><div id="result">你的<%=siteVo.sitemoneyname%>不够 <%=num%> 注 × <%=HttpUtility.HtmlEncode(mymoney)%>。</div>

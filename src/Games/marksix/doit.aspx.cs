@@ -42,6 +42,7 @@ namespace BralaRia.WebSite.Games.marksix
         {
             action = GetRequestValue("action");
             id = GetRequestValue("id");
+            if (!WapTool.IsNumeric(id)) id = "0";
             myMarkSix = GetRequestValue("myMarkSix");          
             selcontent = GetRequestValue("selcontent");
             selurl = GetRequestValue("selurl");
@@ -86,6 +87,7 @@ namespace BralaRia.WebSite.Games.marksix
             #endregion
             #region login
             IsLogin(userid, GetUrlQueryString());
+            LockSite();
             #endregion      
             #region 读配置
             BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
@@ -135,7 +137,7 @@ namespace BralaRia.WebSite.Games.marksix
             TimeSpan ts = bookVo.OpenTime - DateTime.Now;
 
             leftTime = long.Parse( ts.TotalSeconds.ToString().Split('.')[0]);
-            if (leftTime < endTimes)
+            if (leftTime < endTimes * 60)
             {
                 ShowTipInfo("最后" + endTimes + "分钟不能投注了！", "games/MarkSix/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }

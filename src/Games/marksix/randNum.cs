@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -30,20 +31,32 @@ namespace BralaRia.WebSite.Games.marksix
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            // The numbers are drawn independently, so the same value can appear more than once
-            // among the seven. The upper bound is excluded, so (1, 50) gives 1 to 49.
+            // The seven numbers are drawn without repeats, as in a draw. The upper bound is
+            // excluded, so (1, 50) gives 1 to 49.
             using (RandomNumberGenerator ranNum = RandomNumberGenerator.Create())
             {
-                ball1 = NextInt(ranNum, 1, 50).ToString();
-                ball2 = NextInt(ranNum, 1, 50).ToString();
-                ball3 = NextInt(ranNum, 1, 50).ToString();
-                ball4 = NextInt(ranNum, 1, 50).ToString();
-                ball5 = NextInt(ranNum, 1, 50).ToString();
-                ball6 = NextInt(ranNum, 1, 50).ToString();
-                ballTM = NextInt(ranNum, 1, 50).ToString();
+                HashSet<int> drawn = new HashSet<int>();
+                ball1 = NextBall(ranNum, drawn).ToString();
+                ball2 = NextBall(ranNum, drawn).ToString();
+                ball3 = NextBall(ranNum, drawn).ToString();
+                ball4 = NextBall(ranNum, drawn).ToString();
+                ball5 = NextBall(ranNum, drawn).ToString();
+                ball6 = NextBall(ranNum, drawn).ToString();
+                ballTM = NextBall(ranNum, drawn).ToString();
             }
             
             
+        }
+
+        /// <summary>A number from 1 to 49 that is not yet in drawn, which then holds it.</summary>
+        private static int NextBall(RandomNumberGenerator rng, HashSet<int> drawn)
+        {
+            int ball;
+            do
+            {
+                ball = NextInt(rng, 1, 50);
+            } while (!drawn.Add(ball));
+            return ball;
         }
 
         private static int NextInt(RandomNumberGenerator rng, int minValue, int maxValue)
