@@ -316,12 +316,12 @@ namespace Site.Tests
 
             Assert.Contains("没有权限", site.Page(Dir + "Rank_list_back.aspx?action=gomod&type=2&num=1&per=10", win));
             Assert.Contains("返奖比率不能为0", site.Page(Dir + "Rank_list_back.aspx?action=gomod&type=2&num=1&per=x", "owner"));
+            // the biggest loss comes first, in the list and in the rebate
+            site.Exec("insert into wap2_games_rank(siteid,gameen,userid,nickname,rankTimes,rankMoney) values(1000,'MarkSix',1,'输家丙',1,-100)");
             Assert.Contains("返利成功", site.Page(Dir + "Rank_list_back.aspx?action=gomod&type=2&num=1&per=10&message=back [per]%25 [money]", "owner"));
             Assert.Equal(80000, site.Money(lose));
             Assert.Equal(0, site.Money(win));
             Assert.Equal("back 10% 80000", (string)site.Scalar("select content from wap_message where touserid=@p0", site.UserId(lose)));
-            // the biggest loss comes first
-            site.Exec("insert into wap2_games_rank(siteid,gameen,userid,nickname,rankTimes,rankMoney) values(1000,'MarkSix',1,'输家丙',1,-100)");
             Assert.Matches("1\\. 输家乙.*\\s+<div>2\\. 输家丙", site.Page(Dir + "Rank_list.aspx?type=2", "owner"));
         }
 

@@ -57,10 +57,10 @@ namespace BralaRia.ClassManager.BLL
     {
         public wap2_games_rank_BLL(string instanceName) : base(instanceName, "wap2_games_rank") { }
 
-        /// <summary>The first <paramref name="top"/> rows, by rankTimes when the filter is on it, else by rankMoney, highest first.</summary>
+        /// <summary>The first <paramref name="top"/> rows, by rankTimes when the filter is on it, else by rankMoney, highest first (lowest first for the losers, rankMoney &lt; 0: the biggest losses).</summary>
         public List<wap2_games_rank_Model> GetListVo(string where, int top)
         {
-            return GetListVo(top, 1, where, "*", where.Contains("rankTimes") ? "rankTimes" : "rankMoney", top, 1);
+            return GetListVo(top, 1, where, "*", where.Contains("rankTimes") ? "rankTimes" : "rankMoney", top, where.Contains("rankMoney < 0") ? 0 : 1);
         }
     }
 }
