@@ -30,6 +30,9 @@ namespace Site.Tests
             Assert.Contains(text, page);
             Assert.Equal("幸运28", site.Scalar("select gameCn from wap2_games_chat where content=@p0 and userid=@p1 and gameEn='lucky28'", text, site.UserId(sid)));
             Assert.Contains("：" + text + "</div>", site.Page("games/lucky28/index.aspx", site.AddUser(0)));
+            // the pager keeps nid and lpage as query values
+            for (int i = 0; i < 11; i++) AddChat(SiteFixture.SiteId, "p" + i);
+            Assert.Contains("&amp;nid=a%3cb%3e%26c&amp;lpage=%22x&amp;getTotal=", site.Page("games/chat/book_re.aspx?nid=" + Uri.EscapeDataString("a<b>&c") + "&lpage=%22x", sid));
         }
 
         [Fact]

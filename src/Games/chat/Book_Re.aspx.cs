@@ -95,7 +95,7 @@ namespace BralaRia.WebSite.Games.chat
                
                 // The link carries the total just used, so following pages take the getTotal
                 // shortcut above.
-                linkURL = http_start + "games/chat/book_re.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;nid=" + id + "&amp;lpage=" + lpage + "&amp;getTotal=" + total;
+                linkURL = http_start + "games/chat/book_re.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;nid=" + System.Web.HttpUtility.UrlEncode(id) + "&amp;lpage=" + System.Web.HttpUtility.UrlEncode(lpage) + "&amp;getTotal=" + total;
 
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
                 listVo = bookBll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
