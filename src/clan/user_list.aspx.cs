@@ -84,7 +84,7 @@ namespace BralaRia.WebSite.clan
                 if (CurrentPage == 1)
                 {
                     //更新成员数量
-                    MainBll.UpdateSQL("update wap_clan_list set clan_memberCount=" + total + " where siteid=" + siteid + " and id=" + id);
+                    MainBll.UpdateSQL("update wap_clan_list set clan_memberCount=" + bll.GetListCount(condition) + " where siteid=" + siteid + " and id=" + id);
                 }
                 linkURL = http_start + "clan/user_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + id + "&amp;type=" + type + "&amp;getTotal=" + total;
 

@@ -207,9 +207,10 @@ namespace BralaRia.WebSite.games.chat
                     // differs.
                     if (CurrentPage == 1)
                     {
-                        if (classVo.total != total)
+                        long count = bll.GetListCount(condition);
+                        if (classVo.total != count)
                         {
-                            WapTool.setTotal(siteid, classid, total);
+                            WapTool.setTotal(siteid, classid, count);
                         }
                     }
 
