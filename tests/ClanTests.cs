@@ -15,6 +15,8 @@ namespace Site.Tests
         public ClanTests(SiteFixture site)
         {
             this.site = site;
+            // the parallel requests below each block a pool thread
+            System.Threading.ThreadPool.SetMinThreads(32, 32);
             site.Exec("delete from wap_clan_setting where siteid=@p0", SiteFixture.SiteId);
             site.Exec("insert into wap_clan_setting(siteid,createmoney,weekmenber,power,transfermoney,needlvls,addMenberNeedMoney,maxclan,maxclanadd,addPowerNeedMoney) values(@p0,1000,50,100,300,500,100,2,3,2)", SiteFixture.SiteId);
         }
@@ -118,6 +120,9 @@ namespace Site.Tests
             // a second request while the first is pending takes no second fee
             Assert.Contains("已经申请过了", Ask(clan, sid));
             Assert.Equal(70, site.Money(sid));
+            string quick = User(100);
+            System.Threading.Tasks.Parallel.For(0, 16, i => Ask(clan, quick));
+            Assert.Equal(70, site.Money(quick));
             Assert.Contains("申请理由不能为空", Ask(clan, User(100), " "));
             string poor = User(29);
             Assert.Contains("不够加入费用 30", Ask(clan, poor));
@@ -125,7 +130,7 @@ namespace Site.Tests
             string full = User(100);
             for (int i = 0; i < 3; i++) site.Exec("insert into wap_clan_user(siteid,userid,ismaster,clan_id,power) values(1000,@p0,0,0,0)", site.UserId(full));
             Assert.Contains("最多加入 3 个家族", Ask(clan, full));
-            Assert.Equal(1L, Count("wap_clan_request", "clan_id=@p0", clan));
+            Assert.Equal(2L, Count("wap_clan_request", "clan_id=@p0", clan));
         }
 
         [Fact]
@@ -201,11 +206,16 @@ namespace Site.Tests
             site.Exec("update [user] set Version=@p0 where userid=1000", string.Join("|", slots));
             string creator = User(1000);
             long clan = NewClan(creator);
-            site.Page("clan/chat_list.aspx?id=" + clan, creator);
-            site.Exec("update wap2_games_config set updateTime=datetime('now','localtime','-297 seconds') where gameEn='chatGames' and siteid=1000");
+            // no coins while they are still being made
+            Assert.DoesNotContain("抢中", site.Page("clan/chat_list.aspx?rob=1&id=" + clan, creator));
+            Assert.Equal(0, site.Money(creator));
+            string open = "update wap2_games_config set updateTime=datetime('now','localtime','-295 seconds') where gameEn='chatGames' and siteid=1000";
+            site.Exec(open);
             Assert.Contains("&amp;rob=1&amp;id=" + clan, site.Page("clan/chat_list.aspx?id=" + clan, creator));
-            Assert.Contains("我抢中(金条)，得20金币", site.Page("clan/chat_list.aspx?rob=1&id=" + clan, creator));
+            System.Threading.Tasks.Parallel.For(0, 16, i => site.Page("clan/chat_list.aspx?rob=1&id=" + clan, creator));
             Assert.Equal(20, site.Money(creator));
+            Assert.Equal(1L, Count("wap_clan_pk_message", "clan_id=@p0 and message='我抢中(金条)，得20金币'", clan));
+            site.Exec(open);
             Assert.Contains("倒霉，没抢中金条", site.Page("clan/chat_list.aspx?rob=1&id=" + clan, creator));
             Assert.Equal(20, site.Money(creator));
             Assert.Equal(1L, Count("wap_bankLog", "userid=@p0 and actionName='聊天室抢币' and money=20", site.UserId(creator)));
@@ -385,6 +395,8 @@ namespace Site.Tests
             Assert.Contains(link(big) + "族" + site.UserId(a) + "</a>(900000人)", site.Page("clan/main.aspx", m));
             string members = site.Page("clan/user_list.aspx?type=1&id=" + big, m);
             Assert.Contains("家族成员(2人)", members);
+            site.Page("clan/user_list.aspx?getTotal=7&id=" + big, m);
+            Assert.Equal(2, Clan(big, "clan_memberCount"));
             Assert.True(members.IndexOf("ID:" + site.UserId(m)) < members.IndexOf("ID:" + site.UserId(a)));
             Assert.Contains(link(big) + "家族ID:" + big + "</a>(族长)", site.Page("clan/myinfo.aspx?touserid=" + site.UserId(a), m));
             site.Exec("update wap_clan_list set adminstrator=@p0 where id=@p1", site.UserId(m).ToString(), big);

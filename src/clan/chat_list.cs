@@ -82,6 +82,8 @@ namespace BralaRia.WebSite.clan
 			string times=WapTool.GetSiteDefault(siteVo.Version,41);
 			if (!WapTool.IsNumeric(times) ||times=="0" )  times= "300";
 			string _times=times;
+			//只有抢币链接显示的时段内才能抢
+			bool robOpen=false;
 			
 			if(WapTool.GetSiteDefault(siteVo.Version,39)=="" ||times=="")
 			{
@@ -128,6 +130,7 @@ namespace BralaRia.WebSite.clan
 					chatRob.Append( siteVo.sitemoneyname+"正在生成中,还有"+ long.Parse(times) +"秒...");
   			  }else
 			  {
+				  robOpen=true;
 				  for(int i=0;i< HongBao.Length ;i++)
      			  {
 		             
@@ -140,9 +143,9 @@ namespace BralaRia.WebSite.clan
 
 		
 			 string rob=GetRequestValue("rob");
-			 if(WapTool.IsNumeric(rob))
+			 if(WapTool.IsNumeric(rob) && robOpen)
 			 {
-			      
+			      LockSite();
 			      long ss=-1;
 			      
 			      

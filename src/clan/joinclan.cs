@@ -68,7 +68,7 @@ namespace BralaRia.WebSite.clan
                 try
                 {
                     remark = GetRequestValue("remark");
-
+                    LockSite();
 
                     BralaRia.ClassManager.BLL.wap_clan_user_BLL ubll = new BralaRia.ClassManager.BLL.wap_clan_user_BLL(InstanceName);
                     // mymaxclan counts every clan the user already belongs to on this site and is

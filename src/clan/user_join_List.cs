@@ -54,6 +54,7 @@ namespace BralaRia.WebSite.clan
                 touserid = "0";
             }
 
+            LockSite();
             wap_clan_list_BLL ownBLL = new wap_clan_list_BLL(InstanceName);
             bookVo = ownBLL.GetModel(int.Parse(id));
             if (bookVo == null)
