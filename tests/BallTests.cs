@@ -13,9 +13,6 @@ namespace Site.Tests
         readonly SiteFixture site;
         static int matches;
 
-        // enough threads that the requests of a Parallel.For below are all sent at once
-        static BallTests() { ThreadPool.SetMinThreads(16, 16); }
-
         public BallTests(SiteFixture site)
         {
             this.site = site;

@@ -15,8 +15,6 @@ namespace Site.Tests
         public ClanTests(SiteFixture site)
         {
             this.site = site;
-            // the parallel requests below each block a pool thread
-            System.Threading.ThreadPool.SetMinThreads(32, 32);
             site.Exec("delete from wap_clan_setting where siteid=@p0", SiteFixture.SiteId);
             site.Exec("insert into wap_clan_setting(siteid,createmoney,weekmenber,power,transfermoney,needlvls,addMenberNeedMoney,maxclan,maxclanadd,addPowerNeedMoney) values(@p0,1000,50,100,300,500,100,2,3,2)", SiteFixture.SiteId);
         }

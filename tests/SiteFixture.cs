@@ -47,6 +47,8 @@ namespace Site.Tests
             psi.EnvironmentVariables["SITE_DB"] = DbFile;
             psi.EnvironmentVariables["NO_BUILD"] = "1";
             server = Process.Start(psi);
+            // enough pool threads that the requests a test sends at once (Parallel.For) all go out together
+            ThreadPool.SetMinThreads(32, 32);
             BaseUrl = "http://127.0.0.1:" + port + "/";
             for (int i = 0; ; i++)
             {
