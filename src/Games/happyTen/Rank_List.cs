@@ -39,8 +39,9 @@ namespace BralaRia.WebSite.Games.happyTen
             // This leaderboard is fixed to the happyTen game, whatever nid is passed in.
             id = "happyTen";
             type = GetRequestValue("type");
-            // A missing or non-numeric type falls back to 1, the winnings list.
-            if (!WapTool.IsNumeric(type)) type = "1"; 
+            // Any type other than 0 or 2 (missing, non-numeric or another number) falls back to 1,
+            // the winnings list.
+            if (type != "0" && type != "2") type = "1";
             if (type == "2")
             {
                 // The loss list (type 2) is limited to managers.

@@ -86,7 +86,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 }
 			    CurrentPage = WapTool.CheckCurrpage(total, pageSize, CurrentPage);
 				index = pageSize * (CurrentPage - 1);
-				 linkURL=http_start+"games/happyTen/book_list.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;content="+content+"&amp;lpage="+lpage+"&amp;toyears="+toyears+"&amp;getTotal="+total;
+				 linkURL=http_start+"games/happyTen/book_list.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;content="+HttpUtility.UrlEncode(content)+"&amp;lpage="+HttpUtility.UrlEncode(lpage)+"&amp;toyears="+HttpUtility.UrlEncode(toyears)+"&amp;getTotal="+total;
 				 linkURL=WapTool.GetPageLink(ver, lang,  Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
 			   
 				 listVo = bookBll.GetListVo(pageSize,CurrentPage, condition, "*", "id",total,1);

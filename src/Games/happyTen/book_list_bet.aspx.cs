@@ -83,6 +83,10 @@ namespace BralaRia.WebSite.Games.happyTen
             {
                 condition = condition + " and peroid=" + content;
             }
+            if (WapTool.IsNumeric(toyear) == true)
+            {
+                condition = condition + " and years='" + toyear + "'";
+            }
             if (WapTool.IsNumeric(touserid) == true)
             {
                 condition = condition + " and userid=" + touserid;

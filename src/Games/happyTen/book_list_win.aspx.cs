@@ -107,7 +107,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 CurrentPage = WapTool.CheckCurrpage(total, pageSize, CurrentPage);
                 index = pageSize * (CurrentPage - 1);
 
-                linkURL = http_start + "games/happyTen/book_list_win.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;typeid=" + typeid + "&amp;lpage=" + lpage + "&amp;getTotal=" + total + "";
+                linkURL = http_start + "games/happyTen/book_list_win.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;typeid=" + HttpUtility.UrlEncode(typeid) + "&amp;lpage=" + HttpUtility.UrlEncode(lpage) + "&amp;getTotal=" + total + "";
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
                 // Rows come from GetListVo_Win ordered by attribute, filtered to this site and,
                 // when typeid is numeric, to that bet type.

@@ -34,7 +34,7 @@ namespace BralaRia.WebSite.Games.waBao
             action = GetRequestValue("action");
             id = "waBao";
             type = GetRequestValue("type");
-            if (!WapTool.IsNumeric(type)) type = "1";
+            if (type != "0" && type != "2") type = "1";
             if (type == "2")
             {
                 IsCheckManagerLvl("|00|01|", "", "games/waBao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);

@@ -106,7 +106,7 @@ namespace BralaRia.WebSite.Games.waBao
 
 
 
-				linkURL = http_start + "games/waBao/book_list.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;content="+content+"&amp;lpage="+lpage+"&amp;toyears="+toyears+"&amp;getTotal="+total;
+				linkURL = http_start + "games/waBao/book_list.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;content="+HttpUtility.UrlEncode(content)+"&amp;lpage="+HttpUtility.UrlEncode(lpage)+"&amp;toyears="+HttpUtility.UrlEncode(toyears)+"&amp;getTotal="+total;
 
 
 				linkURL = WapTool.GetPageLink(ver, lang, System.Convert.ToInt32(total), pageSize, CurrentPage, linkURL);

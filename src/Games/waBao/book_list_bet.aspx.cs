@@ -76,6 +76,9 @@ public class book_list_bet : PageWap
 		if (WapTool.IsNumeric(content)){
 			condition=condition+" and peroid="+content;
 		}
+		if (WapTool.IsNumeric(toyear)){
+			condition=condition+" and years='"+toyear+"'";
+		}
 		if (WapTool.IsNumeric(touserid)){
 			condition=condition+" and userid="+touserid;
 		}

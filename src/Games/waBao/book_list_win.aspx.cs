@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.UI;
 using BralaRia.ClassManager;
 using BralaRia.ClassManager.Model;
@@ -108,7 +109,7 @@ namespace BralaRia.WebSite.Games.waBao
                
                 // typeid and the total are carried in the link so every page keeps the same filter
                 // and skips recounting.
-                linkURL = http_start + "games/waBao/book_list_win.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;typeid=" + typeid + "&amp;lpage=" + lpage + "&amp;getTotal=" + total;
+                linkURL = http_start + "games/waBao/book_list_win.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;typeid=" + HttpUtility.UrlEncode(typeid) + "&amp;lpage=" + HttpUtility.UrlEncode(lpage) + "&amp;getTotal=" + total;
 
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
                 // Rows come from GetListVo_Win ordered on the attribute column, unlike the id
