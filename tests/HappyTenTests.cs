@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using GamesClassManager;
 using Xunit;
 
@@ -187,11 +188,15 @@ namespace Site.Tests
             Bet(sid, id, 1, All20, "100");
             Bet(sid, id, 3, "03,07", "100");
             DrawNow(id, sid);
+            site.Exec("insert into wap2_games_happyTen_bet(siteid,years,peroid,userid,nickname,types,types_content,betTime,betMoney,state,num) values(1000,'2001',@p0,@p1,'x',3,'11,19',getdate(),100,1,1)", period, site.UserId(sid));
             string draws = site.Page(G + "book_list.aspx?content=" + period, sid);
             Assert.Contains("第" + period + "期", draws);
             Assert.Contains(Balls(id), draws);
+            foreach (string list in new[] { "book_list.aspx?content=", "book_list_win.aspx?typeid=" })
+                Assert.DoesNotContain("<b>", site.Page(G + list + "%3Cb%3E%22&lpage=%3Cb%3E&getTotal=1000", sid));
             string bets = site.Page(G + "book_list_bet.aspx?content=" + period + "&toyear=" + years + "&touserid=" + site.UserId(sid), sid);
             Assert.Contains("任选二：03,07", bets);
+            Assert.DoesNotContain("任选二：11,19", bets);      // the same period of another year
             Assert.Contains("选一数投：" + All20, bets);
             Assert.Contains("中奖 950(未兑)", bets);
             string wins = site.Page(G + "book_list_win.aspx?typeid=1", sid);
@@ -240,7 +245,37 @@ namespace Site.Tests
             Assert.Contains("返利完成，共 1 人", page);
             Assert.Equal(90000000, site.Money(sid));
             Assert.Equal("返利10%共90000000币", site.Scalar("select content from wap_message where touserid=@p0", uid));
+            site.Exec("update wap2_games_rank set rankMoney=-900000000 where userid=@p0", uid);
+            Assert.DoesNotContain("大赢家", site.Page(G + "Rank_list.aspx?type=3&page=99999", sid)); // losses are for managers
             site.Exec("delete from wap2_games_rank where userid=@p0", uid);
+        }
+
+        [Fact]
+        public void SimultaneousRequestsBetDrawSettleAndClaimOnce()
+        {
+            string sid = site.AddUser(200);
+            long uid = site.UserId(sid);
+            long id = OpenId(), periods = (long)site.Scalar("select count(*) from wap2_games_happyTen");
+            Parallel.For(0, 8, i => site.Page(G + "info.aspx", sid));   // the server has its threads up before the races
+            Bet(sid, id, 1, "05", "100");
+            site.Exec("update wap2_games_happyTen set OpenTime='2020-01-01 00:00:00' where id=@p0", id);
+            Parallel.For(0, 8, i => site.Page(G + "index.aspx", sid));
+            Assert.Equal(periods + 1, site.Scalar("select count(*) from wap2_games_happyTen"));
+            string ranked = "select sum(rankTimes) from wap2_games_rank where gameen='happyTen' and userid=" + uid;
+            Assert.Equal(1L, site.Scalar(ranked));
+            long open = OpenId();
+            Parallel.For(0, 8, i => Bet(sid, open, 1, "05", "100"));
+            Assert.Equal(0, site.Money(sid));
+            Assert.Equal(2L, site.Scalar("select count(*) from wap2_games_happyTen_bet where userid=@p0", uid));
+            for (int i = 0; i < 19; i++) site.Exec("insert into wap2_games_happyTen_bet(siteid,userid,state,num) values(1000,@p0,1,1)", uid);
+            site.Exec("update wap2_games_happyTen_bet set GetMoney=10,attribute=0 where userid=@p0 and state=1", uid);
+            Parallel.For(0, 8, i => site.Page(G + "book_user_win.aspx?action=add", sid));
+            Assert.Equal(200, site.Money(sid));
+            // a result entered by hand, settled by book_win
+            site.Exec("update wap2_games_happyTen set state=1,ball1='03',ball2='18',ball3='07',ball4='01',ball5='12',ball6='09',ball7='19',ball8='05' where id=@p0", open);
+            site.Exec("insert into wap2_games_happyTen_bet(siteid,bookid,userid,nickname,types,types_content,betMoney,state,num) values(1000,@p0,@p1,'x',1,@p2,100,0,20)", open, uid, All20);
+            Parallel.For(0, 8, i => site.Page(G + "book_win.aspx?action=doit&id=" + open, "owner"));
+            Assert.Equal(22L, site.Scalar(ranked));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using GamesClassManager;
 using Xunit;
 
@@ -147,11 +148,15 @@ namespace Site.Tests
             Bet(sid, id, "15", "1,2,3,4,5,6", "100");
             Bet(sid, id, "3", "8,13", "100");
             DrawNow(id, sid);
+            site.Exec("insert into wap2_games_waBao_bet(siteid,years,peroid,userid,nickname,types,types_content,betTime,betMoney,state,num) values(1000,'2001',@p0,@p1,'x',2,'11',getdate(),100,1,1)", period, site.UserId(sid));
+            foreach (string list in new[] { "book_list.aspx?content=", "book_list_win.aspx?typeid=" })
+                Assert.DoesNotContain("<b>", site.Page(G + list + "%3Cb%3E%22&lpage=%3Cb%3E&getTotal=1000", sid));
             string draws = site.Page(G + "book_list.aspx?content=" + period, sid);
             Assert.Contains("第" + period + "期", draws);
             Assert.Contains(Ball(id, 1) + "," + Ball(id, 2) + "," + Ball(id, 3) + " 和" + Ball(id, 4), draws);
             string bets = site.Page(G + "book_list_bet.aspx?content=" + period + "&toyear=" + years, sid);
             Assert.Contains("和值8/13：8,13 每注100×2", bets);
+            Assert.DoesNotContain("和值9-12：", bets);   // the same period of another year
             Assert.Contains("豹子：1,2,3,4,5,6 每注100×6", bets);
             Assert.Matches("第" + period + "期：[1-9][0-9]* 人下注 [1-9]", bets);
             bool triple = Ball(id, 8) == "豹";
@@ -201,7 +206,31 @@ namespace Site.Tests
             Assert.Contains("返利完成，共 1 人", site.Page(G + "rank_list_back.aspx?action=gomod&type=1&num=1&per=5&message=" + Uri.EscapeDataString("返[money]"), "owner"));
             Assert.Equal(40000000, site.Money(sid));
             Assert.Equal("返40000000", site.Scalar("select content from wap_message where touserid=@p0", uid));
+            site.Exec("update wap2_games_rank set rankMoney=-900000000 where userid=@p0", uid);
+            Assert.DoesNotContain("挖宝王", site.Page(G + "Rank_list.aspx?type=3&page=99999", sid)); // losses are for managers
             site.Exec("delete from wap2_games_rank where userid=@p0", uid);
+        }
+
+        [Fact]
+        public void SimultaneousRequestsBetDrawSettleAndClaimOnce()
+        {
+            string sid = site.AddUser(200);
+            long uid = site.UserId(sid);
+            long id = OpenId(), periods = (long)site.Scalar("select count(*) from wap2_games_waBao");
+            Parallel.For(0, 8, i => site.Page(G + "info.aspx", sid));   // the server has its threads up before the races
+            Bet(sid, id, "1", "1", "100");
+            site.Exec("update wap2_games_waBao set OpenTime='2020-01-01 00:00:00' where id=@p0", id);
+            Parallel.For(0, 8, i => site.Page(G + "index.aspx", sid));
+            Assert.Equal(periods + 1, site.Scalar("select count(*) from wap2_games_waBao"));
+            Assert.Equal(1L, site.Scalar("select sum(rankTimes) from wap2_games_rank where gameen='waBao' and userid=@p0", uid));
+            long open = OpenId();
+            Parallel.For(0, 8, i => Bet(sid, open, "1", "1", "100"));
+            Assert.Equal(0, site.Money(sid));
+            Assert.Equal(2L, site.Scalar("select count(*) from wap2_games_waBao_bet where userid=@p0", uid));
+            for (int i = 0; i < 19; i++) site.Exec("insert into wap2_games_waBao_bet(siteid,userid,state,num) values(1000,@p0,1,1)", uid);
+            site.Exec("update wap2_games_waBao_bet set GetMoney=10,attribute=0 where userid=@p0 and state=1", uid);
+            Parallel.For(0, 8, i => site.Page(G + "book_user_win.aspx?action=add", sid));
+            Assert.Equal(200, site.Money(sid));
         }
 
         [Fact]

@@ -68,6 +68,7 @@ namespace BralaRia.WebSite.Games.happyTen
 			if (action=="add")
 			{	
 			
+			LockSite();
 			Int64 Mmone = 0;
 			listVo = bookBll.GetListVo_ALL( condition);
 			for (int i=0;listVo!=null && i < listVo.Count;i++)

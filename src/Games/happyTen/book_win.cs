@@ -52,6 +52,7 @@ namespace BralaRia.WebSite.Games.happyTen
 			
 			wap2_games_happyTen_BLL bBLL=new wap2_games_happyTen_BLL(InstanceName);
 			
+			LockSite();
 			bookVo = new wap2_games_happyTen_Model();
 			bookVo = bBLL.GetModel(siteVo.siteid,Int64.Parse(id));
 			if(bookVo==null)

@@ -68,6 +68,7 @@ namespace BralaRia.WebSite.Games.happyTen
             }
 
             IsLogin(userid, GetUrlQueryString());  
+            LockSite();
 
             wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
             configVo = config.GetModel("gameen='happyTen' and siteid=" + siteid);

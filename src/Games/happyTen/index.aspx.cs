@@ -135,6 +135,7 @@ namespace BralaRia.WebSite.Games.happyTen
             //PAGE 初始化判定
             wap2_games_happyTen_BLL wap2_games_happyTen_BLL = new wap2_games_happyTen_BLL(InstanceName);
             //最新一期
+            LockSite();
             bookVo = wap2_games_happyTen_BLL.GetModel(" siteid=" + siteid + " order by id desc");
             if (bookVo != null)
             {

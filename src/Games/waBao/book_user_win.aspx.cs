@@ -104,6 +104,7 @@ public partial class book_user_win : PageWap
 
         if (action == "add")
         {
+            LockSite();
             allmoney = 0;
  
             listVo = bll.GetListVo_ALL(condition);

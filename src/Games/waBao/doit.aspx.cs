@@ -60,6 +60,7 @@ namespace BralaRia.WebSite.Games.waBao
             }
 
             IsLogin(userid, GetUrlQueryString()); //判断是否登录了，如果没有登录就跳转
+            LockSite();
 
             //---------配置表-------------------
             wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);

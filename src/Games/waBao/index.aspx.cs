@@ -92,6 +92,7 @@ namespace BralaRia.WebSite.Games.waBao
             BLL.sys_ad_show_BLL adBLL = new BLL.sys_ad_show_BLL(InstanceName);
             adVo = adBLL.GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
+            LockSite();
             BLL.wap2_games_config_BLL cBll = new BLL.wap2_games_config_BLL(InstanceName);
             configVo = cBll.GetModel("gameen='waBao' and siteid=" + siteid);
 
