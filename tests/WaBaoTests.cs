@@ -208,7 +208,9 @@ namespace Site.Tests
             Assert.Equal("返40000000", site.Scalar("select content from wap_message where touserid=@p0", uid));
             site.Exec("update wap2_games_rank set rankMoney=-900000000 where userid=@p0", uid);
             Assert.DoesNotContain("挖宝王", site.Page(G + "Rank_list.aspx?type=3&page=99999", sid)); // losses are for managers
-            site.Exec("delete from wap2_games_rank where userid=@p0", uid);
+            site.Exec("insert into wap2_games_rank(siteid,gameen,userid,nickname,rankTimes,rankMoney) values(1000,'waBao',0,'小输',1,-1)");
+            Assert.Contains("1. 挖宝王(", site.Page(G + "Rank_list.aspx?type=2", "owner"));   // the biggest loss first
+            site.Exec("delete from wap2_games_rank where userid in (0,@p0)", uid);
         }
 
         [Fact]

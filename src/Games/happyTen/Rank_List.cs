@@ -105,7 +105,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 }
                 else
                 {
-                    listVo = abll.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, 1);
+                    listVo = abll.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, type == "2" ? 0 : 1);
                 }
 
             }

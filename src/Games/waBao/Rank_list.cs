@@ -97,7 +97,7 @@ namespace BralaRia.WebSite.Games.waBao
                 }
                 else
                 {
-                    listVo = bll.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, 1);
+                    listVo = bll.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, type == "2" ? 0 : 1);
                 }
 			
 		
