@@ -19,15 +19,6 @@ namespace Site.Tests
             site.Exec("update wap2_games_config set config=@p0 where gameen='lucky28' and siteid=1000", GamesClassManager.Tool.UpdateData(c, '|', 7, maxMoney));
         }
 
-        /// <summary>Sends the same request from 8 threads at once.</summary>
-        internal static void AtOnce(Action request)
-        {
-            var threads = new List<System.Threading.Thread>();
-            for (int i = 0; i < 8; i++) threads.Add(new System.Threading.Thread(() => request()));
-            threads.ForEach(t => t.Start());
-            threads.ForEach(t => t.Join());
-        }
-
         long Pool() { return long.Parse(Config().Split('|')[4]); }
 
         /// <summary>The open round's period (the index opens one when there is none).</summary>
@@ -144,7 +135,7 @@ namespace Site.Tests
             SetCaps("0", "0");
             long p = OpenPeriod();
             string sid = site.AddUser(1000);
-            AtOnce(() => site.Page("games/lucky28/doit.aspx?id=" + p + "&action=gomod&content=,5&mymoney=1000", sid));
+            SiteFixture.AtOnce(() => site.Page("games/lucky28/doit.aspx?id=" + p + "&action=gomod&content=,5&mymoney=1000", sid));
             Assert.Equal(0, site.Money(sid));
             Assert.Equal(1L, site.Scalar("select count(*) from wap2_games_lucky28User where userid=@p0", site.UserId(sid)));
             Draw(p);
@@ -158,7 +149,7 @@ namespace Site.Tests
             string sid = site.AddUser(2800);
             site.Page("games/lucky28/doit.aspx?id=" + p + "&action=gomod&types=1&content2=0-27&mymoney2=100", sid);
             site.Exec("update wap2_games_lucky28 set endTime='2000-01-01 00:00:00' where siteid=1000 and Result=''");
-            AtOnce(() => site.Page("games/lucky28/index.aspx", sid));
+            SiteFixture.AtOnce(() => site.Page("games/lucky28/index.aspx", sid));
             Assert.Equal(1L, site.Scalar("select count(*) from wap2_games_lucky28 where siteid=1000 and Result=''"));
             Assert.Equal(1L, site.Scalar("select count(*) from wap2_games_lucky28 where siteid=1000 and periodID=@p0", p + 1));
             Assert.Equal(1L, site.Scalar("select count(*) from wap_bankLog where userid=@p0 and actionName='游戏赢币'", site.UserId(sid)));

@@ -141,7 +141,7 @@ namespace Site.Tests
         {
             long id = Period(0);
             string sid = site.AddUser(1000);
-            Lucky28Tests.AtOnce(() => Bet(sid, id, "9", ",07", "1000"));
+            SiteFixture.AtOnce(() => Bet(sid, id, "9", ",07", "1000"));
             Assert.Equal(0, site.Money(sid));
             Assert.Equal(1, Bets(sid));
         }
@@ -181,7 +181,7 @@ namespace Site.Tests
             string sid = site.AddUser(1000);
             Bet(sid, id, "9", ",07,03", "100");
             site.Exec("update wap2_games_MarkSix set state=1,ball1='03',ball2='11',ball3='18',ball4='25',ball5='33',ball6='41',ballTeMa='07' where id=@p0", id);
-            Lucky28Tests.AtOnce(() => site.Page(Dir + "book_win.aspx?action=doit&id=" + id, "owner"));
+            SiteFixture.AtOnce(() => site.Page(Dir + "book_win.aspx?action=doit&id=" + id, "owner"));
             Assert.Equal(3800L, site.Scalar("select GetMoney from wap2_games_MarkSix_bet where bookid=@p0", id));
             Assert.Equal("2|3700", (string)site.Scalar("select rankTimes||'|'||rankMoney from wap2_games_rank where gameen='MarkSix' and userid=@p0", site.UserId(sid)));
         }

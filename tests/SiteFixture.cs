@@ -68,6 +68,15 @@ namespace Site.Tests
             return port;
         }
 
+        /// <summary>Sends the same request from 8 threads at once (dedicated threads race closer together than Parallel.For).</summary>
+        internal static void AtOnce(Action request)
+        {
+            var threads = new List<System.Threading.Thread>();
+            for (int i = 0; i < 8; i++) threads.Add(new System.Threading.Thread(() => request()));
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+        }
+
         /// <summary>Adds a player of the test site and gives back its sid.</summary>
         public string AddUser(long money, string managerlvl = "02")
         {
