@@ -59,8 +59,8 @@ namespace BralaRia.WebSite.Games.ball
             CheckManagerLvl("|00|01|", "", HTM + "?siteid=" + siteid + "&amp;classid=" + classid);
 
             bookVo = new wap2_games_TBaList_Model();
-            wap2_games_TBaList_BLL xxx = new wap2_games_TBaList_BLL(InstanceName);
-            bookVo = xxx.GetModel(siteVo.siteid, long.Parse(id));
+            wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
+            bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
 
             if (bookVo == null)
             {

@@ -122,8 +122,8 @@ namespace BralaRia.WebSite.Games.ball
             }
             
             bookVo = new wap2_games_TBaList_Model();
-            wap2_games_TBaList_BLL bLL = new wap2_games_TBaList_BLL(InstanceName);
-            bookVo = bLL.GetModel(siteVo.siteid, Int64.Parse(id));
+            wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
+            bookVo = bookBll.GetModel(siteVo.siteid, Int64.Parse(id));
             if(bookVo == null)
                 ShowTipInfo("不存在此记录", "games/ball/admin_book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "");
 

@@ -67,8 +67,8 @@ namespace BralaRia.WebSite.Games.ball
                 ptype = "0";
 
 
-            wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
-            configVo = config.GetModel("gameen='ball' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='ball' and siteid=" + siteid);
             if (configVo == null)
             {
                 ShowTipInfo("些游戏配制参数还没有设置！", "");
@@ -119,7 +119,7 @@ namespace BralaRia.WebSite.Games.ball
                     pageSize = System.Convert.ToInt32(classVo.ismodel);
                 }
             
-                wap2_games_TBaList_BLL superindex = new wap2_games_TBaList_BLL(InstanceName);
+                wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
                     total = System.Convert.ToInt32(GetRequestValue("getTotal"));
@@ -128,10 +128,10 @@ namespace BralaRia.WebSite.Games.ball
                 {
                     if (ptype == "3")
                     {
-                        total = superindex.GetListCount_Big_Class(condition);
+                        total = bookBll.GetListCount_Big_Class(condition);
                     }
                     else { 
-                        total = superindex.GetListCount(condition);
+                        total = bookBll.GetListCount(condition);
                     }     
                 }
 
@@ -152,11 +152,11 @@ namespace BralaRia.WebSite.Games.ball
 
                 if (ptype == "3")
                 {
-                    listVo = superindex.GetListVo_Big_Class(pageSize, CurrentPage, condition, "*", "p_title", total,1);
+                    listVo = bookBll.GetListVo_Big_Class(pageSize, CurrentPage, condition, "*", "p_title", total,1);
                 }
                 else 
                 {
-                    listVo = superindex.GetListVo(pageSize, CurrentPage, condition, "*", "p_TPRtime", total, 1);                        
+                    listVo = bookBll.GetListVo(pageSize, CurrentPage, condition, "*", "p_TPRtime", total, 1);                        
                 }
 
                 wap2_games_TBaPay_super_BLL guan = new wap2_games_TBaPay_super_BLL(InstanceName);
