@@ -107,54 +107,54 @@ namespace BralaRia.WebSite.Games.ball
             {
                 //添加猜球注单 
                 wap2_games_TBaPay_Temp_BLL paytempbll = new wap2_games_TBaPay_Temp_BLL(InstanceName);
-wap2_games_TBaPay_Temp_Model pyatempvo=new wap2_games_TBaPay_Temp_Model();
+wap2_games_TBaPay_Temp_Model payTempVo=new wap2_games_TBaPay_Temp_Model();
                 // There is one pending record per user and site. Opening another match overwrites
                 // it with that match's odds.
-                pyatempvo = paytempbll.GetModel("siteid=" + siteid + " and userid=" + userid);
-                if (pyatempvo == null)
+                payTempVo = paytempbll.GetModel("siteid=" + siteid + " and userid=" + userid);
+                if (payTempVo == null)
                 {
-                    pyatempvo = new wap2_games_TBaPay_Temp_Model();
-                    pyatempvo.siteid = siteVo.siteid;
-                    pyatempvo.userid = userVo.userid;
-                    pyatempvo.bookid = bookVo.ID;
-                    pyatempvo.p_pk = bookVo.p_pk;
-                    pyatempvo.p_dx_pk = bookVo.p_dx_pk;
-                    pyatempvo.p_pn = bookVo.p_pn;
+                    payTempVo = new wap2_games_TBaPay_Temp_Model();
+                    payTempVo.siteid = siteVo.siteid;
+                    payTempVo.userid = userVo.userid;
+                    payTempVo.bookid = bookVo.ID;
+                    payTempVo.p_pk = bookVo.p_pk;
+                    payTempVo.p_dx_pk = bookVo.p_dx_pk;
+                    payTempVo.p_pn = bookVo.p_pn;
 
 
-                    pyatempvo.p_one_lu = bookVo.p_one_lu;
-                    pyatempvo.p_two_lu = bookVo.p_two_lu;
-                    pyatempvo.p_big_lu = bookVo.p_big_lu;
-                    pyatempvo.p_small_lu = bookVo.p_small_lu;
-                    pyatempvo.p_bzs_lu = bookVo.p_bzs_lu;
-                    pyatempvo.p_bzp_lu = bookVo.p_bzp_lu;
-                    pyatempvo.p_bzx_lu = bookVo.p_bzx_lu;
+                    payTempVo.p_one_lu = bookVo.p_one_lu;
+                    payTempVo.p_two_lu = bookVo.p_two_lu;
+                    payTempVo.p_big_lu = bookVo.p_big_lu;
+                    payTempVo.p_small_lu = bookVo.p_small_lu;
+                    payTempVo.p_bzs_lu = bookVo.p_bzs_lu;
+                    payTempVo.p_bzp_lu = bookVo.p_bzp_lu;
+                    payTempVo.p_bzx_lu = bookVo.p_bzx_lu;
 
 
-                    pyatempvo.addtime = DateTime.Now;
-                    paytempbll.Add(pyatempvo);
+                    payTempVo.addtime = DateTime.Now;
+                    paytempbll.Add(payTempVo);
                 }
                 else
                 {
-                    pyatempvo.siteid = siteVo.siteid;
-                    pyatempvo.userid = userVo.userid;
-                    pyatempvo.bookid = bookVo.ID;
-                    pyatempvo.p_pk = bookVo.p_pk;
-                    pyatempvo.p_dx_pk = bookVo.p_dx_pk;
-                    pyatempvo.p_pn = bookVo.p_pn;
+                    payTempVo.siteid = siteVo.siteid;
+                    payTempVo.userid = userVo.userid;
+                    payTempVo.bookid = bookVo.ID;
+                    payTempVo.p_pk = bookVo.p_pk;
+                    payTempVo.p_dx_pk = bookVo.p_dx_pk;
+                    payTempVo.p_pn = bookVo.p_pn;
 
 
-                    pyatempvo.p_one_lu = bookVo.p_one_lu;
-                    pyatempvo.p_two_lu = bookVo.p_two_lu;
-                    pyatempvo.p_big_lu = bookVo.p_big_lu;
-                    pyatempvo.p_small_lu = bookVo.p_small_lu;
-                    pyatempvo.p_bzs_lu = bookVo.p_bzs_lu;
-                    pyatempvo.p_bzp_lu = bookVo.p_bzp_lu;
-                    pyatempvo.p_bzx_lu = bookVo.p_bzx_lu;
+                    payTempVo.p_one_lu = bookVo.p_one_lu;
+                    payTempVo.p_two_lu = bookVo.p_two_lu;
+                    payTempVo.p_big_lu = bookVo.p_big_lu;
+                    payTempVo.p_small_lu = bookVo.p_small_lu;
+                    payTempVo.p_bzs_lu = bookVo.p_bzs_lu;
+                    payTempVo.p_bzp_lu = bookVo.p_bzp_lu;
+                    payTempVo.p_bzx_lu = bookVo.p_bzx_lu;
 
 
-                    pyatempvo.addtime = DateTime.Now;
-                    paytempbll.Update(pyatempvo);
+                    payTempVo.addtime = DateTime.Now;
+                    paytempbll.Update(payTempVo);
                 
                 }
 

@@ -181,10 +181,10 @@ namespace BralaRia.WebSite.Games.ball
                 }
 
                 TimeSpan tt1 = DateTime.Now - tVo.addtime;
-                long leftTime1 = long.Parse(tt1.TotalSeconds.ToString().Split('.')[0]);
-                if (leftTime1 > 120)
+                long passedSeconds = long.Parse(tt1.TotalSeconds.ToString().Split('.')[0]);
+                if (passedSeconds > 120)
                 {
-                    ShowTipInfo("选择了比赛后，您要在120秒内下注，已过" + leftTime1 + "秒，请返回重新选择比赛。", "games/ball/book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                    ShowTipInfo("选择了比赛后，您要在120秒内下注，已过" + passedSeconds + "秒，请返回重新选择比赛。", "games/ball/book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                 }
 
             }

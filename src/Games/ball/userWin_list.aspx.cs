@@ -97,11 +97,11 @@ namespace BralaRia.WebSite.Games.ball
 
                 if (allmoney2 > 0)
                 {
-                    string Newss = allmoney2.ToString("f0");
-                    MainBll.UpdateSQL("update [user] set money=money+" + Newss + " where siteid=" + siteid + " and userid=" + userid);
-                    SaveBankLog(userid, "球彩兑奖", Newss, userid, nickname, "共兑" + listVo.Count + "注");
+                    string mymoney = allmoney2.ToString("f0");
+                    MainBll.UpdateSQL("update [user] set money=money+" + mymoney + " where siteid=" + siteid + " and userid=" + userid);
+                    SaveBankLog(userid, "球彩兑奖", mymoney, userid, nickname, "共兑" + listVo.Count + "注");
 
-                    SaveMessage(siteid, "系统消息", "球彩兑奖成功", "本次共兑" + listVo.Count + "注，总奖金:" + Newss, userid, "", 1);
+                    SaveMessage(siteid, "系统消息", "球彩兑奖成功", "本次共兑" + listVo.Count + "注，总奖金:" + mymoney, userid, "", 1);
                     INFO = "OK";
                 }
                 else
