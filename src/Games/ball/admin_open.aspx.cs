@@ -111,25 +111,25 @@ namespace BralaRia.WebSite.Games.ball
                             List<wap2_games_TBaPay_Model> listVo = new List<wap2_games_TBaPay_Model>();
                             wap2_games_TBaPay_BLL bllBet = new wap2_games_TBaPay_BLL(InstanceName);
                             listVo = bllBet.GetListVo("siteid=" + siteid + " and bcid=" + bookVo.ID);
-                            for (int kk = 0; listVo != null && kk < listVo.Count; kk++)
+                            for (int i = 0; listVo != null && i < listVo.Count; i++)
                             {
-                                TimeSpan mm = p_oncetime - listVo[kk].paytimes;
+                                TimeSpan mm = p_oncetime - listVo[i].paytimes;
                                 {
                                     if (mm.TotalSeconds > 0)
                                     {
-                                        listVo[kk].p_getMoney = listVo[kk].payCent * GamesClassManager.Tool.GetBallPayRate(listVo[kk].PayType, listVo[kk].payonLuone, listVo[kk].payonLutwo, listVo[kk].payonLuthr, listVo[kk].p_pk, listVo[kk].p_pn, listVo[kk].p_dx_pk, long.Parse(resultone), long.Parse(resulttwo));//按赛果结算
-                                        listVo[kk].p_active = 1;
+                                        listVo[i].p_getMoney = listVo[i].payCent * GamesClassManager.Tool.GetBallPayRate(listVo[i].PayType, listVo[i].payonLuone, listVo[i].payonLutwo, listVo[i].payonLuthr, listVo[i].p_pk, listVo[i].p_pn, listVo[i].p_dx_pk, long.Parse(resultone), long.Parse(resulttwo));//按赛果结算
+                                        listVo[i].p_active = 1;
                                     }
                                     else
                                     {
-                                        listVo[kk].p_getMoney = listVo[kk].payCent;//退回金额
-                                        listVo[kk].p_active = 2;
+                                        listVo[i].p_getMoney = listVo[i].payCent;//退回金额
+                                        listVo[i].p_active = 2;
                                     }
                                 }
-                                listVo[kk].p_case = 0;
-                                listVo[kk].p_result_one = long.Parse(resultone);
-                                listVo[kk].p_result_two = long.Parse(resulttwo);
-                                bllBet.Update(listVo[kk]);
+                                listVo[i].p_case = 0;
+                                listVo[i].p_result_one = long.Parse(resultone);
+                                listVo[i].p_result_two = long.Parse(resulttwo);
+                                bllBet.Update(listVo[i]);
 
                             }
 
@@ -144,26 +144,26 @@ namespace BralaRia.WebSite.Games.ball
                             List<wap2_games_TBaPay_Model> listVo = new List<wap2_games_TBaPay_Model>();
                             wap2_games_TBaPay_BLL bllBet = new wap2_games_TBaPay_BLL(InstanceName);
                             listVo = bllBet.GetListVo("siteid=" + siteid + " and bcid=" + bookVo.ID);
-                            for (int kk = 0; listVo != null && kk < listVo.Count; kk++)
+                            for (int i = 0; listVo != null && i < listVo.Count; i++)
                             {
                                 {
-                                    TimeSpan mm = bookVo.p_oncetime - listVo[kk].paytimes;
+                                    TimeSpan mm = bookVo.p_oncetime - listVo[i].paytimes;
                                     if (mm.TotalSeconds > 0)
                                     {
-                                        listVo[kk].p_getMoney = listVo[kk].payCent * GamesClassManager.Tool.GetBallPayRate(listVo[kk].PayType, listVo[kk].payonLuone, listVo[kk].payonLutwo, listVo[kk].payonLuthr, listVo[kk].p_pk, listVo[kk].p_pn, listVo[kk].p_dx_pk, long.Parse(resultone), long.Parse(resulttwo));//按赛果结算
-                                        listVo[kk].p_active = 1;
+                                        listVo[i].p_getMoney = listVo[i].payCent * GamesClassManager.Tool.GetBallPayRate(listVo[i].PayType, listVo[i].payonLuone, listVo[i].payonLutwo, listVo[i].payonLuthr, listVo[i].p_pk, listVo[i].p_pn, listVo[i].p_dx_pk, long.Parse(resultone), long.Parse(resulttwo));//按赛果结算
+                                        listVo[i].p_active = 1;
                                     }
                                     else
                                     {
-                                        listVo[kk].p_getMoney = listVo[kk].payCent;//退回金额
-                                        listVo[kk].p_active = 2;
+                                        listVo[i].p_getMoney = listVo[i].payCent;//退回金额
+                                        listVo[i].p_active = 2;
                                     }
                                     
                                 }
-                                listVo[kk].p_case = 0;
-                                listVo[kk].p_result_one = long.Parse(resultone);
-                                listVo[kk].p_result_two = long.Parse(resulttwo);
-                                bllBet.Update(listVo[kk]);
+                                listVo[i].p_case = 0;
+                                listVo[i].p_result_one = long.Parse(resultone);
+                                listVo[i].p_result_two = long.Parse(resulttwo);
+                                bllBet.Update(listVo[i]);
 
                             }
 
