@@ -30,7 +30,7 @@ namespace BralaRia.WebSite.Games.ball
 
         public long kk = 1;
 
-        public long super_indexs = 0;
+        public long indexs = 0;
         public long total = 0;
         public long pageSize = 10;
         public long CurrentPage = 1;
@@ -46,7 +46,7 @@ namespace BralaRia.WebSite.Games.ball
         public string title = "";
         public string p_one = "";
 
-        public string mix = "";
+        public string min = "";
         public string max = "";
 
         public wap2_games_config_Model configVo = new wap2_games_config_Model();
@@ -74,10 +74,10 @@ namespace BralaRia.WebSite.Games.ball
                 ShowTipInfo("些游戏配制参数还没有设置！", "");
             }
 
-            mix = WapTool.getArryString(configVo.config, '|', 10);
+            min = WapTool.getArryString(configVo.config, '|', 10);
             max = WapTool.getArryString(configVo.config, '|', 11);
 
-            if (!WapTool.IsNumeric(mix)) mix = "3";
+            if (!WapTool.IsNumeric(min)) min = "3";
 
             if (!WapTool.IsNumeric(max)) max = "7";
 
@@ -140,7 +140,7 @@ namespace BralaRia.WebSite.Games.ball
                     CurrentPage = long.Parse(GetRequestValue("page"));
                 }
                 CurrentPage = WapTool.CheckCurrpage(total, pageSize, CurrentPage);
-                super_indexs = pageSize * (CurrentPage - 1);
+                indexs = pageSize * (CurrentPage - 1);
 
                 linkURL = http_start + "games/ball/super_index.aspx?siteid=" + siteid 
                     + "&amp;classid=" + classid + "&amp;ptype=" + ptype 
