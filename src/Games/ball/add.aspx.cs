@@ -40,7 +40,6 @@ namespace BralaRia.WebSite.Games.ball
 			if (!WapTool.IsNumeric(this.id)) this.id = "0";
             base.CheckManagerLvl("|00|01|", "", "games/ball/index.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid);
 			
-           this.bookVo = new wap2_games_TBaList_Model();
 			wap2_games_TBaList_BLL vbll=new wap2_games_TBaList_BLL(this.InstanceName);
 			bookVo=vbll.GetModel(this.siteVo.siteid, long.Parse(this.id));
 			if (this.bookVo==null)

@@ -58,7 +58,6 @@ namespace BralaRia.WebSite.Games.ball
             //权限问题
             CheckManagerLvl("|00|01|", "", HTM + "?siteid=" + siteid + "&amp;classid=" + classid);
 
-            bookVo = new wap2_games_TBaList_Model();
             wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
             bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
 

@@ -56,7 +56,6 @@ namespace BralaRia.WebSite.Games.ball
             base.CheckManagerLvl("|00|01|", "", "games/ball/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
 
 
-            bookVo = new wap2_games_TBaList_Model();
             wap2_games_TBaList_BLL Bll = new wap2_games_TBaList_BLL(InstanceName);
             bookVo = Bll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)

@@ -121,7 +121,6 @@ namespace BralaRia.WebSite.Games.ball
                 MainBll.UpdateSQL("update wap2_games_TBaList set p_isluckthr=" + p_isluckthr + " where siteid=" + siteid + " and id=" + id + "");
             }
             
-            bookVo = new wap2_games_TBaList_Model();
             wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
             bookVo = bookBll.GetModel(siteVo.siteid, Int64.Parse(id));
             if(bookVo == null)

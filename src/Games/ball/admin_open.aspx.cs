@@ -69,7 +69,6 @@ namespace BralaRia.WebSite.Games.ball
             CheckManagerLvl("|00|01|", "", "games/ball/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             //***********************************************************************
 
-            bookVo = new wap2_games_TBaList_Model();
             wap2_games_TBaList_BLL bllBOOK = new wap2_games_TBaList_BLL(InstanceName);
             //***********************************************************************
             //查询信息
@@ -108,9 +107,8 @@ namespace BralaRia.WebSite.Games.ball
                             MainBll.UpdateSQL("update wap2_games_TBaList set p_active=3,p_oncetime='" + p_oncetime.ToString("yyyy-MM-dd HH:mm:ss") + "',p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
 
                             //准备结算
-                            List<wap2_games_TBaPay_Model> listVo = new List<wap2_games_TBaPay_Model>();
                             wap2_games_TBaPay_BLL bllBet = new wap2_games_TBaPay_BLL(InstanceName);
-                            listVo = bllBet.GetListVo("siteid=" + siteid + " and bcid=" + bookVo.ID);
+                            List<wap2_games_TBaPay_Model> listVo = bllBet.GetListVo("siteid=" + siteid + " and bcid=" + bookVo.ID);
                             for (int i = 0; listVo != null && i < listVo.Count; i++)
                             {
                                 TimeSpan mm = p_oncetime - listVo[i].paytimes;
@@ -141,9 +139,8 @@ namespace BralaRia.WebSite.Games.ball
                             MainBll.UpdateSQL("update wap2_games_TBaList set p_active=1,p_result_one=" + long.Parse(resultone) + ",p_result_two=" + long.Parse(resulttwo) + " where siteid=" + siteid + " and id=" + bookVo.ID);
 
                             //准备结算
-                            List<wap2_games_TBaPay_Model> listVo = new List<wap2_games_TBaPay_Model>();
                             wap2_games_TBaPay_BLL bllBet = new wap2_games_TBaPay_BLL(InstanceName);
-                            listVo = bllBet.GetListVo("siteid=" + siteid + " and bcid=" + bookVo.ID);
+                            List<wap2_games_TBaPay_Model> listVo = bllBet.GetListVo("siteid=" + siteid + " and bcid=" + bookVo.ID);
                             for (int i = 0; listVo != null && i < listVo.Count; i++)
                             {
                                 {

@@ -89,7 +89,6 @@ namespace BralaRia.WebSite.Games.ball
             IsLogin(userid, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + id + "&amp;page=" + page);
 
 
-            bookVo = new wap2_games_TBaList_Model();
             wap2_games_TBaList_BLL bll = new wap2_games_TBaList_BLL(InstanceName);
 
             bookVo = bll.GetModel(siteVo.siteid, long.Parse(id));
@@ -107,10 +106,9 @@ namespace BralaRia.WebSite.Games.ball
             {
                 //添加猜球注单 
                 wap2_games_TBaPay_Temp_BLL paytempbll = new wap2_games_TBaPay_Temp_BLL(InstanceName);
-wap2_games_TBaPay_Temp_Model payTempVo=new wap2_games_TBaPay_Temp_Model();
                 // There is one pending record per user and site. Opening another match overwrites
                 // it with that match's odds.
-                payTempVo = paytempbll.GetModel("siteid=" + siteid + " and userid=" + userid);
+                wap2_games_TBaPay_Temp_Model payTempVo = paytempbll.GetModel("siteid=" + siteid + " and userid=" + userid);
                 if (payTempVo == null)
                 {
                     payTempVo = new wap2_games_TBaPay_Temp_Model();

@@ -120,7 +120,6 @@ namespace BralaRia.WebSite.Games.ball
                 ShowTipInfo("此游戏还没有配置，请联系站长配置！", "games/ball/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
-            bookVo = new wap2_games_TBaList_Model();
             BralaRia.ClassManager.BLL.wap2_games_TBaList_BLL bookBll = new BralaRia.ClassManager.BLL.wap2_games_TBaList_BLL(InstanceName);
             bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)
@@ -167,7 +166,6 @@ namespace BralaRia.WebSite.Games.ball
 
 
             BralaRia.ClassManager.BLL.wap2_games_TBaPay_Temp_BLL tBLL = new BralaRia.ClassManager.BLL.wap2_games_TBaPay_Temp_BLL(InstanceName);
-            tVo = new wap2_games_TBaPay_Temp_Model();
             tVo = tBLL.GetModel("siteid=" + siteid + " and userid=" + userid);
             if (tVo == null)
             {
@@ -192,7 +190,7 @@ namespace BralaRia.WebSite.Games.ball
 
 
 
-            TimeSpan tt = new TimeSpan();
+            TimeSpan tt;
 
             if (bookVo.p_ison == 1)
             {

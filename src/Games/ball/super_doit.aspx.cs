@@ -176,7 +176,6 @@ namespace BralaRia.WebSite.Games.ball
                 if (action != "del")
                 {
 
-                    bookVo = new wap2_games_TBaList_Model();
                     wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
                     bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
                     if (bookVo == null)
@@ -236,7 +235,6 @@ namespace BralaRia.WebSite.Games.ball
                         }
 
                         wap2_games_TBaPay_Temp_BLL tempBll = new wap2_games_TBaPay_Temp_BLL(InstanceName);
-                        tVo = new wap2_games_TBaPay_Temp_Model();
                         tVo = tempBll.GetModel("siteid=" + siteid + " and userid=" + userid);
 
                         if (tVo == null)
@@ -277,7 +275,7 @@ namespace BralaRia.WebSite.Games.ball
                         }
                      
 
-                        TimeSpan ts02 = new TimeSpan();
+                        TimeSpan ts02;
                         // A match with p_ison set counts down to p_oncetime instead of the regular
                         // match time p_TPRtime.
                         if (bookVo.p_ison == 1)
