@@ -100,9 +100,7 @@ namespace BralaRia.WebSite.Games.ball
             if(!WapTool.IsNumeric(id))
                 id = "0";
 
-            string site_m = "|00|01|";
-            string site_c = "";
-            CheckManagerLvl(site_m, site_c, "games/ball/admin_book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "");
+            CheckManagerLvl("|00|01|", "", "games/ball/admin_book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "");
 
             if(WapTool.IsNumeric(p_del))
             {

@@ -181,8 +181,7 @@ namespace BralaRia.WebSite.Games.ball
                     if (bookVo == null)
                     {
 
-                        string info = "不存在此记录";
-                        ShowTipInfo(info, "games/ball/index.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "");
+                        ShowTipInfo("不存在此记录", "games/ball/index.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "");
 
                     }
                     if (bookVo != null)
@@ -199,8 +198,7 @@ namespace BralaRia.WebSite.Games.ball
                             {
 
 
-                                string info = "上下盘封盘，不能投注了！";
-                                ShowTipInfo(info, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                                ShowTipInfo("上下盘封盘，不能投注了！", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                             }
                         }
                         if (bookVo.p_islucktwo == 1)
@@ -208,8 +206,7 @@ namespace BralaRia.WebSite.Games.ball
                             if (paytype == "3" || paytype == "4")
                             {
 
-                                string info = "大小盘封盘，不能投注了！";
-                                ShowTipInfo(info, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                                ShowTipInfo("大小盘封盘，不能投注了！", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                             }
                         }
                         if (bookVo.p_isluckthr == 1)
@@ -217,21 +214,18 @@ namespace BralaRia.WebSite.Games.ball
                             if (paytype == "5" || paytype == "6" || paytype == "7")
                             {
 
-                                string info = "标准盘封盘，不能投注了！";
-                                ShowTipInfo(info, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                                ShowTipInfo("标准盘封盘，不能投注了！", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                             }
 
                         }
 
                         if (bookVo.p_active == 1)
                         {
-                            string info = "已开盘，不能投注了！";
-                            ShowTipInfo(info, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                            ShowTipInfo("已开盘，不能投注了！", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                         }
                         if (bookVo.p_del == 1)
                         {
-                            string info = "已删除，不能投注了！";
-                            ShowTipInfo(info, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                            ShowTipInfo("已删除，不能投注了！", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                         }
 
                         wap2_games_TBaPay_Temp_BLL tempBll = new wap2_games_TBaPay_Temp_BLL(InstanceName);
@@ -240,8 +234,7 @@ namespace BralaRia.WebSite.Games.ball
                         if (tVo == null)
                         {
 
-                            string info = "请先选择比赛，点击返回查看。";
-                            ShowTipInfo(info, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                            ShowTipInfo("请先选择比赛，点击返回查看。", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                         }
                         else
                         {
@@ -254,8 +247,7 @@ namespace BralaRia.WebSite.Games.ball
                             if (tVo.bookid != bookVo.ID)
                             {
 
-                                string info = "请先选择比赛，点击 返回 查看。";
-                                ShowTipInfo(info, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                                ShowTipInfo("请先选择比赛，点击 返回 查看。", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                             }
 
                             TimeSpan ts01 = DateTime.Now - tVo.addtime;
@@ -267,8 +259,7 @@ namespace BralaRia.WebSite.Games.ball
                             if (ss > 120)
                             {
 
-                                string info = "选择了比赛后，您要在120秒内下注，已过" + ss + "秒，请返回重新选择比赛。";
-                                ShowTipInfo(info, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                                ShowTipInfo("选择了比赛后，您要在120秒内下注，已过" + ss + "秒，请返回重新选择比赛。", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                             }
 
 
@@ -292,8 +283,7 @@ namespace BralaRia.WebSite.Games.ball
                         leftTime2 = long.Parse(ts02.TotalSeconds.ToString().Split('.')[0]);
                         if (leftTime2 < endTimes)
                         {
-                            string info = "最后" + endTimes + "秒或比赛时间已到，不能投注了！";
-                            ShowTipInfo(info, "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                            ShowTipInfo("最后" + endTimes + "秒或比赛时间已到，不能投注了！", "games/ball/super_book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                         }
 
                     }
