@@ -317,7 +317,7 @@ namespace BralaRia.WebSite.Games.ball
                                 {
                                     pressTeam = tVo.p_pk.ToString("f2");
                                 }
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压" + bookVo.p_one + "(" + tVo.p_one_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压" + bookVo.p_one + "(" + tVo.p_one_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 2)
                             {
@@ -330,7 +330,7 @@ namespace BralaRia.WebSite.Games.ball
                                 {
                                     pressTeam = tVo.p_pk.ToString("f2");
                                 }
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压" + bookVo.p_two + "(" + tVo.p_two_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压" + bookVo.p_two + "(" + tVo.p_two_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 3)
                             {
@@ -343,7 +343,7 @@ namespace BralaRia.WebSite.Games.ball
                                 {
                                     pressTeam = tVo.p_dx_pk.ToString("f2");
                                 }
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(大小球" + pressTeam + ")" + bookVo.p_two + "[/url]压大球(" + tVo.p_big_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(大小球" + pressTeam + ")" + bookVo.p_two + "[/url]压大球(" + tVo.p_big_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 4)
                             {
@@ -356,22 +356,22 @@ namespace BralaRia.WebSite.Games.ball
                                 {
                                     pressTeam = tVo.p_dx_pk.ToString("f2");
                                 }
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(大小球" + pressTeam + ")" + bookVo.p_two + "[/url]压小球(" + tVo.p_small_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(大小球" + pressTeam + ")" + bookVo.p_two + "[/url]压小球(" + tVo.p_small_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 5)
                             {
                                 string pressTeam = "主" + tVo.p_bzs_lu.ToString("f2") + "|" + "平" + tVo.p_bzp_lu.ToString("f2") + "|" + "客" + tVo.p_bzx_lu.ToString("f2");
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压主胜(" + tVo.p_bzs_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压主胜(" + tVo.p_bzs_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 6)
                             {
                                 string pressTeam = "主" + tVo.p_bzs_lu.ToString("f2") + "|" + "平" + tVo.p_bzp_lu.ToString("f2") + "|" + "客" + tVo.p_bzx_lu.ToString("f2");
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压平手(" + tVo.p_bzp_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压平手(" + tVo.p_bzp_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 7)
                             {
                                 string pressTeam = "主" + tVo.p_bzs_lu.ToString("f2") + "|" + "平" + tVo.p_bzp_lu.ToString("f2") + "|" + "客" + tVo.p_bzx_lu.ToString("f2");
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压客胜(" + tVo.p_bzx_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压客胜(" + tVo.p_bzx_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
 
                             billsVo.p_pk = tVo.p_pk;
@@ -390,7 +390,7 @@ namespace BralaRia.WebSite.Games.ball
                             billsBLL.Add(billsVo);
 
                             MainBll.UpdateSQL("update [user] set money=money- " + long.Parse(mymoney) + " where siteid=" + siteid + " and userid=" + userVo.userid + "");
-                            SaveBankLog(userid, "游戏下注", "-" + long.Parse(mymoney).ToString(), userid, nickname, "球猜竟猜下注");
+                            SaveBankLog(userid, "游戏下注", "-" + long.Parse(mymoney), userid, nickname, "球猜竟猜下注");
 
                             if (configVo.updateTime.Date == DateTime.Now.Date)
                             {

@@ -195,7 +195,7 @@ namespace BralaRia.WebSite.Games.ball
                 sBll.Update(sVo);
 
                 MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid + "");
-                SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "球彩串串");
+                SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "球彩串串");
 
                 INFO = "OK";
             }
