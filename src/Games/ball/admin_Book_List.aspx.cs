@@ -21,7 +21,7 @@ namespace BralaRia.WebSite.Games.ball
         public string toid = "";
         public string towin="";
         public string title = "";
-        public System.Collections.Generic.List<BralaRia.ClassManager.Model.wap2_games_TBaList_Model> listVo = null;
+        public System.Collections.Generic.List<wap2_games_TBaList_Model> listVo = null;
         public System.Text.StringBuilder strhtml = new System.Text.StringBuilder();
         public long kk = 1;
         public long index = 0;
@@ -33,7 +33,7 @@ namespace BralaRia.WebSite.Games.ball
         #endregion
 
         #region Load Page
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
             action = GetRequestValue("action");
             p_title = GetRequestValue("p_title");

@@ -82,11 +82,11 @@ namespace BralaRia.WebSite.Games.ball
                 //赋值当前页数
                 if (classVo.ismodel >= 1)
                 {
-                    pageSize = System.Convert.ToInt32(classVo.ismodel);
+                    pageSize = Convert.ToInt32(classVo.ismodel);
                 }
                 else
                 {
-                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                    pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
                 }
 
                 //获得记录总数,有三种条件的SQL调用
@@ -97,7 +97,7 @@ namespace BralaRia.WebSite.Games.ball
                 // page link.
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
-                    total = System.Convert.ToInt32(GetRequestValue("getTotal"));
+                    total = Convert.ToInt32(GetRequestValue("getTotal"));
                 }
                 else
                 {
@@ -121,7 +121,7 @@ namespace BralaRia.WebSite.Games.ball
                 //根据每页大小orderByCount获取记录集
                 indexs = pageSize * (CurrentPage - 1);
                 linkURL = http_start + "games/ball/ball_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;getTotal=" + total + "&amp;title=" + HttpUtility.UrlEncode(title);
-                linkURL = WapTool.GetPageLink(ver, lang, System.Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+                linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
                 if (ptype == "3")
                 {
                     listVo = Bll.GetListVo_Big_Class_ALL(pageSize, CurrentPage, strWhere, "*", "id", total, 1);

@@ -15,7 +15,7 @@ namespace BralaRia.WebSite.Games.ball
 {
     public partial class super_index : PageWap
     {
-        private String InstanceName = BralaRia.ClassManager.PubConstant.GetAppString("InstanceName");
+        private String InstanceName = PubConstant.GetAppString("InstanceName");
 
         public StringBuilder strhtml = new StringBuilder();
         public String ERROR = "";
@@ -112,17 +112,17 @@ namespace BralaRia.WebSite.Games.ball
             {
                 if (classVo.ismodel < 1)
                 {
-                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                    pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
                 }
                 else
                 {
-                    pageSize = System.Convert.ToInt32(classVo.ismodel);
+                    pageSize = Convert.ToInt32(classVo.ismodel);
                 }
             
                 wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
-                    total = System.Convert.ToInt32(GetRequestValue("getTotal"));
+                    total = Convert.ToInt32(GetRequestValue("getTotal"));
                 }
                 else
                 {

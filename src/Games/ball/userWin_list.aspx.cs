@@ -15,9 +15,9 @@ namespace BralaRia.WebSite.Games.ball
 {
     public partial class userWin_list : PageWap
     {
-        private String InstanceName = BralaRia.ClassManager.PubConstant.GetAppString("InstanceName");
+        private String InstanceName = PubConstant.GetAppString("InstanceName");
 
-        public string KL_CheckIPTime = BralaRia.ClassManager.PubConstant.GetAppString("KL_CheckIPTime");
+        public string KL_CheckIPTime = PubConstant.GetAppString("KL_CheckIPTime");
         
         public string action = "";
 
