@@ -100,9 +100,7 @@ namespace BralaRia.WebSite.Games.ball
             if(!WapTool.IsNumeric(id))
                 id = "0";
 
-            string site_m = "|00|01|";
-            string site_c = "";
-            CheckManagerLvl(site_m, site_c, "games/ball/admin_book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "");
+            CheckManagerLvl("|00|01|", "", "games/ball/admin_book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "");
 
             if(WapTool.IsNumeric(p_del))
             {
@@ -121,9 +119,8 @@ namespace BralaRia.WebSite.Games.ball
                 MainBll.UpdateSQL("update wap2_games_TBaList set p_isluckthr=" + p_isluckthr + " where siteid=" + siteid + " and id=" + id + "");
             }
             
-            bookVo = new wap2_games_TBaList_Model();
-            wap2_games_TBaList_BLL bLL = new wap2_games_TBaList_BLL(InstanceName);
-            bookVo = bLL.GetModel(siteVo.siteid, Int64.Parse(id));
+            wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
+            bookVo = bookBll.GetModel(siteVo.siteid, Int64.Parse(id));
             if(bookVo == null)
                 ShowTipInfo("不存在此记录", "games/ball/admin_book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "");
 

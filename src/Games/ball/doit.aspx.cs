@@ -120,7 +120,6 @@ namespace BralaRia.WebSite.Games.ball
                 ShowTipInfo("此游戏还没有配置，请联系站长配置！", "games/ball/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
-            bookVo = new wap2_games_TBaList_Model();
             BralaRia.ClassManager.BLL.wap2_games_TBaList_BLL bookBll = new BralaRia.ClassManager.BLL.wap2_games_TBaList_BLL(InstanceName);
             bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)
@@ -167,7 +166,6 @@ namespace BralaRia.WebSite.Games.ball
 
 
             BralaRia.ClassManager.BLL.wap2_games_TBaPay_Temp_BLL tBLL = new BralaRia.ClassManager.BLL.wap2_games_TBaPay_Temp_BLL(InstanceName);
-            tVo = new wap2_games_TBaPay_Temp_Model();
             tVo = tBLL.GetModel("siteid=" + siteid + " and userid=" + userid);
             if (tVo == null)
             {
@@ -181,10 +179,10 @@ namespace BralaRia.WebSite.Games.ball
                 }
 
                 TimeSpan tt1 = DateTime.Now - tVo.addtime;
-                long leftTime1 = long.Parse(tt1.TotalSeconds.ToString().Split('.')[0]);
-                if (leftTime1 > 120)
+                long passedSeconds = long.Parse(tt1.TotalSeconds.ToString().Split('.')[0]);
+                if (passedSeconds > 120)
                 {
-                    ShowTipInfo("选择了比赛后，您要在120秒内下注，已过" + leftTime1 + "秒，请返回重新选择比赛。", "games/ball/book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
+                    ShowTipInfo("选择了比赛后，您要在120秒内下注，已过" + passedSeconds + "秒，请返回重新选择比赛。", "games/ball/book_View.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;ptype=" + ptype + "&amp;id=" + bookVo.ID + "&amp;page=" + page);
                 }
 
             }
@@ -192,7 +190,7 @@ namespace BralaRia.WebSite.Games.ball
 
 
 
-            TimeSpan tt = new TimeSpan();
+            TimeSpan tt;
 
             if (bookVo.p_ison == 1)
             {
@@ -319,7 +317,7 @@ namespace BralaRia.WebSite.Games.ball
                                 {
                                     pressTeam = tVo.p_pk.ToString("f2");
                                 }
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压" + bookVo.p_one + "(" + tVo.p_one_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压" + bookVo.p_one + "(" + tVo.p_one_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 2)
                             {
@@ -332,7 +330,7 @@ namespace BralaRia.WebSite.Games.ball
                                 {
                                     pressTeam = tVo.p_pk.ToString("f2");
                                 }
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压" + bookVo.p_two + "(" + tVo.p_two_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压" + bookVo.p_two + "(" + tVo.p_two_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 3)
                             {
@@ -345,7 +343,7 @@ namespace BralaRia.WebSite.Games.ball
                                 {
                                     pressTeam = tVo.p_dx_pk.ToString("f2");
                                 }
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(大小球" + pressTeam + ")" + bookVo.p_two + "[/url]压大球(" + tVo.p_big_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(大小球" + pressTeam + ")" + bookVo.p_two + "[/url]压大球(" + tVo.p_big_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 4)
                             {
@@ -358,22 +356,22 @@ namespace BralaRia.WebSite.Games.ball
                                 {
                                     pressTeam = tVo.p_dx_pk.ToString("f2");
                                 }
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(大小球" + pressTeam + ")" + bookVo.p_two + "[/url]压小球(" + tVo.p_small_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(大小球" + pressTeam + ")" + bookVo.p_two + "[/url]压小球(" + tVo.p_small_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 5)
                             {
                                 string pressTeam = "主" + tVo.p_bzs_lu.ToString("f2") + "|" + "平" + tVo.p_bzp_lu.ToString("f2") + "|" + "客" + tVo.p_bzx_lu.ToString("f2");
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压主胜(" + tVo.p_bzs_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压主胜(" + tVo.p_bzs_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 6)
                             {
                                 string pressTeam = "主" + tVo.p_bzs_lu.ToString("f2") + "|" + "平" + tVo.p_bzp_lu.ToString("f2") + "|" + "客" + tVo.p_bzx_lu.ToString("f2");
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压平手(" + tVo.p_bzp_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压平手(" + tVo.p_bzp_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
                             else if (billsVo.PayType == 7)
                             {
                                 string pressTeam = "主" + tVo.p_bzs_lu.ToString("f2") + "|" + "平" + tVo.p_bzp_lu.ToString("f2") + "|" + "客" + tVo.p_bzx_lu.ToString("f2");
-                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID.ToString() + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压客胜(" + tVo.p_bzx_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
+                                billsVo.payview = "[url=/games/ball/book_view.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + bookVo.ID + "&amp;ptype=" + bookVo.p_type + "&amp;sid=[sid]]" + bookVo.p_one + "(" + pressTeam + ")" + bookVo.p_two + "[/url]压客胜(" + tVo.p_bzx_lu.ToString("f2") + "),投" + mymoney + siteVo.sitemoneyname;
                             }
 
                             billsVo.p_pk = tVo.p_pk;
@@ -392,7 +390,7 @@ namespace BralaRia.WebSite.Games.ball
                             billsBLL.Add(billsVo);
 
                             MainBll.UpdateSQL("update [user] set money=money- " + long.Parse(mymoney) + " where siteid=" + siteid + " and userid=" + userVo.userid + "");
-                            SaveBankLog(userid, "游戏下注", "-" + long.Parse(mymoney).ToString(), userid, nickname, "球猜竟猜下注");
+                            SaveBankLog(userid, "游戏下注", "-" + long.Parse(mymoney), userid, nickname, "球猜竟猜下注");
 
                             if (configVo.updateTime.Date == DateTime.Now.Date)
                             {

@@ -15,7 +15,7 @@ namespace BralaRia.WebSite.Games.ball
 {
     public partial class super_index : PageWap
     {
-        private String InstanceName = BralaRia.ClassManager.PubConstant.GetAppString("InstanceName");
+        private String InstanceName = PubConstant.GetAppString("InstanceName");
 
         public StringBuilder strhtml = new StringBuilder();
         public String ERROR = "";
@@ -30,7 +30,7 @@ namespace BralaRia.WebSite.Games.ball
 
         public long kk = 1;
 
-        public long super_indexs = 0;
+        public long indexs = 0;
         public long total = 0;
         public long pageSize = 10;
         public long CurrentPage = 1;
@@ -46,7 +46,7 @@ namespace BralaRia.WebSite.Games.ball
         public string title = "";
         public string p_one = "";
 
-        public string mix = "";
+        public string min = "";
         public string max = "";
 
         public wap2_games_config_Model configVo = new wap2_games_config_Model();
@@ -67,17 +67,17 @@ namespace BralaRia.WebSite.Games.ball
                 ptype = "0";
 
 
-            wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
-            configVo = config.GetModel("gameen='ball' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='ball' and siteid=" + siteid);
             if (configVo == null)
             {
                 ShowTipInfo("些游戏配制参数还没有设置！", "");
             }
 
-            mix = WapTool.getArryString(configVo.config, '|', 10);
+            min = WapTool.getArryString(configVo.config, '|', 10);
             max = WapTool.getArryString(configVo.config, '|', 11);
 
-            if (!WapTool.IsNumeric(mix)) mix = "3";
+            if (!WapTool.IsNumeric(min)) min = "3";
 
             if (!WapTool.IsNumeric(max)) max = "7";
 
@@ -112,26 +112,26 @@ namespace BralaRia.WebSite.Games.ball
             {
                 if (classVo.ismodel < 1)
                 {
-                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                    pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
                 }
                 else
                 {
-                    pageSize = System.Convert.ToInt32(classVo.ismodel);
+                    pageSize = Convert.ToInt32(classVo.ismodel);
                 }
             
-                wap2_games_TBaList_BLL superindex = new wap2_games_TBaList_BLL(InstanceName);
+                wap2_games_TBaList_BLL bookBll = new wap2_games_TBaList_BLL(InstanceName);
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
-                    total = System.Convert.ToInt32(GetRequestValue("getTotal"));
+                    total = Convert.ToInt32(GetRequestValue("getTotal"));
                 }
                 else
                 {
                     if (ptype == "3")
                     {
-                        total = superindex.GetListCount_Big_Class(condition);
+                        total = bookBll.GetListCount_Big_Class(condition);
                     }
                     else { 
-                        total = superindex.GetListCount(condition);
+                        total = bookBll.GetListCount(condition);
                     }     
                 }
 
@@ -140,7 +140,7 @@ namespace BralaRia.WebSite.Games.ball
                     CurrentPage = long.Parse(GetRequestValue("page"));
                 }
                 CurrentPage = WapTool.CheckCurrpage(total, pageSize, CurrentPage);
-                super_indexs = pageSize * (CurrentPage - 1);
+                indexs = pageSize * (CurrentPage - 1);
 
                 linkURL = http_start + "games/ball/super_index.aspx?siteid=" + siteid 
                     + "&amp;classid=" + classid + "&amp;ptype=" + ptype 
@@ -152,11 +152,11 @@ namespace BralaRia.WebSite.Games.ball
 
                 if (ptype == "3")
                 {
-                    listVo = superindex.GetListVo_Big_Class(pageSize, CurrentPage, condition, "*", "p_title", total,1);
+                    listVo = bookBll.GetListVo_Big_Class(pageSize, CurrentPage, condition, "*", "p_title", total,1);
                 }
                 else 
                 {
-                    listVo = superindex.GetListVo(pageSize, CurrentPage, condition, "*", "p_TPRtime", total, 1);                        
+                    listVo = bookBll.GetListVo(pageSize, CurrentPage, condition, "*", "p_TPRtime", total, 1);                        
                 }
 
                 wap2_games_TBaPay_super_BLL guan = new wap2_games_TBaPay_super_BLL(InstanceName);
