@@ -78,7 +78,7 @@ namespace BralaRia.WebSite.Games.happyTen
                     pageSize = Convert.ToInt32(classVo.ismodel);
                 }
 
-                wap2_games_rank_BLL abll = new wap2_games_rank_BLL(InstanceName);
+                wap2_games_rank_BLL rankBll = new wap2_games_rank_BLL(InstanceName);
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
                     // A total passed back from the page links is reused to skip the count query.
@@ -87,7 +87,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 }
                 else
                 {
-                    total = abll.GetListCount(condition);
+                    total = rankBll.GetListCount(condition);
                 }
                 if (GetRequestValue("page") != "")
                 {
@@ -101,11 +101,11 @@ namespace BralaRia.WebSite.Games.happyTen
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
                 if (type == "0")
                 {
-                    listVo = abll.GetListVo(pageSize, CurrentPage, condition, "*", "rankTimes", total, 1);
+                    listVo = rankBll.GetListVo(pageSize, CurrentPage, condition, "*", "rankTimes", total, 1);
                 }
                 else
                 {
-                    listVo = abll.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, type == "2" ? 0 : 1);
+                    listVo = rankBll.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, type == "2" ? 0 : 1);
                 }
 
             }

@@ -58,7 +58,7 @@ namespace BralaRia.WebSite.Games.happyTen
             id = GetRequestValue("nid");
             lpage = GetRequestValue("lpage");
 
-            wap2_games_happyTen_BLL bllSql = new wap2_games_happyTen_BLL(InstanceName);
+            wap2_games_happyTen_BLL bookBll = new wap2_games_happyTen_BLL(InstanceName);
 
             StringBuilder sql = new StringBuilder();
             sql.Append("select top 1 id from  wap2_games_happyTen where siteid=" + siteid + " and state=0");
@@ -97,7 +97,7 @@ namespace BralaRia.WebSite.Games.happyTen
                     vo.OpenTime = DateTime.Parse(opentime);
                     vo.state = 0;
 
-                    bllSql.Add(vo);
+                    bookBll.Add(vo);
 
                     this.savelog("添加彩种:" +  period);
                     INFO = "OK";

@@ -117,7 +117,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 {
                     pageSize = Convert.ToInt32(classVo.ismodel);
                 }
-                wap2_games_happyTen_bet_BLL dal = new wap2_games_happyTen_bet_BLL(InstanceName);
+                wap2_games_happyTen_bet_BLL betBll = new wap2_games_happyTen_bet_BLL(InstanceName);
 
                 // getTotal is carried in the paging links so later pages skip the count query. An
                 // empty or zero value forces a fresh count.
@@ -127,7 +127,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 }
                 else
                 {
-                    total = dal.GetListCount(condition);//获取总记录数
+                    total = betBll.GetListCount(condition);//获取总记录数
                 }
 
                 if (GetRequestValue("page") != "")
@@ -145,7 +145,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 linkURL = http_start + "games/happyTen/book_list_bet.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;content=" + HttpUtility.UrlEncode(content) + "&amp;toyear=" + HttpUtility.UrlEncode(toyear) + "&amp;touserid=" + HttpUtility.UrlEncode(touserid) + "&amp;tostate=" + HttpUtility.UrlEncode(tostate) + "&amp;lpage=" + HttpUtility.UrlEncode(lpage) + "&amp;getTotal=" + total;//设置URL链接前半部分
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
 
-                listVo = dal.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
+                listVo = betBll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
                 // When site setting 33 is "1", no nickname lookup is done and ShowNickName_color
                 // returns names unchanged.
                 string bUserName = WapTool.GetSiteDefault(siteVo.Version, 33);

@@ -87,7 +87,7 @@ namespace BralaRia.WebSite.Games.happyTen
                     pageSize = Convert.ToInt32(classVo.ismodel);
                 }
 
-                wap2_games_happyTen_bet_BLL wap2_games_happyTen_bet_BLL = new wap2_games_happyTen_bet_BLL(InstanceName);
+                wap2_games_happyTen_bet_BLL betBll = new wap2_games_happyTen_bet_BLL(InstanceName);
                 //获取数据总页数
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
@@ -95,7 +95,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 }
                 else
                 {
-                    total = wap2_games_happyTen_bet_BLL.GetListCount_Win(condition);
+                    total = betBll.GetListCount_Win(condition);
                 }
 
                 if (GetRequestValue("page") != "")
@@ -111,7 +111,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
                 // Rows come from GetListVo_Win ordered by attribute, filtered to this site and,
                 // when typeid is numeric, to that bet type.
-                listVo = wap2_games_happyTen_bet_BLL.GetListVo_Win(pageSize, CurrentPage, condition, "*", "attribute", total, 1);
+                listVo = betBll.GetListVo_Win(pageSize, CurrentPage, condition, "*", "attribute", total, 1);
             }
             catch (Exception er)
             {

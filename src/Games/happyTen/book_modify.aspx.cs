@@ -61,10 +61,10 @@ namespace BralaRia.WebSite.Games.happyTen
             lpage = GetRequestValue("lpage");
 
             //-------------
-            wap2_games_happyTen_BLL  BLL = new wap2_games_happyTen_BLL(InstanceName);
+            wap2_games_happyTen_BLL  bookBll = new wap2_games_happyTen_BLL(InstanceName);
             bookVo = new wap2_games_happyTen_Model();
             // id goes through long.Parse, so a non-numeric id throws here.
-            bookVo = BLL.GetModel(siteVo.siteid, long.Parse(id));
+            bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
             //-------------
             if (bookVo == null)
             {
@@ -160,7 +160,7 @@ namespace BralaRia.WebSite.Games.happyTen
                             bookVo.ball8 = ball8;
                             bookVo.OpenTime =DateTime.Parse(opentime); 
                             bookVo.state = long.Parse(state);
-                            BLL.Update(bookVo);
+                            bookBll.Update(bookVo);
 
                             // Bets linked through bookid get the same years and period, so they
                             // stay matched to this draw record.

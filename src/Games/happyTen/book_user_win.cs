@@ -60,7 +60,7 @@ namespace BralaRia.WebSite.Games.happyTen
 			touserid=GetRequestValue("touserid");
 			toyear=GetRequestValue("toyear");
 			IsLogin(userid,"");
-			wap2_games_happyTen_bet_BLL bookBll=new wap2_games_happyTen_bet_BLL(InstanceName);
+			wap2_games_happyTen_bet_BLL betBll=new wap2_games_happyTen_bet_BLL(InstanceName);
 			condition = " siteid=" + siteid;
 			condition=condition+" and userid=" +userid;
 			condition+=" and state = 1 and getmoney > 0 and attribute=0";
@@ -70,7 +70,7 @@ namespace BralaRia.WebSite.Games.happyTen
 			
 			LockSite();
 			Int64 Mmone = 0;
-			listVo = bookBll.GetListVo_ALL( condition);
+			listVo = betBll.GetListVo_ALL( condition);
 			for (int i=0;listVo!=null && i < listVo.Count;i++)
 			{
 				Mmone += listVo[i].GetMoney;	
@@ -90,7 +90,7 @@ namespace BralaRia.WebSite.Games.happyTen
 			}
 			}
 			try{
-			listVo = bookBll.GetListVo_ALL( condition);
+			listVo = betBll.GetListVo_ALL( condition);
 			string ISsitelistUserFlag=WapTool.GetSiteDefault(siteVo.Version, 33);//默认值
 			if(ISsitelistUserFlag=="1" && listVo !=null)
 			{

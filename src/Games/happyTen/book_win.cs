@@ -46,15 +46,15 @@ namespace BralaRia.WebSite.Games.happyTen
 			id=GetRequestValue("id");
 			lpage=GetRequestValue("lpage");
 			
-			wap2_games_config_BLL cBLL=new wap2_games_config_BLL(InstanceName);
-			configVo = cBLL.GetModel("gameen='happyTen' and siteid=" + siteid);
+			wap2_games_config_BLL configBll=new wap2_games_config_BLL(InstanceName);
+			configVo = configBll.GetModel("gameen='happyTen' and siteid=" + siteid);
 			arryConfig=configVo.config.Split('|');
 			
-			wap2_games_happyTen_BLL bBLL=new wap2_games_happyTen_BLL(InstanceName);
+			wap2_games_happyTen_BLL bookBll=new wap2_games_happyTen_BLL(InstanceName);
 			
 			LockSite();
 			bookVo = new wap2_games_happyTen_Model();
-			bookVo = bBLL.GetModel(siteVo.siteid,Int64.Parse(id));
+			bookVo = bookBll.GetModel(siteVo.siteid,Int64.Parse(id));
 			if(bookVo==null)
 			{
 				ShowTipInfo("不存在此记录!", "");
@@ -73,8 +73,8 @@ namespace BralaRia.WebSite.Games.happyTen
 			if (action=="doit")
 			{
 				List<wap2_games_happyTen_bet_Model> beModel=new List<wap2_games_happyTen_bet_Model>();
-				wap2_games_happyTen_bet_BLL beBll=new wap2_games_happyTen_bet_BLL(InstanceName);
-				beModel=beBll.GetListVo_ALL("siteid="+siteid+" and bookid="+Int64.Parse(id)+" and state=0");
+				wap2_games_happyTen_bet_BLL betBll=new wap2_games_happyTen_bet_BLL(InstanceName);
+				beModel=betBll.GetListVo_ALL("siteid="+siteid+" and bookid="+Int64.Parse(id)+" and state=0");
 				
 				String Pond=bookVo.ball1+","+bookVo.ball2+","+bookVo.ball3+","+bookVo.ball4+","+bookVo.ball5+","+bookVo.ball6+","+bookVo.ball7+","+bookVo.ball8;
 				for (int i=0;beModel!=null && i < beModel.Count;i++)
@@ -99,7 +99,7 @@ namespace BralaRia.WebSite.Games.happyTen
 							}
 							beModel[i].state=1;
 							beModel[i].attribute=0;
-							beBll.Update(beModel[i]);
+							betBll.Update(beModel[i]);
 						}
 					}
 					else
@@ -120,7 +120,7 @@ namespace BralaRia.WebSite.Games.happyTen
 						}
 						beModel[i].state=1;
 						beModel[i].attribute=0;
-						beBll.Update(beModel[i]);
+						betBll.Update(beModel[i]);
 					}
 				}
 				MainBll.UpdateSQL("update wap2_games_happyTen set state =2 where siteid="+siteid+" and id="+bookVo.id);

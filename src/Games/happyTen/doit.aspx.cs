@@ -70,8 +70,8 @@ namespace BralaRia.WebSite.Games.happyTen
             IsLogin(userid, GetUrlQueryString());  
             LockSite();
 
-            wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
-            configVo = config.GetModel("gameen='happyTen' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='happyTen' and siteid=" + siteid);
             try
             {
                 min = long.Parse(WapTool.getArryString(configVo.config, '|', 8));
@@ -91,8 +91,8 @@ namespace BralaRia.WebSite.Games.happyTen
                 ShowTipInfo("此游戏还没有配置，请联系站长配置！", "games/happyTen/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
-            wap2_games_happyTen_BLL book = new wap2_games_happyTen_BLL(InstanceName);
-            bookVo = book.GetModel(siteVo.siteid, long.Parse(id));
+            wap2_games_happyTen_BLL bookBll = new wap2_games_happyTen_BLL(InstanceName);
+            bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)
             {
                 ShowTipInfo("不存在此期！", "games/happyTen/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
@@ -118,8 +118,8 @@ namespace BralaRia.WebSite.Games.happyTen
                 content = WapTool.right(content, content.Length - 1);
             }
 
-            wap2_games_happyTen_bet_BLL bet_book = new wap2_games_happyTen_bet_BLL(InstanceName);
-            long mycount = bet_book.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
+            wap2_games_happyTen_bet_BLL betBll = new wap2_games_happyTen_bet_BLL(InstanceName);
+            long mycount = betBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
 
             if (mycount >= cou && cou != 0)
             {
@@ -279,7 +279,7 @@ namespace BralaRia.WebSite.Games.happyTen
 
                                     if (MaxMoney != "0")
                                     {
-                                        long thisAllMoney = bet_book.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
+                                        long thisAllMoney = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
                                         if ((thisAllMoney + (long.Parse(mymoney) * num)) > long.Parse(MaxMoney))
                                         {
                                             ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + thisAllMoney + "币了，加上本次投注币已超过最大限额！"
@@ -289,7 +289,7 @@ namespace BralaRia.WebSite.Games.happyTen
 
                                     if (MaxPayMoney != "0")
                                     {
-                                        long thisAllMoney = bet_book.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id + " and types=" + long.Parse(myhappyTen));
+                                        long thisAllMoney = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id + " and types=" + long.Parse(myhappyTen));
                                         if ((thisAllMoney + (long.Parse(mymoney) * num)) > long.Parse(MaxPayMoney))
                                         {
                                             ShowTipInfo("每期每种玩法最多投" + MaxPayMoney + "币！您已投" + thisAllMoney + "币了，加上本次投注币已超过最大限额！"
@@ -316,7 +316,7 @@ namespace BralaRia.WebSite.Games.happyTen
 
                                     addVo.num = num;
 
-                                    bet_book.Add(addVo);
+                                    betBll.Add(addVo);
 
                                     MainBll.UpdateSQL("update [user] set money=money- " + (long.Parse(mymoney) * num) + " where siteid=" + siteid + " and userid=" + userVo.userid);
                                     userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
@@ -334,7 +334,7 @@ namespace BralaRia.WebSite.Games.happyTen
                                         configVo.todayMoney =  long.Parse(mymoney) * num;
                                         configVo.updateTime = DateTime.Now;
                                     }
-                                    config.Update(configVo);
+                                    configBll.Update(configVo);
 
                                     Action_user_doit(15);
 

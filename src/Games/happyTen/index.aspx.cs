@@ -88,8 +88,8 @@ namespace BralaRia.WebSite.Games.happyTen
             adVo = new sys_ad_show_BLL(InstanceName).GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
             //获取配置信息
-            wap2_games_config_BLL wap2_games_config_BLL = new wap2_games_config_BLL(InstanceName);
-            configVo = wap2_games_config_BLL.GetModel("gameen='happyTen' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='happyTen' and siteid=" + siteid);
             // On a site's first visit there is no config row yet. A default string is saved so
             // that every positional read below finds a value.
             if (configVo == null)
@@ -103,7 +103,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 configVo.todayMoney = 0;
                 configVo.updateTime = System.DateTime.Now;
                 configVo.addtime = System.DateTime.Now;
-                wap2_games_config_BLL.Add(configVo);
+                configBll.Add(configVo);
             }
 
             // Bet payouts index this array with the bet's types value, so slot N must hold the
@@ -133,10 +133,10 @@ namespace BralaRia.WebSite.Games.happyTen
 
             bool isnext = false;
             //PAGE 初始化判定
-            wap2_games_happyTen_BLL wap2_games_happyTen_BLL = new wap2_games_happyTen_BLL(InstanceName);
+            wap2_games_happyTen_BLL bookBll = new wap2_games_happyTen_BLL(InstanceName);
             //最新一期
             LockSite();
-            bookVo = wap2_games_happyTen_BLL.GetModel(" siteid=" + siteid + " order by id desc");
+            bookVo = bookBll.GetModel(" siteid=" + siteid + " order by id desc");
             if (bookVo != null)
             {
                 if (bookVo.state != 0)
@@ -181,7 +181,7 @@ namespace BralaRia.WebSite.Games.happyTen
                             bookVo.ball7 = "开";
                             bookVo.ball8 = "开";
                             bookVo.state = 1;
-                            wap2_games_happyTen_BLL.Update(bookVo);
+                            bookBll.Update(bookVo);
                             isnext = true;
                         }
                         else
@@ -189,7 +189,7 @@ namespace BralaRia.WebSite.Games.happyTen
                             // State 2 is saved before payout. The results list selects on state=2;
                             // the bets themselves end in state 1.
                             bookVo.state = 2;
-                            wap2_games_happyTen_BLL.Update(bookVo);
+                            bookBll.Update(bookVo);
 
                             //派彩
                             string balllist = bookVo.ball1 + "," + bookVo.ball2 + "," + bookVo.ball3 + "," + bookVo.ball4 + "," +
@@ -197,11 +197,11 @@ namespace BralaRia.WebSite.Games.happyTen
 
                             //获取本期投注的所有单子
                             List<wap2_games_happyTen_bet_Model> betList = new List<wap2_games_happyTen_bet_Model>();
-                            wap2_games_happyTen_bet_BLL wap2_games_happyTen_bet_BLL = new wap2_games_happyTen_bet_BLL(InstanceName);
+                            wap2_games_happyTen_bet_BLL betBll = new wap2_games_happyTen_bet_BLL(InstanceName);
                             // Only bets still in state 0 are loaded. Each one is set to state 1
                             // once it is judged, so a second pass over the same period finds
                             // nothing left to pay.
-                            betList = wap2_games_happyTen_bet_BLL.GetListVo_ALL(" siteid=" + siteid + " and bookid=" + bookVo.id + " and state=0");
+                            betList = betBll.GetListVo_ALL(" siteid=" + siteid + " and bookid=" + bookVo.id + " and state=0");
                             for (int i = 0; betList != null && i < betList.Count; i++)
                             {
                                 //判定此单是否中奖
@@ -237,7 +237,7 @@ namespace BralaRia.WebSite.Games.happyTen
                                     //中奖or失败 同一结算
                                     betList[i].state = 1;
                                     betList[i].attribute = 0;
-                                    wap2_games_happyTen_bet_BLL.Update(betList[i]);
+                                    betBll.Update(betList[i]);
                                 }
                                 else
                                 {
@@ -271,7 +271,7 @@ namespace BralaRia.WebSite.Games.happyTen
                                     //中奖or失败 同一结算
                                     betList[i].state = 1;
                                     betList[i].attribute = 0;
-                                    wap2_games_happyTen_bet_BLL.Update(betList[i]);
+                                    betBll.Update(betList[i]);
                                 }
                             }
                             isnext = true;
@@ -307,14 +307,14 @@ namespace BralaRia.WebSite.Games.happyTen
                 bookVo.years = System.DateTime.Now.Year + "";
                 // The id is taken from the insert result so that GetlocalInfo below can count bets
                 // for this new period.
-                long id = wap2_games_happyTen_BLL.Add(bookVo);
+                long id = bookBll.Add(bookVo);
                 bookVo.id = id;
                 TimeSpan ts = bookVo.OpenTime - System.DateTime.Now;
                 leftTime = long.Parse(ts.TotalSeconds.ToString().Split('.')[0]);//相差秒数
             }
 
             //上期开奖
-            lastVo = wap2_games_happyTen_BLL.GetModel(" siteid=" + siteid + " and state<>0 order by id desc");
+            lastVo = bookBll.GetModel(" siteid=" + siteid + " and state<>0 order by id desc");
             if (lastVo == null)
             {
                 lastVo = new wap2_games_happyTen_Model();
@@ -357,12 +357,12 @@ namespace BralaRia.WebSite.Games.happyTen
             //大厅聊天
             if (showRe > 0)
             {
-                wap2_games_chat_BLL wap2_games_chat_BLL = new wap2_games_chat_BLL(InstanceName);
-                relistVo = wap2_games_chat_BLL.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
+                wap2_games_chat_BLL chatBll = new wap2_games_chat_BLL(InstanceName);
+                relistVo = chatBll.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
             }
 
             //获取开奖记录
-            listVo = wap2_games_happyTen_BLL.GetListVo(5, 1, "siteid=" + siteid + " and state=2", "*", "id", 5, 1);
+            listVo = bookBll.GetListVo(5, 1, "siteid=" + siteid + " and state=2", "*", "id", 5, 1);
 
             VisiteCount("在玩<a href=\"" + http_start + "games/happyTen/index.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;sid=[sid]\">快乐十分</a>");
         }

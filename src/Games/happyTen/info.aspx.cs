@@ -32,8 +32,8 @@ namespace BralaRia.WebSite.Games.happyTen
         protected void Page_Load(object sender, EventArgs e)
         {
             //-------------
-            wap2_games_config_BLL game = new wap2_games_config_BLL(InstanceName);
-            configVo = game.GetModel("gameen='happyTen' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='happyTen' and siteid=" + siteid);
             if (configVo != null)
             {
                 // per is config field 0 and second is field 7.

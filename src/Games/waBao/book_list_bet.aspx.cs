@@ -111,7 +111,7 @@ public class book_list_bet : PageWap
 				//自定义分页方式
 				pageSize =Convert.ToInt32(classVo.ismodel);		//每页显示条数
 			}
-			wap2_games_waBao_bet_BLL _bll=new wap2_games_waBao_bet_BLL(InstanceName);
+			wap2_games_waBao_bet_BLL betBll=new wap2_games_waBao_bet_BLL(InstanceName);
 			// A nonzero getTotal from the link is reused as the row count so later pages skip the
 			// count query; it is carried in linkURL below.
 			if (GetRequestValue("getTotal")!=""&&GetRequestValue("getTotal")!="0"){
@@ -120,7 +120,7 @@ public class book_list_bet : PageWap
 			}
 			else{
 				//从数据库计算出来
-				total=_bll.GetListCount(condition);			//取得总记录数
+				total=betBll.GetListCount(condition);			//取得总记录数
 			}
 			//从URL获取当前页码
 			if(GetRequestValue("page")!="")
@@ -133,7 +133,7 @@ public class book_list_bet : PageWap
 			index = pageSize * (CurrentPage-1);                             //查询开始记录数
 			linkURL=http_start+"games/waBao/book_list_bet.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;content="+HttpUtility.UrlEncode(content)+"&amp;toyear="+HttpUtility.UrlEncode(toyear)+"&amp;touserid="+HttpUtility.UrlEncode(touserid)+"&amp;tostate="+HttpUtility.UrlEncode(tostate)+"&amp;lpage="+HttpUtility.UrlEncode(lpage)+"&amp;getTotal="+total;//基本URL,URL里不包含页数('x.aspx?a=a&b=b')
 			linkURL=WapTool.GetPageLink(ver, lang,(long)Convert.ToInt32(total),pageSize,CurrentPage,linkURL);	//得到带分页的链接
-			listVo = _bll.GetListVo(pageSize, CurrentPage, condition,"*",
+			listVo = betBll.GetListVo(pageSize, CurrentPage, condition,"*",
 				"id",total,1);//取得记录对象集合
 			string gs=WapTool.GetSiteDefault(siteVo.Version,33);
 			if (gs!="1" && listVo!=null){

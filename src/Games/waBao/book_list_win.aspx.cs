@@ -85,7 +85,7 @@ namespace BralaRia.WebSite.Games.waBao
                 {
                     pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
                 }
-                BralaRia.ClassManager.BLL.wap2_games_waBao_bet_BLL bookBll = new BralaRia.ClassManager.BLL.wap2_games_waBao_bet_BLL(InstanceName);
+                BralaRia.ClassManager.BLL.wap2_games_waBao_bet_BLL betBll = new BralaRia.ClassManager.BLL.wap2_games_waBao_bet_BLL(InstanceName);
                 // A nonzero getTotal from the link is trusted as the row count and skips the count
                 // query.
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
@@ -94,7 +94,7 @@ namespace BralaRia.WebSite.Games.waBao
                 }
                 else
                 {
-                    total = bookBll.GetListCount_Win(condition);
+                    total = betBll.GetListCount_Win(condition);
                 }
                 if (GetRequestValue("page") != "")
                 {
@@ -114,7 +114,7 @@ namespace BralaRia.WebSite.Games.waBao
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
                 // Rows come from GetListVo_Win ordered on the attribute column, unlike the id
                 // ordering of the other lists.
-                listVo = bookBll.GetListVo_Win(pageSize, CurrentPage, condition, "*", "attribute", total, 1);
+                listVo = betBll.GetListVo_Win(pageSize, CurrentPage, condition, "*", "attribute", total, 1);
             }
             catch (Exception ex)
             {

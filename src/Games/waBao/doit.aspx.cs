@@ -105,8 +105,8 @@ namespace BralaRia.WebSite.Games.waBao
             }
 
             //判断每期最多下注             
-            wap2_games_waBao_bet_BLL addBll = new wap2_games_waBao_bet_BLL(InstanceName);  
-            long cou2 = addBll.GetListCount("siteid="+siteid+" and userid=" + userid + " and  bookid=" + id);
+            wap2_games_waBao_bet_BLL betBll = new wap2_games_waBao_bet_BLL(InstanceName);  
+            long cou2 = betBll.GetListCount("siteid="+siteid+" and userid=" + userid + " and  bookid=" + id);
             if (cou != 0 && cou2 >= cou)
             {
                 ShowTipInfo("每期最多下" + cou + "注！您已下" + cou2 + "注了！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
@@ -153,7 +153,7 @@ namespace BralaRia.WebSite.Games.waBao
                                 //----------------每期最大投注额限制-----------------     
                                 if (MaxMoney != "0")
                                 {
-                                    long MaxMoney2 = addBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
+                                    long MaxMoney2 = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
                                     if (MaxMoney2 + long.Parse(mymoney) * num > long.Parse(MaxMoney))
                                     {
                                         ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + MaxMoney2 + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
@@ -162,7 +162,7 @@ namespace BralaRia.WebSite.Games.waBao
                                 //-------------每期每种玩法投注金额----------------------------
                                 if (MaxPayMoney != "0")
                                 {
-                                    long MaxPayMoney2 = addBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id+" and types="+long.Parse(mywaBao));
+                                    long MaxPayMoney2 = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id+" and types="+long.Parse(mywaBao));
                                     if (MaxPayMoney2 + long.Parse(mymoney) * num > long.Parse(MaxPayMoney))
                                     {
                                         ShowTipInfo("每期每种玩法最多投" + MaxPayMoney + "币！您已投" + MaxPayMoney2 + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
@@ -187,7 +187,7 @@ namespace BralaRia.WebSite.Games.waBao
                                 addVo.state = 0;
                                 addVo.attribute = 0;
                                 addVo.num = num;
-                                addBll.Add(addVo);
+                                betBll.Add(addVo);
                                 //-------扣会员币----------
                                 MainBll.UpdateSQL("update [user] set money=money- " + (long.Parse(mymoney) * num) + " where siteid=" + siteid + " and userid=" + userVo.userid); //更新 
                                 userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet

@@ -93,8 +93,8 @@ namespace BralaRia.WebSite.Games.waBao
             adVo = adBLL.GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
             LockSite();
-            BLL.wap2_games_config_BLL cBll = new BLL.wap2_games_config_BLL(InstanceName);
-            configVo = cBll.GetModel("gameen='waBao' and siteid=" + siteid);
+            BLL.wap2_games_config_BLL configBll = new BLL.wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='waBao' and siteid=" + siteid);
 
             if (configVo == null)
             {
@@ -107,7 +107,7 @@ namespace BralaRia.WebSite.Games.waBao
                 configVo.todayMoney = 0;
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
-                cBll.Add(configVo);
+                configBll.Add(configVo);
             }
 
             string[] rates = configVo.config.Split('|');
@@ -130,8 +130,8 @@ namespace BralaRia.WebSite.Games.waBao
             hasTotal = WapTool.getArryString(configVo.config, '|', 10);
 
             bool newPeriod = false;
-            BLL.wap2_games_waBao_BLL bBLL = new BLL.wap2_games_waBao_BLL(InstanceName);
-            bookVo = bBLL.GetModel(" siteid=" + siteid + " order by id desc");
+            BLL.wap2_games_waBao_BLL bookBll = new BLL.wap2_games_waBao_BLL(InstanceName);
+            bookVo = bookBll.GetModel(" siteid=" + siteid + " order by id desc");
 
             if (bookVo == null)
             {
@@ -161,14 +161,14 @@ namespace BralaRia.WebSite.Games.waBao
                     }
 
                     int maxPass = int.Parse(type21);
-                    long passCount = bBLL.GetPassCount(siteid);
+                    long passCount = bookBll.GetPassCount(siteid);
                     if (passCount == 0 || passCount > maxPass)
                     {
                         bookVo.ball2 = bookVo.ball1;
                         bookVo.ball3 = bookVo.ball1;
                         int nextPass = CryptoNext(50, 100);
                         configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 21, nextPass.ToString());
-                        cBll.Update(configVo);
+                        configBll.Update(configVo);
                     }
 
                     bookVo.ball4 = (int.Parse(bookVo.ball1) + int.Parse(bookVo.ball2) + int.Parse(bookVo.ball3)).ToString();
@@ -190,7 +190,7 @@ namespace BralaRia.WebSite.Games.waBao
                         bookVo.ball7 = "";
                     }
                     bookVo.state = 2;
-                    bBLL.Update(bookVo);
+                    bookBll.Update(bookVo);
 
                     string result = bookVo.ball1 + "," + bookVo.ball2 + "," + bookVo.ball3 + "," + bookVo.ball4;
 
@@ -261,13 +261,13 @@ namespace BralaRia.WebSite.Games.waBao
                 bookVo.state = 0;
                 bookVo.period = start + 1;
                 bookVo.years = DateTime.Now.Year.ToString();
-                bookVo.id = bBLL.Add(bookVo);
+                bookVo.id = bookBll.Add(bookVo);
 
                 TimeSpan ts = bookVo.OpenTime - DateTime.Now;
                 leftTime = long.Parse(ts.TotalSeconds.ToString().Split('.')[0]);
             }
 
-            lastVo = bBLL.GetModel(" siteid=" + siteid + " and state<>0 order by id desc");
+            lastVo = bookBll.GetModel(" siteid=" + siteid + " and state<>0 order by id desc");
             if (lastVo == null)
             {
                 lastVo = new Model.wap2_games_waBao_Model();
@@ -312,7 +312,7 @@ namespace BralaRia.WebSite.Games.waBao
                 relistVo = chatBLL.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
             }
 
-            listVo = bBLL.GetListVo(5, 1, "siteid=" + siteid + " and state=2", "*", "id", 5, 1);
+            listVo = bookBll.GetListVo(5, 1, "siteid=" + siteid + " and state=2", "*", "id", 5, 1);
 
             VisiteCount("在玩<a href=\"" + http_start + "games/waBao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;sid=[sid]\">挖宝游戏</a>");
         }

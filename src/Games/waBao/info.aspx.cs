@@ -31,8 +31,8 @@ namespace BralaRia.WebSite.Games.waBao
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            BLL.wap2_games_config_BLL cBll = new BLL.wap2_games_config_BLL(InstanceName);
-            configVo = cBll.GetModel("gameen='waBao' and siteid=" + siteid);
+            BLL.wap2_games_config_BLL configBll = new BLL.wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='waBao' and siteid=" + siteid);
 
             if (configVo != null)
             {
