@@ -148,8 +148,8 @@ namespace BralaRia.WebSite.Games.happyTen
                 listVo = betBll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
                 // When site setting 33 is "1", no nickname lookup is done and ShowNickName_color
                 // returns names unchanged.
-                string bUserName = WapTool.GetSiteDefault(siteVo.Version, 33);
-                if (!bUserName.Equals("1") && listVo != null)
+                string sdefault33 = WapTool.GetSiteDefault(siteVo.Version, 33);
+                if (!sdefault33.Equals("1") && listVo != null)
                 {
                     StringBuilder strUserid = new StringBuilder();
                     // Builds "userid in(a,b,...,0)". The trailing 0 closes the list after the last

@@ -69,16 +69,16 @@ namespace BralaRia.WebSite.Games.happyTen
 			{	
 			
 			LockSite();
-			Int64 Mmone = 0;
+			Int64 totalMoney = 0;
 			listVo = betBll.GetListVo_ALL( condition);
 			for (int i=0;listVo!=null && i < listVo.Count;i++)
 			{
-				Mmone += listVo[i].GetMoney;	
+				totalMoney += listVo[i].GetMoney;	
 				MainBll.UpdateSQL("update wap2_games_happyTen_bet set attribute=1 where id="+listVo[i].id);		
 			}
-			if(Mmone>0)
+			if(totalMoney>0)
 			{
-			string getmoney = Mmone.ToString("f0");
+			string getmoney = totalMoney.ToString("f0");
 			MainBll.UpdateSQL("update [user] set money=money+"+getmoney+" where siteid="+siteid+" and userid="+userid);
 			SaveBankLog(userid,"快乐十分兑奖",getmoney, userid,nickname, "共兑" + listVo.Count + "注");
 			SaveMessage(siteid,"系统消息","快乐十分兑奖成功","本次共兑" + listVo.Count + "注，总奖金:"+getmoney,userid,"",1);

@@ -72,55 +72,55 @@ namespace BralaRia.WebSite.Games.happyTen
 			
 			if (action=="doit")
 			{
-				List<wap2_games_happyTen_bet_Model> beModel=new List<wap2_games_happyTen_bet_Model>();
+				List<wap2_games_happyTen_bet_Model> betList=new List<wap2_games_happyTen_bet_Model>();
 				wap2_games_happyTen_bet_BLL betBll=new wap2_games_happyTen_bet_BLL(InstanceName);
-				beModel=betBll.GetListVo_ALL("siteid="+siteid+" and bookid="+Int64.Parse(id)+" and state=0");
+				betList=betBll.GetListVo_ALL("siteid="+siteid+" and bookid="+Int64.Parse(id)+" and state=0");
 				
-				String Pond=bookVo.ball1+","+bookVo.ball2+","+bookVo.ball3+","+bookVo.ball4+","+bookVo.ball5+","+bookVo.ball6+","+bookVo.ball7+","+bookVo.ball8;
-				for (int i=0;beModel!=null && i < beModel.Count;i++)
+				String balllist=bookVo.ball1+","+bookVo.ball2+","+bookVo.ball3+","+bookVo.ball4+","+bookVo.ball5+","+bookVo.ball6+","+bookVo.ball7+","+bookVo.ball8;
+				for (int i=0;betList!=null && i < betList.Count;i++)
 				{
-					if (beModel[i].num>1)
+					if (betList[i].num>1)
 					{
-						string[] types_c=beModel[i].types_content.Split(',');
+						string[] types_c=betList[i].types_content.Split(',');
 						for (int j=0;j<types_c.Length;j++)
 						{
 							if (types_c[j]!="")
 							{
 							
-								if (GamesClassManager.Tool.happyTen_isWin(beModel[i].types.ToString(),types_c[j],Pond))
+								if (GamesClassManager.Tool.happyTen_isWin(betList[i].types.ToString(),types_c[j],balllist))
 								{
 							
-									Int64 getmoney=Convert.ToInt64(Double.Parse(beModel[i].betMoney.ToString())*Double.Parse(arryConfig[beModel[i].types])*Double.Parse(arryConfig[0])/100);
-									beModel[i].GetMoney=beModel[i].GetMoney+getmoney;
-									GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,beModel[i].userid,beModel[i].nickname,"happyTen","1",getmoney);
+									Int64 getmoney=Convert.ToInt64(Double.Parse(betList[i].betMoney.ToString())*Double.Parse(arryConfig[betList[i].types])*Double.Parse(arryConfig[0])/100);
+									betList[i].GetMoney=betList[i].GetMoney+getmoney;
+									GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,betList[i].userid,betList[i].nickname,"happyTen","1",getmoney);
 								}else{
-									GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,beModel[i].userid,beModel[i].nickname,"happyTen","0",beModel[i].betMoney);
+									GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,betList[i].userid,betList[i].nickname,"happyTen","0",betList[i].betMoney);
 								}
 							}
-							beModel[i].state=1;
-							beModel[i].attribute=0;
-							betBll.Update(beModel[i]);
+							betList[i].state=1;
+							betList[i].attribute=0;
+							betBll.Update(betList[i]);
 						}
 					}
 					else
 					{	
-						string types_c=beModel[i].types_content;
+						string types_c=betList[i].types_content;
 						if(types_c.StartsWith(","))
                         {
                             types_c = WapTool.right(types_c, types_c.Length - 1);
                         }
-						if (GamesClassManager.Tool.happyTen_isWin(beModel[i].types.ToString(),types_c,Pond))
+						if (GamesClassManager.Tool.happyTen_isWin(betList[i].types.ToString(),types_c,balllist))
 						{
-							beModel[i].state=1;
-							Int64 getmoney=Convert.ToInt64(Double.Parse(beModel[i].betMoney.ToString())*Double.Parse(arryConfig[beModel[i].types])*Double.Parse(arryConfig[0])/100);
-							beModel[i].GetMoney=getmoney;
-							GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,beModel[i].userid,beModel[i].nickname,"happyTen","1",getmoney);
+							betList[i].state=1;
+							Int64 getmoney=Convert.ToInt64(Double.Parse(betList[i].betMoney.ToString())*Double.Parse(arryConfig[betList[i].types])*Double.Parse(arryConfig[0])/100);
+							betList[i].GetMoney=getmoney;
+							GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,betList[i].userid,betList[i].nickname,"happyTen","1",getmoney);
 						}else{
-							GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,beModel[i].userid,beModel[i].nickname,"happyTen","0",beModel[i].betMoney);
+							GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,betList[i].userid,betList[i].nickname,"happyTen","0",betList[i].betMoney);
 						}
-						beModel[i].state=1;
-						beModel[i].attribute=0;
-						betBll.Update(beModel[i]);
+						betList[i].state=1;
+						betList[i].attribute=0;
+						betBll.Update(betList[i]);
 					}
 				}
 				MainBll.UpdateSQL("update wap2_games_happyTen set state =2 where siteid="+siteid+" and id="+bookVo.id);

@@ -241,15 +241,15 @@ namespace BralaRia.WebSite.Games.happyTen
                                 }
                                 else
                                 {
-                                    string type = betList[i].types_content;
+                                    string betContent = betList[i].types_content;
                                     // A single pick may be stored with a leading comma. It is
                                     // stripped so the text matches the format that happyTen_isWin
                                     // is given for multi-pick entries.
-                                    if (type.StartsWith(","))
+                                    if (betContent.StartsWith(","))
                                     {
-                                        type = WapTool.right(type, type.Length - 1);
+                                        betContent = WapTool.right(betContent, betContent.Length - 1);
                                     }
-                                    if (GamesClassManager.Tool.happyTen_isWin(betList[i].types.ToString(), type, balllist))
+                                    if (GamesClassManager.Tool.happyTen_isWin(betList[i].types.ToString(), betContent, balllist))
                                     {
                                         //胜利--> 中奖
                                         betList[i].attribute = 0;

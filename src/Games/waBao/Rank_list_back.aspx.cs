@@ -93,13 +93,13 @@ namespace BralaRia.WebSite.Games.waBao
                     listVo = bll.GetListVo(condition, int.Parse(num));
                     //***********************************************************************
                     //给奖
-                    for (int kk = 0; listVo != null && kk < listVo.Count; kk++)
+                    for (int i = 0; listVo != null && i < listVo.Count; i++)
                     {
-                        long mm = Math.Abs(listVo[kk].rankMoney) * long.Parse(per) / 100;
+                        long getMoney = Math.Abs(listVo[i].rankMoney) * long.Parse(per) / 100;
 
-                        MainBll.UpdateSQL("update [user] set money=money+" + mm + " where siteid=" + siteid + " and userid=" + listVo[kk].userid);
-                        SaveBankLog(listVo[kk].userid.ToString(), "游戏返利"  , mm.ToString(), userid, nickname, "挖宝返" + per + "%");
-                        SaveMessage(siteid, "系统消息", "挖宝竟猜返利", message.Replace("[per]", per).Replace("[money]", mm.ToString()), listVo[kk].userid.ToString(), "", 1);
+                        MainBll.UpdateSQL("update [user] set money=money+" + getMoney + " where siteid=" + siteid + " and userid=" + listVo[i].userid);
+                        SaveBankLog(listVo[i].userid.ToString(), "游戏返利"  , getMoney.ToString(), userid, nickname, "挖宝返" + per + "%");
+                        SaveMessage(siteid, "系统消息", "挖宝竟猜返利", message.Replace("[per]", per).Replace("[money]", getMoney.ToString()), listVo[i].userid.ToString(), "", 1);
                     }
 
 

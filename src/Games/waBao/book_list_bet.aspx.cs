@@ -135,8 +135,8 @@ public class book_list_bet : PageWap
 			linkURL=WapTool.GetPageLink(ver, lang,(long)Convert.ToInt32(total),pageSize,CurrentPage,linkURL);	//得到带分页的链接
 			listVo = betBll.GetListVo(pageSize, CurrentPage, condition,"*",
 				"id",total,1);//取得记录对象集合
-			string gs=WapTool.GetSiteDefault(siteVo.Version,33);
-			if (gs!="1" && listVo!=null){
+			string sdefault33=WapTool.GetSiteDefault(siteVo.Version,33);
+			if (sdefault33!="1" && listVo!=null){
 				//给出用户名称所有的级别信息
 					StringBuilder u_sb =new StringBuilder();
 					// The trailing 0 closes the comma list, so the in() clause stays valid when

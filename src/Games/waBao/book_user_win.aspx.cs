@@ -67,11 +67,11 @@ public partial class book_user_win : PageWap
             return nickname;
         }
 
-        for (int kk = 0; kk < userListVo_IDName.Count; kk++)
+        for (int i = 0; i < userListVo_IDName.Count; i++)
         {
-            if (userListVo_IDName[kk].userid == userid)
+            if (userListVo_IDName[i].userid == userid)
             {
-                nickname = WapTool.GetColorNickName(userListVo_IDName[kk].idname, nickname, lang, ver);
+                nickname = WapTool.GetColorNickName(userListVo_IDName[i].idname, nickname, lang, ver);
                 break;
             }
         }
@@ -108,10 +108,10 @@ public partial class book_user_win : PageWap
             allmoney = 0;
  
             listVo = bll.GetListVo_ALL(condition);
-            for (int kk = 0; listVo != null && kk < listVo.Count; kk++)
+            for (int i = 0; listVo != null && i < listVo.Count; i++)
             {
-                allmoney += listVo[kk].GetMoney;
-                MainBll.UpdateSQL("update wap2_games_waBao_bet set attribute=1 where id=" + listVo[kk].id);
+                allmoney += listVo[i].GetMoney;
+                MainBll.UpdateSQL("update wap2_games_waBao_bet set attribute=1 where id=" + listVo[i].id);
             }
 
             if (allmoney > 0)
@@ -143,9 +143,9 @@ public partial class book_user_win : PageWap
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append("siteid=" + siteid + " and userid in(");
-                for (int kk = 0; listVo != null && kk < listVo.Count; kk++)
+                for (int i = 0; listVo != null && i < listVo.Count; i++)
                 {
-                    sb.Append(listVo[kk].userid);
+                    sb.Append(listVo[i].userid);
                     sb.Append(",");
                 }
                 sb.Append("0)");

@@ -106,10 +106,10 @@ namespace BralaRia.WebSite.Games.waBao
 
             //判断每期最多下注             
             wap2_games_waBao_bet_BLL betBll = new wap2_games_waBao_bet_BLL(InstanceName);  
-            long cou2 = betBll.GetListCount("siteid="+siteid+" and userid=" + userid + " and  bookid=" + id);
-            if (cou != 0 && cou2 >= cou)
+            long mycount = betBll.GetListCount("siteid="+siteid+" and userid=" + userid + " and  bookid=" + id);
+            if (cou != 0 && mycount >= cou)
             {
-                ShowTipInfo("每期最多下" + cou + "注！您已下" + cou2 + "注了！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                ShowTipInfo("每期最多下" + cou + "注！您已下" + mycount + "注了！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
             //----------游戏投注-------
@@ -153,19 +153,19 @@ namespace BralaRia.WebSite.Games.waBao
                                 //----------------每期最大投注额限制-----------------     
                                 if (MaxMoney != "0")
                                 {
-                                    long MaxMoney2 = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
-                                    if (MaxMoney2 + long.Parse(mymoney) * num > long.Parse(MaxMoney))
+                                    long thisAllMoney = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
+                                    if (thisAllMoney + long.Parse(mymoney) * num > long.Parse(MaxMoney))
                                     {
-                                        ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + MaxMoney2 + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                        ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + thisAllMoney + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                     }
                                 }
                                 //-------------每期每种玩法投注金额----------------------------
                                 if (MaxPayMoney != "0")
                                 {
-                                    long MaxPayMoney2 = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id+" and types="+long.Parse(mywaBao));
-                                    if (MaxPayMoney2 + long.Parse(mymoney) * num > long.Parse(MaxPayMoney))
+                                    long thisAllMoney = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id+" and types="+long.Parse(mywaBao));
+                                    if (thisAllMoney + long.Parse(mymoney) * num > long.Parse(MaxPayMoney))
                                     {
-                                        ShowTipInfo("每期每种玩法最多投" + MaxPayMoney + "币！您已投" + MaxPayMoney2 + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                        ShowTipInfo("每期每种玩法最多投" + MaxPayMoney + "币！您已投" + thisAllMoney + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                     }
                                 }
                                 //--------------------添加下注信息---------------
