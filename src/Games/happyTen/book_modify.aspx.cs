@@ -62,7 +62,6 @@ namespace BralaRia.WebSite.Games.happyTen
 
             //-------------
             wap2_games_happyTen_BLL  bookBll = new wap2_games_happyTen_BLL(InstanceName);
-            bookVo = new wap2_games_happyTen_Model();
             // id goes through long.Parse, so a non-numeric id throws here.
             bookVo = bookBll.GetModel(siteVo.siteid, long.Parse(id));
             //-------------

@@ -53,7 +53,6 @@ namespace BralaRia.WebSite.Games.happyTen
 			wap2_games_happyTen_BLL bookBll=new wap2_games_happyTen_BLL(InstanceName);
 			
 			LockSite();
-			bookVo = new wap2_games_happyTen_Model();
 			bookVo = bookBll.GetModel(siteVo.siteid,Int64.Parse(id));
 			if(bookVo==null)
 			{
@@ -72,9 +71,8 @@ namespace BralaRia.WebSite.Games.happyTen
 			
 			if (action=="doit")
 			{
-				List<wap2_games_happyTen_bet_Model> betList=new List<wap2_games_happyTen_bet_Model>();
 				wap2_games_happyTen_bet_BLL betBll=new wap2_games_happyTen_bet_BLL(InstanceName);
-				betList=betBll.GetListVo_ALL("siteid="+siteid+" and bookid="+Int64.Parse(id)+" and state=0");
+				List<wap2_games_happyTen_bet_Model> betList=betBll.GetListVo_ALL("siteid="+siteid+" and bookid="+Int64.Parse(id)+" and state=0");
 				
 				String balllist=bookVo.ball1+","+bookVo.ball2+","+bookVo.ball3+","+bookVo.ball4+","+bookVo.ball5+","+bookVo.ball6+","+bookVo.ball7+","+bookVo.ball8;
 				for (int i=0;betList!=null && i < betList.Count;i++)

@@ -196,12 +196,11 @@ namespace BralaRia.WebSite.Games.happyTen
                                 bookVo.ball5 + "," + bookVo.ball6 + "," + bookVo.ball7 + "," + bookVo.ball8;
 
                             //获取本期投注的所有单子
-                            List<wap2_games_happyTen_bet_Model> betList = new List<wap2_games_happyTen_bet_Model>();
                             wap2_games_happyTen_bet_BLL betBll = new wap2_games_happyTen_bet_BLL(InstanceName);
                             // Only bets still in state 0 are loaded. Each one is set to state 1
                             // once it is judged, so a second pass over the same period finds
                             // nothing left to pay.
-                            betList = betBll.GetListVo_ALL(" siteid=" + siteid + " and bookid=" + bookVo.id + " and state=0");
+                            List<wap2_games_happyTen_bet_Model> betList = betBll.GetListVo_ALL(" siteid=" + siteid + " and bookid=" + bookVo.id + " and state=0");
                             for (int i = 0; betList != null && i < betList.Count; i++)
                             {
                                 //判定此单是否中奖
@@ -307,8 +306,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 bookVo.years = System.DateTime.Now.Year + "";
                 // The id is taken from the insert result so that GetlocalInfo below can count bets
                 // for this new period.
-                long id = bookBll.Add(bookVo);
-                bookVo.id = id;
+                bookVo.id = bookBll.Add(bookVo);
                 TimeSpan ts = bookVo.OpenTime - System.DateTime.Now;
                 leftTime = long.Parse(ts.TotalSeconds.ToString().Split('.')[0]);//相差秒数
             }

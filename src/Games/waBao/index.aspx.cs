@@ -89,8 +89,7 @@ namespace BralaRia.WebSite.Games.waBao
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            BLL.sys_ad_show_BLL adBLL = new BLL.sys_ad_show_BLL(InstanceName);
-            adVo = adBLL.GetModelBySQL(" and systype='games' and siteid=" + siteid);
+            adVo = new BLL.sys_ad_show_BLL(InstanceName).GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
             LockSite();
             BLL.wap2_games_config_BLL configBll = new BLL.wap2_games_config_BLL(InstanceName);
