@@ -65,16 +65,16 @@ namespace BralaRia.WebSite.Games.happyTen
 				{
 				if (classVo.ismodel < 1)
 					{
-					   pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+					   pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
 					}
 					else
 					{
-					   pageSize = System.Convert.ToInt32(classVo.ismodel);
+					   pageSize = Convert.ToInt32(classVo.ismodel);
 					}
 				wap2_games_happyTen_BLL bookBll=new wap2_games_happyTen_BLL(InstanceName);
 				if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
 					{
-							 total =System.Convert.ToInt32(GetRequestValue("getTotal"));
+							 total =Convert.ToInt32(GetRequestValue("getTotal"));
 					}
 				 else
 					{   

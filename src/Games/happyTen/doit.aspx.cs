@@ -13,9 +13,9 @@ namespace BralaRia.WebSite.Games.happyTen
     public partial class doit : PageWap
     {
 
-        private String InstanceName = BralaRia.ClassManager.PubConstant.GetAppString("InstanceName");
+        private String InstanceName = PubConstant.GetAppString("InstanceName");
 
-        public string KL_CheckIPTime = BralaRia.ClassManager.PubConstant.GetAppString("KL_CheckIPTime");
+        public string KL_CheckIPTime = PubConstant.GetAppString("KL_CheckIPTime");
         public string action = "";
         public string page = "";
         public string INFO = "";

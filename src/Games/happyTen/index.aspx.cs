@@ -101,8 +101,8 @@ namespace BralaRia.WebSite.Games.happyTen
                 configVo.config = "95|10|2|4|15|30|12|10|100|20000|1000000|5|2|600|4000|40|160|3|10000|0|0";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
-                configVo.updateTime = System.DateTime.Now;
-                configVo.addtime = System.DateTime.Now;
+                configVo.updateTime = DateTime.Now;
+                configVo.addtime = DateTime.Now;
                 configBll.Add(configVo);
             }
 
@@ -146,7 +146,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 }
                 else
                 {
-                    TimeSpan ts = bookVo.OpenTime - System.DateTime.Now;
+                    TimeSpan ts = bookVo.OpenTime - DateTime.Now;
                     // Whole seconds are taken by cutting the text at '.', which truncates toward
                     // zero. For example, 125.8 becomes 125 and -3.7 becomes -3.
                     leftTime = long.Parse(ts.TotalSeconds.ToString().Split('.')[0]);//相差秒数
@@ -300,14 +300,14 @@ namespace BralaRia.WebSite.Games.happyTen
                 bookVo.siteid = siteVo.siteid;
                 // The open time is set from the configured minutes. For example, with GOTime of
                 // 15, the period opens 15 minutes after it is created.
-                bookVo.OpenTime = System.DateTime.Now.AddMinutes(double.Parse(GOTime));
+                bookVo.OpenTime = DateTime.Now.AddMinutes(double.Parse(GOTime));
                 bookVo.state = 0;
                 bookVo.period = start + 1;
-                bookVo.years = System.DateTime.Now.Year + "";
+                bookVo.years = DateTime.Now.Year + "";
                 // The id is taken from the insert result so that GetlocalInfo below can count bets
                 // for this new period.
                 bookVo.id = bookBll.Add(bookVo);
-                TimeSpan ts = bookVo.OpenTime - System.DateTime.Now;
+                TimeSpan ts = bookVo.OpenTime - DateTime.Now;
                 leftTime = long.Parse(ts.TotalSeconds.ToString().Split('.')[0]);//相差秒数
             }
 
@@ -340,7 +340,7 @@ namespace BralaRia.WebSite.Games.happyTen
                 bookVo.ball6 = "无";
                 lastVo.ball7 = "无";
                 lastVo.ball8 = "无";
-                bookVo.OpenTime = System.DateTime.Now;
+                bookVo.OpenTime = DateTime.Now;
             }
             else
             {

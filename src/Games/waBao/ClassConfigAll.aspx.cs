@@ -66,8 +66,8 @@ namespace BralaRia.WebSite.Games.waBao
                 configVo.config = "95|1.95|5|7|10|15|25|5|100|20000|1000000|5|2|50|8|100|25|1.95|3|0|0|40";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
-                configVo.updateTime = System.DateTime.Now;
-                configVo.addtime = System.DateTime.Now;
+                configVo.updateTime = DateTime.Now;
+                configVo.addtime = DateTime.Now;
                 configBll.Add(configVo);
             }
             //-------------提取配置信息-------------   

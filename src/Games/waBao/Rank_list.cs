@@ -28,7 +28,7 @@ namespace BralaRia.WebSite.Games.waBao
 		public long pageSize =10;
 		public long CurrentPage =1;
 		
-		protected void Page_Load(object sender, System.EventArgs e)
+		protected void Page_Load(object sender, EventArgs e)
 		{
             //action类别
             action = GetRequestValue("action");
@@ -58,11 +58,11 @@ namespace BralaRia.WebSite.Games.waBao
 				
                 if (classVo.ismodel < 1)
                 {
-                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                    pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
                 }
                 else
                 {
-                    pageSize = System.Convert.ToInt32(classVo.ismodel);
+                    pageSize = Convert.ToInt32(classVo.ismodel);
                 }
 
 
@@ -70,7 +70,7 @@ namespace BralaRia.WebSite.Games.waBao
 
                  if ( GetRequestValue("getTotal") != "" &&  GetRequestValue("getTotal") != "0")
                 {
-                    total = System.Convert.ToInt32(  GetRequestValue("getTotal") );
+                    total = Convert.ToInt32(  GetRequestValue("getTotal") );
                 }
                 else
                 {
@@ -90,7 +90,7 @@ namespace BralaRia.WebSite.Games.waBao
 				linkURL = http_start + "games/waBao/Rank_list.aspx?siteid="+siteid+"&amp;classid="+classid+"&amp;nid="+id+"&amp;type="+type+"&amp;getTotal="+total;
 
 
-				linkURL = WapTool.GetPageLink(ver, lang, System.Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+				linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
 				if (type == "0")
                 {
                     listVo = bll.GetListVo(pageSize, CurrentPage, condition, "*", "rankTimes", total, 1);

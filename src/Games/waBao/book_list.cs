@@ -32,7 +32,7 @@ namespace BralaRia.WebSite.Games.waBao
 		public string toyears = "";
 
 		
-		protected void Page_Load(object sender, System.EventArgs e)
+		protected void Page_Load(object sender, EventArgs e)
 		{
             //action类别
             action = GetRequestValue("action");
@@ -77,11 +77,11 @@ namespace BralaRia.WebSite.Games.waBao
 				
                 if (classVo.ismodel < 1)
                 {
-                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                    pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
                 }
                 else
                 {
-                    pageSize = System.Convert.ToInt32(classVo.ismodel);
+                    pageSize = Convert.ToInt32(classVo.ismodel);
                 }
 
 
@@ -89,7 +89,7 @@ namespace BralaRia.WebSite.Games.waBao
 
                  if ( GetRequestValue("getTotal") != "" &&  GetRequestValue("getTotal") != "0")
                 {
-                    total = System.Convert.ToInt32(  GetRequestValue("getTotal") );
+                    total = Convert.ToInt32(  GetRequestValue("getTotal") );
                 }
                 else
                 {
@@ -109,7 +109,7 @@ namespace BralaRia.WebSite.Games.waBao
 				linkURL = http_start + "games/waBao/book_list.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;content="+HttpUtility.UrlEncode(content)+"&amp;lpage="+HttpUtility.UrlEncode(lpage)+"&amp;toyears="+HttpUtility.UrlEncode(toyears)+"&amp;getTotal="+total;
 
 
-				linkURL = WapTool.GetPageLink(ver, lang, System.Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+				linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
 				
                 listVo = bll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
 				

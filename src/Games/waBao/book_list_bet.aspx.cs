@@ -132,7 +132,7 @@ public class book_list_bet : PageWap
 	        CurrentPage = WapTool.CheckCurrpage(total,pageSize,CurrentPage); //进行当前页数的纠正
 			index = pageSize * (CurrentPage-1);                             //查询开始记录数
 			linkURL=http_start+"games/waBao/book_list_bet.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;content="+HttpUtility.UrlEncode(content)+"&amp;toyear="+HttpUtility.UrlEncode(toyear)+"&amp;touserid="+HttpUtility.UrlEncode(touserid)+"&amp;tostate="+HttpUtility.UrlEncode(tostate)+"&amp;lpage="+HttpUtility.UrlEncode(lpage)+"&amp;getTotal="+total;//基本URL,URL里不包含页数('x.aspx?a=a&b=b')
-			linkURL=WapTool.GetPageLink(ver, lang,(long)Convert.ToInt32(total),pageSize,CurrentPage,linkURL);	//得到带分页的链接
+			linkURL=WapTool.GetPageLink(ver, lang,Convert.ToInt32(total),pageSize,CurrentPage,linkURL);	//得到带分页的链接
 			listVo = betBll.GetListVo(pageSize, CurrentPage, condition,"*",
 				"id",total,1);//取得记录对象集合
 			string sdefault33=WapTool.GetSiteDefault(siteVo.Version,33);

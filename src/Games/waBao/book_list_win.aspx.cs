@@ -44,7 +44,7 @@ namespace BralaRia.WebSite.Games.waBao
       
 
         #region Load Page
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
             action = GetRequestValue("action");
             typeid = GetRequestValue("typeid");

@@ -150,7 +150,7 @@ public partial class book_user_win : PageWap
                 }
                 sb.Append("0)");
 
-                userListVo_IDName = MainBll.GetUserListVo(50, 1, sb.ToString(), "*", "userid", (long)50, 1);
+                userListVo_IDName = MainBll.GetUserListVo(50, 1, sb.ToString(), "*", "userid", 50, 1);
 
             }
         }

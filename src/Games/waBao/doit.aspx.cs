@@ -97,7 +97,7 @@ namespace BralaRia.WebSite.Games.waBao
                 }
             }
             //-------------------------
-            TimeSpan span = bookVo.OpenTime-System.DateTime.Now;
+            TimeSpan span = bookVo.OpenTime-DateTime.Now;
             leftTime = long.Parse(span.TotalSeconds.ToString().Split('.')[0]);
             if (leftTime < endTimes)
             {

@@ -457,7 +457,7 @@ namespace BralaRia.WebSite.Games.waBao
             }
             for (int i = 0; i < intArr.Length; i++)
             {
-                string te = System.Convert.ToString(intArr[i]);
+                string te = Convert.ToString(intArr[i]);
                 if (te.Length == 1) te = "0" + te;
                 result = result + te + ",";
             }
