@@ -60,7 +60,7 @@ namespace BralaRia.WebSite.Games.happyTen
 			touserid=GetRequestValue("touserid");
 			toyear=GetRequestValue("toyear");
 			IsLogin(userid,"");
-			wap2_games_happyTen_bet_BLL bookBll=new wap2_games_happyTen_bet_BLL(InstanceName);
+			wap2_games_happyTen_bet_BLL betBll=new wap2_games_happyTen_bet_BLL(InstanceName);
 			condition = " siteid=" + siteid;
 			condition=condition+" and userid=" +userid;
 			condition+=" and state = 1 and getmoney > 0 and attribute=0";
@@ -69,16 +69,16 @@ namespace BralaRia.WebSite.Games.happyTen
 			{	
 			
 			LockSite();
-			Int64 Mmone = 0;
-			listVo = bookBll.GetListVo_ALL( condition);
+			Int64 totalMoney = 0;
+			listVo = betBll.GetListVo_ALL( condition);
 			for (int i=0;listVo!=null && i < listVo.Count;i++)
 			{
-				Mmone += listVo[i].GetMoney;	
+				totalMoney += listVo[i].GetMoney;	
 				MainBll.UpdateSQL("update wap2_games_happyTen_bet set attribute=1 where id="+listVo[i].id);		
 			}
-			if(Mmone>0)
+			if(totalMoney>0)
 			{
-			string getmoney = Mmone.ToString("f0");
+			string getmoney = totalMoney.ToString("f0");
 			MainBll.UpdateSQL("update [user] set money=money+"+getmoney+" where siteid="+siteid+" and userid="+userid);
 			SaveBankLog(userid,"快乐十分兑奖",getmoney, userid,nickname, "共兑" + listVo.Count + "注");
 			SaveMessage(siteid,"系统消息","快乐十分兑奖成功","本次共兑" + listVo.Count + "注，总奖金:"+getmoney,userid,"",1);
@@ -90,7 +90,7 @@ namespace BralaRia.WebSite.Games.happyTen
 			}
 			}
 			try{
-			listVo = bookBll.GetListVo_ALL( condition);
+			listVo = betBll.GetListVo_ALL( condition);
 			string ISsitelistUserFlag=WapTool.GetSiteDefault(siteVo.Version, 33);//默认值
 			if(ISsitelistUserFlag=="1" && listVo !=null)
 			{

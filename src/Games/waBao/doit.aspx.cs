@@ -97,7 +97,7 @@ namespace BralaRia.WebSite.Games.waBao
                 }
             }
             //-------------------------
-            TimeSpan span = bookVo.OpenTime-System.DateTime.Now;
+            TimeSpan span = bookVo.OpenTime-DateTime.Now;
             leftTime = long.Parse(span.TotalSeconds.ToString().Split('.')[0]);
             if (leftTime < endTimes)
             {
@@ -105,11 +105,11 @@ namespace BralaRia.WebSite.Games.waBao
             }
 
             //判断每期最多下注             
-            wap2_games_waBao_bet_BLL addBll = new wap2_games_waBao_bet_BLL(InstanceName);  
-            long cou2 = addBll.GetListCount("siteid="+siteid+" and userid=" + userid + " and  bookid=" + id);
-            if (cou != 0 && cou2 >= cou)
+            wap2_games_waBao_bet_BLL betBll = new wap2_games_waBao_bet_BLL(InstanceName);  
+            long mycount = betBll.GetListCount("siteid="+siteid+" and userid=" + userid + " and  bookid=" + id);
+            if (cou != 0 && mycount >= cou)
             {
-                ShowTipInfo("每期最多下" + cou + "注！您已下" + cou2 + "注了！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                ShowTipInfo("每期最多下" + cou + "注！您已下" + mycount + "注了！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
             //----------游戏投注-------
@@ -153,19 +153,19 @@ namespace BralaRia.WebSite.Games.waBao
                                 //----------------每期最大投注额限制-----------------     
                                 if (MaxMoney != "0")
                                 {
-                                    long MaxMoney2 = addBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
-                                    if (MaxMoney2 + long.Parse(mymoney) * num > long.Parse(MaxMoney))
+                                    long thisAllMoney = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id);
+                                    if (thisAllMoney + long.Parse(mymoney) * num > long.Parse(MaxMoney))
                                     {
-                                        ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + MaxMoney2 + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                        ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + thisAllMoney + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                     }
                                 }
                                 //-------------每期每种玩法投注金额----------------------------
                                 if (MaxPayMoney != "0")
                                 {
-                                    long MaxPayMoney2 = addBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id+" and types="+long.Parse(mywaBao));
-                                    if (MaxPayMoney2 + long.Parse(mymoney) * num > long.Parse(MaxPayMoney))
+                                    long thisAllMoney = betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  bookid=" + id+" and types="+long.Parse(mywaBao));
+                                    if (thisAllMoney + long.Parse(mymoney) * num > long.Parse(MaxPayMoney))
                                     {
-                                        ShowTipInfo("每期每种玩法最多投" + MaxPayMoney + "币！您已投" + MaxPayMoney2 + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                        ShowTipInfo("每期每种玩法最多投" + MaxPayMoney + "币！您已投" + thisAllMoney + "币了，加上本次投注币已超过最大限额！", "games/wabao/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                     }
                                 }
                                 //--------------------添加下注信息---------------
@@ -187,7 +187,7 @@ namespace BralaRia.WebSite.Games.waBao
                                 addVo.state = 0;
                                 addVo.attribute = 0;
                                 addVo.num = num;
-                                addBll.Add(addVo);
+                                betBll.Add(addVo);
                                 //-------扣会员币----------
                                 MainBll.UpdateSQL("update [user] set money=money- " + (long.Parse(mymoney) * num) + " where siteid=" + siteid + " and userid=" + userVo.userid); //更新 
                                 userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
