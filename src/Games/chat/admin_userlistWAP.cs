@@ -85,7 +85,7 @@ namespace BralaRia.WebSite.games.chat
             try
 			{
 			  pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
-			  wap2_games_chat_BLL newsBll=new wap2_games_chat_BLL(InstanceName);
+			  wap2_games_chat_BLL chatBll=new wap2_games_chat_BLL(InstanceName);
 			    
 				 if (GetRequestValue("getTotal") != "")
 				 {
@@ -93,7 +93,7 @@ namespace BralaRia.WebSite.games.chat
 				 }
 				 else
 				 {
-						total = newsBll.GetListCount(condition);
+						total = chatBll.GetListCount(condition);
 				 }
 						if (GetRequestValue("page") != "")
 					{
@@ -105,7 +105,7 @@ namespace BralaRia.WebSite.games.chat
 				 linkTOP=WapTool.GetPageLinkShowTOP(ver, lang, total, pageSize, CurrentPage, linkURL);
 				 linkURL=WapTool.GetPageLink(ver, lang, total, pageSize, CurrentPage, linkURL);
 			   
-				 listVo = newsBll.GetListVo(pageSize,CurrentPage, condition, "*", "id",total,1);
+				 listVo = chatBll.GetListVo(pageSize,CurrentPage, condition, "*", "id",total,1);
 			   
 			   
 				}

@@ -42,8 +42,8 @@ namespace BralaRia.WebSite.games.chat
             //公会id
             if (!WapTool.IsNumeric(id)) id = "0";
 
-            wap_clan_list_BLL bllm = new wap_clan_list_BLL(InstanceName);
-            bookVo = bllm.GetModel(int.Parse(id));
+            wap_clan_list_BLL clanBll = new wap_clan_list_BLL(InstanceName);
+            bookVo = clanBll.GetModel(int.Parse(id));
             if (bookVo == null)
             {
                 ShowTipInfo("无此家族！", "");

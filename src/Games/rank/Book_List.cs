@@ -55,7 +55,7 @@ namespace BralaRia.WebSite.Games.rank
                     pageSize = System.Convert.ToInt32(classVo.ismodel);
                 }
 
-                wap2_games_rank_BLL xddxx1_3 = new wap2_games_rank_BLL(InstanceName);
+                wap2_games_rank_BLL rankBll = new wap2_games_rank_BLL(InstanceName);
 
 
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
@@ -64,7 +64,7 @@ namespace BralaRia.WebSite.Games.rank
                 }
                 else
                 {
-                    total = xddxx1_3.GetListCount(condition);
+                    total = rankBll.GetListCount(condition);
                 }
 
                 if (GetRequestValue("page") != "")
@@ -79,12 +79,12 @@ namespace BralaRia.WebSite.Games.rank
                 //Load Data
                 if (type=="0")
                 {
-                    listVo = xddxx1_3.GetListVo(pageSize, CurrentPage, condition, "*", "rankTimes", total, 1);
+                    listVo = rankBll.GetListVo(pageSize, CurrentPage, condition, "*", "rankTimes", total, 1);
                     
                 }
                 else
                 {
-                    listVo = xddxx1_3.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, 1);
+                    listVo = rankBll.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, 1);
                 }
             }
             catch (Exception ex)
