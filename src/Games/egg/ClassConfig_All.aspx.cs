@@ -47,8 +47,8 @@ namespace BralaRia.WebSite.Games.egg
             // created.
             IsCheckManagerLvl("|00|01|", "", "games/egg/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
 
-            wap2_games_config_BLL dal = new wap2_games_config_BLL(InstanceName);
-            configVo = dal.GetModel("gameen='egg' and siteid=" + siteid);//游戏设置
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='egg' and siteid=" + siteid);//游戏设置
             // The first visit creates the row with the same nine defaults as the game page.
             if (configVo == null)
             {
@@ -61,7 +61,7 @@ namespace BralaRia.WebSite.Games.egg
                 configVo.todayMoney = 0;
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
-                dal.Add(configVo);
+                configBll.Add(configVo);
             }
             par0 = WapTool.getArryString(configVo.config, '|', 0);
             par1 = WapTool.getArryString(configVo.config, '|', 1);
@@ -108,7 +108,7 @@ namespace BralaRia.WebSite.Games.egg
                     // stay fixed.
                     configVo.config = par0 + "|" + par1 + "|" + par2 + "|" + par3 + "|" + par4 + "|" + par5 + "|" + par6 + "|" + par7 + "|" + par8;
 
-                    dal.Update(configVo);
+                    configBll.Update(configVo);
                     INFO = "OK";
 
                 }

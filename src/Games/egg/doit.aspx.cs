@@ -46,8 +46,8 @@ namespace BralaRia.WebSite.Games.egg
             LockSite();
 
 
-            wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
-            configVo = config.GetModel("gameen='egg' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='egg' and siteid=" + siteid);
 
 
             try
@@ -145,7 +145,7 @@ namespace BralaRia.WebSite.Games.egg
                         configVo.todayMoney = needmoney;
                         configVo.updateTime = System.DateTime.Now;
                     }
-                    config.Update(configVo);
+                    configBll.Update(configVo);
                     INFO = "OK";
                     Action_user_doit(26);
                 }

@@ -31,8 +31,8 @@ namespace BralaRia.WebSite.Games.egg
 		    
 			sys_ad_show_BLL adBll=new sys_ad_show_BLL(InstanceName);
 			adVo = adBll.GetModelBySQL(" and systype='games' and siteid="+siteid);
-			wap2_games_config_BLL cBLL=new wap2_games_config_BLL(InstanceName);
-			configVo = cBLL.GetModel("gameen='egg' and siteid=" + siteid);
+			wap2_games_config_BLL configBll=new wap2_games_config_BLL(InstanceName);
+			configVo = configBll.GetModel("gameen='egg' and siteid=" + siteid);
 				
 			if (configVo == null)
 			{
@@ -45,7 +45,7 @@ namespace BralaRia.WebSite.Games.egg
 				configVo.todayMoney=0;
 				configVo.updateTime=System.DateTime.Now;
 				configVo.addtime=System.DateTime.Now;
-			cBLL.Add(configVo);
+			configBll.Add(configVo);
 			}
 			//下注区域
             type = GetRequestValue("type");
