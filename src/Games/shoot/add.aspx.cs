@@ -48,8 +48,8 @@ namespace BralaRia.WebSite.Games.shoot
             LockSite();
             needPassWordToAdmin();
 
-            wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
-            configVo = config.GetModel("gameen='shoot' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='shoot' and siteid=" + siteid);
             if (configVo == null)
             {
                 configVo = new wap2_games_config_Model();
@@ -61,7 +61,7 @@ namespace BralaRia.WebSite.Games.shoot
                 configVo.todayMoney = 0;
                 configVo.updateTime = System.DateTime.Now;
                 configVo.addtime = System.DateTime.Now;
-                config.Add(configVo);
+                configBll.Add(configVo);
             }
             try
             {
@@ -138,7 +138,7 @@ namespace BralaRia.WebSite.Games.shoot
                             configVo.todayMoney = long.Parse(mymoney);
                             configVo.updateTime = System.DateTime.Now;
                         }
-                        config.Update(configVo);
+                        configBll.Update(configVo);
                         MainBll.UpdateSQL("update [user] set money=money-" + mymoney + " where siteid=" + siteid + " and userid=" + userid);
 
                         SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "疯狂射门下注");

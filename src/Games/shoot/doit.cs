@@ -39,8 +39,8 @@ namespace BralaRia.WebSite.Games.shoot
             
 			needPassWordToAdmin();
 			
-			BralaRia.ClassManager.BLL.wap2_games_config_BLL bll1=new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
-			configVo=bll1.GetModel("gameen='shoot' and siteid="+ siteid );
+			BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll=new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
+			configVo=configBll.GetModel("gameen='shoot' and siteid="+ siteid );
 			if(configVo==null)
 			{
 				configVo=new wap2_games_config_Model ();
@@ -52,7 +52,7 @@ namespace BralaRia.WebSite.Games.shoot
 				configVo.todayMoney=0;
 				configVo.updateTime=DateTime.Now;
 				configVo.addtime=DateTime.Now;
-				bll1.Add(configVo);
+				configBll.Add(configVo);
 			}
 			try
 			{

@@ -42,8 +42,8 @@ namespace BralaRia.WebSite.Games.shoot
             BLL.sys_ad_show_BLL adBLL = new BLL.sys_ad_show_BLL(InstanceName);
             adVo = adBLL.GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
-            BLL.wap2_games_config_BLL cBll = new BLL.wap2_games_config_BLL(InstanceName);
-            configVo = cBll.GetModel("gameen='shoot' and siteid=" + siteid);
+            BLL.wap2_games_config_BLL configBll = new BLL.wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='shoot' and siteid=" + siteid);
 
             if (configVo == null)
             {
@@ -56,11 +56,11 @@ namespace BralaRia.WebSite.Games.shoot
                 configVo.todayMoney = 0;
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
-                cBll.Add(configVo);
+                configBll.Add(configVo);
 
             }
-            BLL.wap2_games_shoot_BLL bBLL = new BLL.wap2_games_shoot_BLL(InstanceName);
-            listVo = bBLL.GetListVo(100, 1, " state=0 and siteid=" + siteid + " ", "*", "id", 100, 1);
+            BLL.wap2_games_shoot_BLL shootBll = new BLL.wap2_games_shoot_BLL(InstanceName);
+            listVo = shootBll.GetListVo(100, 1, " state=0 and siteid=" + siteid + " ", "*", "id", 100, 1);
 
 
 
@@ -71,8 +71,8 @@ namespace BralaRia.WebSite.Games.shoot
             if (showRe > 0)
             {
                 //最近聊天
-                BLL.wap2_games_chat_BLL cBLL = new BLL.wap2_games_chat_BLL(InstanceName);
-                relistVo = cBLL.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
+                BLL.wap2_games_chat_BLL chatBll = new BLL.wap2_games_chat_BLL(InstanceName);
+                relistVo = chatBll.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
             }
 
 

@@ -35,8 +35,8 @@ namespace BralaRia.WebSite.Games.stone
             sys_ad_show_BLL adbll = new sys_ad_show_BLL(InstanceName);
             adVo = adbll.GetModelBySQL(" and systype='games' and siteid=" + siteid + "");
 
-            wap2_games_config_BLL xddxx1_3 = new wap2_games_config_BLL(InstanceName);
-            configVo = xddxx1_3.GetModel("gameen='stone' and siteid=" + siteid + "");
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='stone' and siteid=" + siteid + "");
             if (configVo == null)
             {
                 configVo = new wap2_games_config_Model();
@@ -48,7 +48,7 @@ namespace BralaRia.WebSite.Games.stone
                 configVo.todayMoney = 0;
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
-                xddxx1_3.Add(configVo);
+                configBll.Add(configVo);
             }
             wap2_games_stone_BLL stonebll = new wap2_games_stone_BLL(InstanceName);
             listVo = stonebll.GetListVo(100, 1, " state=0 and siteid=" + siteid + " ", "*", "id", 100, 1);

@@ -53,9 +53,9 @@ namespace BralaRia.WebSite.Games.war
             //确认交易密码
             needPassWordToAdmin();
 
-            BralaRia.ClassManager.BLL.wap2_games_config_BLL ff = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
+            BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
 
-            configVo = ff.GetModel("gameen='war' and siteid=" + siteid);
+            configVo = configBll.GetModel("gameen='war' and siteid=" + siteid);
 
             if (configVo == null)
             {
@@ -72,7 +72,7 @@ namespace BralaRia.WebSite.Games.war
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
 
-                long id = ff.Add(configVo);
+                long id = configBll.Add(configVo);
             }
 
             try
@@ -102,7 +102,7 @@ namespace BralaRia.WebSite.Games.war
 
                     BralaRia.ClassManager.Model.wap2_games_war_Model addVo = new BralaRia.ClassManager.Model.wap2_games_war_Model();
 
-                    BralaRia.ClassManager.BLL.wap2_games_war_BLL newvVo = new BralaRia.ClassManager.BLL.wap2_games_war_BLL(InstanceName);
+                    BralaRia.ClassManager.BLL.wap2_games_war_BLL warBll = new BralaRia.ClassManager.BLL.wap2_games_war_BLL(InstanceName);
 
 
                     mymoney = GetRequestValue("mymoney");
@@ -126,7 +126,7 @@ namespace BralaRia.WebSite.Games.war
 
                     // p counts this user's challenges posted since the start of today on the
                     // database clock.
-                    p = newvVo.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  DATEDIFF(dd, addtime, GETDATE()) <1");
+                    p = warBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  DATEDIFF(dd, addtime, GETDATE()) <1");
 
 
                     if (mymoney == "0")
@@ -168,7 +168,7 @@ namespace BralaRia.WebSite.Games.war
                         addVo.winTime = DateTime.Now;
                         addVo.addtime = DateTime.Now;
 
-                        long id = newvVo.Add(addVo);
+                        long id = warBll.Add(addVo);
 
                         // Daily totals restart when the stored update date is not today; otherwise
                         // this stake is added to the running count and sum.
@@ -184,7 +184,7 @@ namespace BralaRia.WebSite.Games.war
                             configVo.updateTime = DateTime.Now;
                         }
 
-                        ff.Update(configVo);
+                        configBll.Update(configVo);
 
                         // The stake is taken only after the challenge row and day totals are
                         // written.

@@ -42,9 +42,9 @@ namespace BralaRia.WebSite.Games.war
             BralaRia.ClassManager.BLL.sys_ad_show_BLL abll = new BralaRia.ClassManager.BLL.sys_ad_show_BLL(InstanceName);
             adVo = abll.GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
-            BralaRia.ClassManager.BLL.wap2_games_config_BLL ff = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
+            BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
 
-            configVo = ff.GetModel("gameen='war' and siteid=" + siteid);
+            configVo = configBll.GetModel("gameen='war' and siteid=" + siteid);
 
             if (configVo == null)
             {
@@ -61,7 +61,7 @@ namespace BralaRia.WebSite.Games.war
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
 
-                long id = ff.Add(configVo);
+                long id = configBll.Add(configVo);
             }
 
             BralaRia.ClassManager.BLL.wap2_games_war_BLL bll = new BralaRia.ClassManager.BLL.wap2_games_war_BLL(InstanceName);
@@ -78,8 +78,8 @@ namespace BralaRia.WebSite.Games.war
 
             if (showRe > 0)
             {
-                BralaRia.ClassManager.BLL.wap2_games_chat_BLL bll1 = new BralaRia.ClassManager.BLL.wap2_games_chat_BLL(InstanceName);
-                relistVo = bll1.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
+                BralaRia.ClassManager.BLL.wap2_games_chat_BLL chatBll = new BralaRia.ClassManager.BLL.wap2_games_chat_BLL(InstanceName);
+                relistVo = chatBll.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
             }
 
 
