@@ -35,8 +35,8 @@ namespace BralaRia.WebSite.Games.shoot
             if (GetRequestValue("action") == "del")
             {//检查有无管理权限
                 IsCheckManagerLvl("|00|01|", classVo.adminusername, GetUrlQueryString());
-                string dids = GetRequestValue("id");
-                MainBll.UpdateSQL("delete from wap2_games_shoot where siteid=" + siteid + " and id=" + long.Parse(dids));
+                string id = GetRequestValue("id");
+                MainBll.UpdateSQL("delete from wap2_games_shoot where siteid=" + siteid + " and id=" + long.Parse(id));
             }
 
             BLL.sys_ad_show_BLL adBLL = new BLL.sys_ad_show_BLL(InstanceName);

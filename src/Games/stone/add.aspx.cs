@@ -62,7 +62,7 @@ namespace BralaRia.WebSite.Games.stone
             {
                 try
                 {
-                    long num = 0L;
+                    long timesCount = 0L;
                     wap2_games_stone_Model model = new wap2_games_stone_Model();
                     wap2_games_stone_BLL wap2_games_stone_bll = new wap2_games_stone_BLL(this.InstanceName);
                     this.mymoney = base.GetRequestValue("mymoney");
@@ -76,12 +76,12 @@ namespace BralaRia.WebSite.Games.stone
                         this.mystone = "1";
                     }
                     object[] objArray1 = new object[] { "siteid=", this.siteid, " and userid=", this.userid, " and  DATEDIFF(dd, addtime, GETDATE()) <1" };
-                    num = wap2_games_stone_bll.GetListCount(string.Concat(objArray1));
+                    timesCount = wap2_games_stone_bll.GetListCount(string.Concat(objArray1));
                     if (this.mymoney == "0")
                     {
                         this.INFO = "NULL";
                     }
-                    else if (num >= this.cou)
+                    else if (timesCount >= this.cou)
                     {
                         this.INFO = "WAITING";
                     }
@@ -134,9 +134,9 @@ namespace BralaRia.WebSite.Games.stone
                         base.Action_user_doit(17);
                     }
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
-                    this.ERROR = WapTool.ErrorToString(exception2.ToString());
+                    this.ERROR = WapTool.ErrorToString(ex.ToString());
                 }
             }
         }

@@ -98,7 +98,7 @@ namespace BralaRia.WebSite.Games.war
                 try
                 {
 
-                    long p = 0;
+                    long timesCount = 0;
 
                     BralaRia.ClassManager.Model.wap2_games_war_Model addVo = new BralaRia.ClassManager.Model.wap2_games_war_Model();
 
@@ -124,9 +124,9 @@ namespace BralaRia.WebSite.Games.war
 
                     mywar = mywar1.ToString() + mywar2.ToString() + mywar3.ToString();
 
-                    // p counts this user's challenges posted since the start of today on the
+                    // timesCount counts this user's challenges posted since the start of today on the
                     // database clock.
-                    p = warBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  DATEDIFF(dd, addtime, GETDATE()) <1");
+                    timesCount = warBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  DATEDIFF(dd, addtime, GETDATE()) <1");
 
 
                     if (mymoney == "0")
@@ -137,7 +137,7 @@ namespace BralaRia.WebSite.Games.war
                     {
                         INFO = "REPEAT";
                     }
-                    else if (p >= cou)
+                    else if (timesCount >= cou)
                     {
                         INFO = "WAITING";
                     }

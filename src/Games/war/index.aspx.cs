@@ -85,13 +85,13 @@ namespace BralaRia.WebSite.Games.war
 
             // The flag string collects the games already visited, separated by commas; "war," is
             // added once so the visit is only counted on the first call.
-            string ps = ClassManager.Tool.WapTool.getFcountSubMoneyFlag(siteid, userid, IP);
+            string fcountSubMoneyFlag = ClassManager.Tool.WapTool.getFcountSubMoneyFlag(siteid, userid, IP);
 
-            if (ps.IndexOf("war") < 0)
+            if (fcountSubMoneyFlag.IndexOf("war") < 0)
             {
                 VisiteCount("在玩<a href=\"" + http_start + "games/war/index.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;sid=[sid]\">军团</a>");
 
-                MainBll.UpdateSQL("update [fcount] set SubMoneyFlag='" + ps.Replace("'", "''") + "war,' where fip='" + (IP ?? "").Replace("'", "''") + "' and fuserid=" + siteid + " and userid=" + userid);
+                MainBll.UpdateSQL("update [fcount] set SubMoneyFlag='" + fcountSubMoneyFlag.Replace("'", "''") + "war,' where fip='" + (IP ?? "").Replace("'", "''") + "' and fuserid=" + siteid + " and userid=" + userid);
             }
 
         }
