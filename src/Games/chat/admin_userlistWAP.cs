@@ -44,7 +44,7 @@ namespace BralaRia.WebSite.games.chat
 					showclass();
 					break;
 				case "godelall":
-					geDelall();
+					goDelall();
 					break;
 				case "gocheck":
 					gocheck();
@@ -115,7 +115,7 @@ namespace BralaRia.WebSite.games.chat
 				}
 		}
 		
-		public void geDelall()
+		public void goDelall()
 		{
 		   CheckManagerLvl("01", "", GetUrlQueryString());
 		    string id = GetRequestValue("id");

@@ -59,7 +59,7 @@ namespace BralaRia.WebSite.games.chat
 
                     break;
                 case "godelall":
-                    geDelall();
+                    goDelall();
 
 
 
@@ -77,7 +77,7 @@ namespace BralaRia.WebSite.games.chat
         /// <summary>
         /// 删除所有
         /// </summary>
-        public void geDelall()
+        public void goDelall()
         {
 
             // Clearing needs manager level "00".
