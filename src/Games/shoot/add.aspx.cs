@@ -126,7 +126,7 @@ namespace BralaRia.WebSite.Games.shoot
                         model.winShoot = 0;
                         model.winTime = System.DateTime.Now;
                         model.addtime = System.DateTime.Now;
-                        long lngInfoID = bll.Add(model);
+                        bll.Add(model);
                         if (configVo.updateTime.Date == System.DateTime.Now.Date)
                         {
                             configVo.todayTimes = configVo.todayTimes + 1;

@@ -75,8 +75,7 @@ namespace BralaRia.WebSite.Games.stone
                     {
                         this.mystone = "1";
                     }
-                    object[] objArray1 = new object[] { "siteid=", this.siteid, " and userid=", this.userid, " and  DATEDIFF(dd, addtime, GETDATE()) <1" };
-                    timesCount = wap2_games_stone_bll.GetListCount(string.Concat(objArray1));
+                    timesCount = wap2_games_stone_bll.GetListCount("siteid=" + this.siteid + " and userid=" + this.userid + " and  DATEDIFF(dd, addtime, GETDATE()) <1");
                     if (this.mymoney == "0")
                     {
                         this.INFO = "NULL";
@@ -114,7 +113,7 @@ namespace BralaRia.WebSite.Games.stone
                         model.winStone = 0L;
                         model.winTime = DateTime.Now;
                         model.addtime = DateTime.Now;
-                        long num2 = wap2_games_stone_bll.Add(model);
+                        wap2_games_stone_bll.Add(model);
                         if (this.configVo.updateTime.Date == DateTime.Now.Date)
                         {
                             this.configVo.todayTimes++;
@@ -127,8 +126,7 @@ namespace BralaRia.WebSite.Games.stone
                             this.configVo.updateTime = DateTime.Now;
                         }
                         wap2_games_config_bll.Update(this.configVo);
-                        object[] objArray2 = new object[] { "update [user] set money=money-", this.mymoney, " where siteid=", this.siteid, " and userid=", this.userid };
-                        base.MainBll.UpdateSQL(string.Concat(objArray2));
+                        base.MainBll.UpdateSQL("update [user] set money=money-" + this.mymoney + " where siteid=" + this.siteid + " and userid=" + this.userid);
                         base.SaveBankLog(this.userid, "游戏下注", "-" + this.mymoney, this.userid, this.nickname, "石头剪刀布下注");
                         this.INFO = "OK";
                         base.Action_user_doit(17);

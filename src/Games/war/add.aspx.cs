@@ -72,7 +72,7 @@ namespace BralaRia.WebSite.Games.war
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
 
-                long id = configBll.Add(configVo);
+                configBll.Add(configVo);
             }
 
             try
@@ -168,7 +168,7 @@ namespace BralaRia.WebSite.Games.war
                         addVo.winTime = DateTime.Now;
                         addVo.addtime = DateTime.Now;
 
-                        long id = warBll.Add(addVo);
+                        warBll.Add(addVo);
 
                         // Daily totals restart when the stored update date is not today; otherwise
                         // this stake is added to the running count and sum.

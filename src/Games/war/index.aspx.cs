@@ -61,7 +61,7 @@ namespace BralaRia.WebSite.Games.war
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
 
-                long id = configBll.Add(configVo);
+                configBll.Add(configVo);
             }
 
             BralaRia.ClassManager.BLL.wap2_games_war_BLL bll = new BralaRia.ClassManager.BLL.wap2_games_war_BLL(InstanceName);
