@@ -122,7 +122,7 @@ namespace BralaRia.WebSite.Games.egg
                         //发送提示消息
                         if (WapTool.getArryString(siteVo.Version, '|', 46) == "1")
                         {
-                            SaveMessage(siteid, "系统消息", "砸金蛋赢了", "砸金蛋赢:" + getmoney.ToString() + "个" + siteVo.sitemoneyname, userid.ToString(), "", 1);
+                            SaveMessage(siteid, "系统消息", "砸金蛋赢了", "砸金蛋赢:" + getmoney.ToString() + "个" + siteVo.sitemoneyname, userid, "", 1);
                         }
                         GamesClassManager.Tool.SaveGamesRank(siteVo.siteid, userVo.userid, userVo.nickname, "egg", "1", getmoney);
                     }

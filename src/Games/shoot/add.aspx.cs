@@ -141,7 +141,7 @@ namespace BralaRia.WebSite.Games.shoot
                         configBll.Update(configVo);
                         MainBll.UpdateSQL("update [user] set money=money-" + mymoney + " where siteid=" + siteid + " and userid=" + userid);
 
-                        SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "疯狂射门下注");
+                        SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "疯狂射门下注");
                         INFO = "OK";
                         Action_user_doit(24);
                     }

@@ -129,10 +129,10 @@ namespace BralaRia.WebSite.Games.shoot
 							{
 								
 								MainBll.UpdateSQL("update [user] set money=money+"+ (bookVo.myMoney *per/100) +" where siteid="+ siteid +" and userid="+ userVo.userid);//首先给人加币
-				            	SaveBankLog(userid.ToString (),"游戏赢币",(bookVo.myMoney *per/100).ToString (),siteid,"系统","射门打赢了");
+				            	SaveBankLog(userid,"游戏赢币",(bookVo.myMoney *per/100).ToString (),siteid,"系统","射门打赢了");
 				            	if(siteVo.Version.getArryString('|',46)=="1")
 				            	{
-				            	   SaveMessage( siteid,"系统消息","射门赢了","射门赢:"+ (bookVo.myMoney *per/100) +"个"+siteVo.sitemoneyname,userid.ToString (),"",1);//发送道活动消息队列
+				            	   SaveMessage( siteid,"系统消息","射门赢了","射门赢:"+ (bookVo.myMoney *per/100) +"个"+siteVo.sitemoneyname,userid,"",1);//发送道活动消息队列
 			
 				            	}
 				              GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,userVo.userid,userVo.nickname,"shoot","1",(bookVo.myMoney *per/100));				
@@ -143,7 +143,7 @@ namespace BralaRia.WebSite.Games.shoot
 
 								
 								MainBll.UpdateSQL("update [user] set money=money-"+ bookVo.myMoney +" where siteid="+ siteid +" and userid="+ userVo.userid);
-				            	SaveBankLog(userid.ToString (),"游戏输币","-"+bookVo.myMoney.ToString (),siteid,"系统","射门输了");
+				            	SaveBankLog(userid,"游戏输币","-"+bookVo.myMoney.ToString (),siteid,"系统","射门输了");
 							
 								
 								MainBll.UpdateSQL("update [user] set money=money+ "+ (bookVo.myMoney+ (bookVo.myMoney *per/100)) +" where siteid="+ siteid +" and userid="+ bookVo.userid);//首先给人加币

@@ -197,8 +197,8 @@ namespace BralaRia.WebSite.Games.stone
                                     {
 
                                         MainBll.UpdateSQL("update [user] set money=money+" + (bookVo.myMoney * per / 100) + " where siteid=" + siteid + " and userid=" + userVo.userid);
-                                        SaveBankLog(userid.ToString(), "游戏赢币", (bookVo.myMoney * per / 100).ToString(), siteid, "系统", "石头剪刀布打赢");
-                                        SaveMessage(siteid, "系统消息", "石头剪刀布赢了", "赢了:" + (bookVo.myMoney * per / 100) + "个" + siteVo.sitemoneyname, userid.ToString(), "", 1);
+                                        SaveBankLog(userid, "游戏赢币", (bookVo.myMoney * per / 100).ToString(), siteid, "系统", "石头剪刀布打赢");
+                                        SaveMessage(siteid, "系统消息", "石头剪刀布赢了", "赢了:" + (bookVo.myMoney * per / 100) + "个" + siteVo.sitemoneyname, userid, "", 1);
                                         GamesClassManager.Tool.SaveGamesRank(siteVo.siteid, userVo.userid, userVo.nickname, "stone", "1", bookVo.myMoney * per / 100);
 
 
@@ -207,7 +207,7 @@ namespace BralaRia.WebSite.Games.stone
                                     {
 
                                         MainBll.UpdateSQL("update [user] set money=money-" + bookVo.myMoney + " where siteid=" + siteid + " and userid=" + userVo.userid);
-                                        SaveBankLog(userid.ToString(), "游戏输币", "-"+bookVo.myMoney.ToString(), siteid, "系统", "石头剪刀布打输");
+                                        SaveBankLog(userid, "游戏输币", "-"+bookVo.myMoney.ToString(), siteid, "系统", "石头剪刀布打输");
 
 
                                         MainBll.UpdateSQL("update [user] set money=money+ " + (bookVo.myMoney + (bookVo.myMoney * per / 100)) + " where siteid=" + siteid + " and userid=" + bookVo.userid);

@@ -122,7 +122,7 @@ namespace BralaRia.WebSite.Games.war
                     if (!(mywar3 == "1" || mywar3 == "2" || mywar3 == "3" || mywar3 == "4"))
                         mywar3 = "3";
 
-                    mywar = mywar1.ToString() + mywar2.ToString() + mywar3.ToString();
+                    mywar = mywar1 + mywar2 + mywar3;
 
                     // timesCount counts this user's challenges posted since the start of today on the
                     // database clock.
@@ -190,7 +190,7 @@ namespace BralaRia.WebSite.Games.war
                         // written.
                         MainBll.UpdateSQL("update [user] set money=money-" + mymoney + " where siteid=" + siteid + " and userid=" + userid);
 
-                        SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "军团下注");
+                        SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "军团下注");
 
                         INFO = "OK";
 

@@ -120,7 +120,7 @@ namespace BralaRia.WebSite.Games.war
                     mywar3 = GetRequestValue("mywar3");
                     if(mywar3 != "1" && mywar3 != "2" && mywar3 != "3" && mywar3 != "4")
                         mywar3 = "3";
-                    mywar = mywar1.ToString() + mywar2.ToString() + mywar3.ToString();
+                    mywar = mywar1 + mywar2 + mywar3;
 
                     if(mymoney == "0")
                     {
@@ -144,7 +144,7 @@ namespace BralaRia.WebSite.Games.war
                     }
                     else
                     {
-                        string result = GamesClassManager.Tool.GetWarRestult(mywar.ToString(), bookVo.myWar.ToString(), 1);
+                        string result = GamesClassManager.Tool.GetWarRestult(mywar, bookVo.myWar.ToString(), 1);
                         if(result == "获胜")
                         {
                             bookVo.state = 1;
@@ -175,12 +175,12 @@ namespace BralaRia.WebSite.Games.war
                         else if(bookVo.state == 1)
                         {
                             MainBll.UpdateSQL("update [user] set money=money+" + bookVo.myMoney * per / 100 + " where siteid=" + siteid + " and userid=" + userVo.userid + "");
-                            SaveBankLog(userid.ToString(), "游戏赢币", (bookVo.myMoney * per / 100).ToString(), siteid, "系统", "军团打赢了");
+                            SaveBankLog(userid, "游戏赢币", (bookVo.myMoney * per / 100).ToString(), siteid, "系统", "军团打赢了");
 
                             #region 消息
                             if(WapTool.getArryString(siteVo.Version, '|', 46) == "1")
                             {
-                                SaveMessage(siteid, "系统消息", "军团赢了", "军团赢:" + (bookVo.myMoney * per / 100).ToString() + "个" + siteVo.sitemoneyname + "", userid.ToString(), "", 1);
+                                SaveMessage(siteid, "系统消息", "军团赢了", "军团赢:" + (bookVo.myMoney * per / 100).ToString() + "个" + siteVo.sitemoneyname + "", userid, "", 1);
                             } 
                             #endregion
 
@@ -191,7 +191,7 @@ namespace BralaRia.WebSite.Games.war
                         else if(bookVo.state == 2)
                         {
                             MainBll.UpdateSQL("update [user] set money=money-" + bookVo.myMoney + " where siteid=" + siteid + " and userid=" + userVo.userid + "");
-                            SaveBankLog(userid.ToString(), "游戏输币", "-" + bookVo.myMoney.ToString(), siteid, "系统", "军团输了");
+                            SaveBankLog(userid, "游戏输币", "-" + bookVo.myMoney.ToString(), siteid, "系统", "军团输了");
 
                             MainBll.UpdateSQL("update [user] set money=money+ " + (bookVo.myMoney + bookVo.myMoney * per / 100) + " where siteid=" + siteid + " and userid=" + bookVo.userid + "");
                             SaveBankLog(bookVo.userid.ToString(), "游戏赢币", (bookVo.myMoney + bookVo.myMoney * per / 100).ToString(), siteid, "系统", "军团打赢了");
