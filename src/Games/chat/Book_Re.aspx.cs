@@ -97,7 +97,7 @@ namespace BralaRia.WebSite.Games.chat
                 // shortcut above.
                 linkURL = http_start + "games/chat/book_re.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;nid=" + System.Web.HttpUtility.UrlEncode(id) + "&amp;lpage=" + System.Web.HttpUtility.UrlEncode(lpage) + "&amp;getTotal=" + total;
 
-                linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+                linkURL = WapTool.GetPageLink(ver, lang, total, pageSize, CurrentPage, linkURL);
                 listVo = bookBll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
             }
             catch (Exception ex)

@@ -75,7 +75,7 @@ namespace BralaRia.WebSite.Games.rank
                 index = pageSize * (CurrentPage - 1);
                 //Create Link
                 linkURL = http_start + "games/rank/book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;nid=" + id + "&amp;type=" + type + "&amp;getTotal=" + total + "";
-                linkURL = WapTool.GetPageLink(ver, lang, System.Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+                linkURL = WapTool.GetPageLink(ver, lang, total, pageSize, CurrentPage, linkURL);
                 //Load Data
                 if (type=="0")
                 {

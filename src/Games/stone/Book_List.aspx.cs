@@ -78,7 +78,7 @@ namespace BralaRia.WebSite.Games.stone
                 this.CurrentPage = WapTool.CheckCurrpage(this.total, this.pageSize, this.CurrentPage);
                 this.index = this.pageSize * (this.CurrentPage - 1L);
                 this.linkURL = this.http_start + "games/stone/book_list.aspx?type=" + this.type + "&amp;siteid=" + this.siteid + "&amp;classid=" + this.classid + "&amp;touserid=" + this.touserid + "&amp;lpage=" + this.lpage + "&amp;getTotal=" + this.total;
-                this.linkURL = WapTool.GetPageLink(this.ver, this.lang, Convert.ToInt32(this.total), this.pageSize, this.CurrentPage, this.linkURL);
+                this.linkURL = WapTool.GetPageLink(this.ver, this.lang, this.total, this.pageSize, this.CurrentPage, this.linkURL);
                 this.listVo = wap2_games_stone_bll.GetListVo(this.pageSize, this.CurrentPage, this.condition, "*", "id", this.total, 1);
             }
             catch (Exception ex)

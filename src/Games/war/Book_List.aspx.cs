@@ -122,7 +122,7 @@ namespace BralaRia.WebSite.Games.war
                 linkURL = http_start + "games/war/book_list.aspx?type=" + type + "&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;touserid=" + touserid + "&amp;lpage=" + lpage + "&amp;getTotal=" + total + "";
 
                 //***********************************************************************
-                linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+                linkURL = WapTool.GetPageLink(ver, lang, total, pageSize, CurrentPage, linkURL);
                 //***********************************************************************
 
 
