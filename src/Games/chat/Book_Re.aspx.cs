@@ -19,7 +19,7 @@ namespace BralaRia.WebSite.Games.chat
         public string INFO = "";
         public string id = "0";
         public string lpage = "";
-        public System.Collections.Generic.List<BralaRia.ClassManager.Model.wap2_games_chat_Model> listVo = null;
+        public System.Collections.Generic.List<wap2_games_chat_Model> listVo = null;
         public System.Text.StringBuilder strhtml = new System.Text.StringBuilder();
         public long kk = 1;
         public long index = 0;
@@ -29,7 +29,7 @@ namespace BralaRia.WebSite.Games.chat
         #endregion
 
         #region Load Page
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
            
             action = GetRequestValue("action");
@@ -152,7 +152,7 @@ namespace BralaRia.WebSite.Games.chat
                             // flag.
                             long ischeck = siteVo.isCheck;
 
-                            BralaRia.ClassManager.Model.wap2_games_chat_Model bookVo = new BralaRia.ClassManager.Model.wap2_games_chat_Model();
+                            wap2_games_chat_Model bookVo = new wap2_games_chat_Model();
 
                             
 

@@ -47,7 +47,7 @@ namespace BralaRia.WebSite.games.chat
                     }
                     INFO = "OK";
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
                     // On failure the exception text replaces OK.
                     INFO = ex.ToString();

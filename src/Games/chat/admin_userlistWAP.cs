@@ -84,7 +84,7 @@ namespace BralaRia.WebSite.games.chat
             }
             try
 			{
-			  pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+			  pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
 			  wap2_games_chat_BLL chatBll=new wap2_games_chat_BLL(InstanceName);
 			    
 				 if (GetRequestValue("getTotal") != "")
@@ -101,7 +101,7 @@ namespace BralaRia.WebSite.games.chat
 					}
 					CurrentPage = WapTool.CheckCurrpage(total, pageSize, CurrentPage);
 				index = pageSize * (CurrentPage - 1);
-				 linkURL=http_start+"games/chat/admin_userlistWAP.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;key="+System.Web.HttpUtility.UrlEncode(key)+"&amp;gamecn="+System.Web.HttpUtility.UrlEncode(gamecn)+"&amp;getTotal="+total;
+				 linkURL=http_start+"games/chat/admin_userlistWAP.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;key="+HttpUtility.UrlEncode(key)+"&amp;gamecn="+HttpUtility.UrlEncode(gamecn)+"&amp;getTotal="+total;
 				 linkTOP=WapTool.GetPageLinkShowTOP(ver, lang, total, pageSize, CurrentPage, linkURL);
 				 linkURL=WapTool.GetPageLink(ver, lang, total, pageSize, CurrentPage, linkURL);
 			   

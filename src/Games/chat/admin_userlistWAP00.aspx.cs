@@ -13,7 +13,7 @@ namespace BralaRia.WebSite.games.chat
 {
     public partial class admin_userlistWAP00 : PageWap
     {
-        string InstanceName = BralaRia.ClassManager.PubConstant.GetAppString("InstanceName");
+        string InstanceName = PubConstant.GetAppString("InstanceName");
         public string action = "";
         public string linkURL = "";
         public string linkTOP = "";
@@ -158,7 +158,7 @@ namespace BralaRia.WebSite.games.chat
             
                 try
                 {
-                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                    pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
 
 
 

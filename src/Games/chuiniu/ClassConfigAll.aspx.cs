@@ -50,8 +50,8 @@ namespace BralaRia.WebSite.Games.chuiniu
                 //配置参数 最小下注值|每日抽奖上限|赔率%|下庄概率%|
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
-                configVo.updateTime = System.DateTime.Now;
-                configVo.addtime = System.DateTime.Now;
+                configVo.updateTime = DateTime.Now;
+                configVo.addtime = DateTime.Now;
                 wap2_games_config_BLL.Add(configVo);
             }
             par0 = WapTool.getArryString(configVo.config, '|', 0);

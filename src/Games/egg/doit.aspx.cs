@@ -134,7 +134,7 @@ namespace BralaRia.WebSite.Games.egg
                         GamesClassManager.Tool.SaveGamesRank(siteVo.siteid, userVo.userid, userVo.nickname, "egg", "0", needmoney);
                     }
                     userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the smash
-                    if (configVo.updateTime.Date == System.DateTime.Now.Date)
+                    if (configVo.updateTime.Date == DateTime.Now.Date)
                     {
                         configVo.todayTimes = configVo.todayTimes + 1;
                         configVo.todayMoney = configVo.todayMoney + needmoney;
@@ -143,7 +143,7 @@ namespace BralaRia.WebSite.Games.egg
                     {
                         configVo.todayTimes = 1;
                         configVo.todayMoney = needmoney;
-                        configVo.updateTime = System.DateTime.Now;
+                        configVo.updateTime = DateTime.Now;
                     }
                     configBll.Update(configVo);
                     INFO = "OK";

@@ -43,8 +43,8 @@ namespace BralaRia.WebSite.Games.egg
 				configVo.config="100|6|1000|8|10000|10|95|5|2";
 				configVo.todayTimes=0;
 				configVo.todayMoney=0;
-				configVo.updateTime=System.DateTime.Now;
-				configVo.addtime=System.DateTime.Now;
+				configVo.updateTime=DateTime.Now;
+				configVo.addtime=DateTime.Now;
 			configBll.Add(configVo);
 			}
 			//下注区域

@@ -48,11 +48,11 @@ namespace BralaRia.WebSite.Games.rank
                 //Set Var
                 if (classVo.ismodel < 1)
                 {
-                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                    pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
                 }
                 else
                 {
-                    pageSize = System.Convert.ToInt32(classVo.ismodel);
+                    pageSize = Convert.ToInt32(classVo.ismodel);
                 }
 
                 wap2_games_rank_BLL rankBll = new wap2_games_rank_BLL(InstanceName);
@@ -60,7 +60,7 @@ namespace BralaRia.WebSite.Games.rank
 
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
-                    total = System.Convert.ToInt32(GetRequestValue("getTotal"));
+                    total = Convert.ToInt32(GetRequestValue("getTotal"));
                 }
                 else
                 {

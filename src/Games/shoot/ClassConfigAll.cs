@@ -54,8 +54,8 @@ namespace BralaRia.WebSite.Games.shoot
                 configVo.config = "100|20000|95|10|5";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
-                configVo.updateTime = System.DateTime.Now;
-                configVo.addtime = System.DateTime.Now;
+                configVo.updateTime = DateTime.Now;
+                configVo.addtime = DateTime.Now;
 
                 fbll.Add(configVo);
             }

@@ -59,8 +59,8 @@ namespace BralaRia.WebSite.Games.shoot
                 configVo.config = "100|20000|95|10|5";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
-                configVo.updateTime = System.DateTime.Now;
-                configVo.addtime = System.DateTime.Now;
+                configVo.updateTime = DateTime.Now;
+                configVo.addtime = DateTime.Now;
                 configBll.Add(configVo);
             }
             try
@@ -124,10 +124,10 @@ namespace BralaRia.WebSite.Games.shoot
                         model.winUserid = 0;
                         model.winNickname = "";
                         model.winShoot = 0;
-                        model.winTime = System.DateTime.Now;
-                        model.addtime = System.DateTime.Now;
+                        model.winTime = DateTime.Now;
+                        model.addtime = DateTime.Now;
                         bll.Add(model);
-                        if (configVo.updateTime.Date == System.DateTime.Now.Date)
+                        if (configVo.updateTime.Date == DateTime.Now.Date)
                         {
                             configVo.todayTimes = configVo.todayTimes + 1;
                             configVo.todayMoney = configVo.todayMoney + long.Parse(mymoney);
@@ -136,7 +136,7 @@ namespace BralaRia.WebSite.Games.shoot
                         {
                             configVo.todayTimes = 1;
                             configVo.todayMoney = long.Parse(mymoney);
-                            configVo.updateTime = System.DateTime.Now;
+                            configVo.updateTime = DateTime.Now;
                         }
                         configBll.Update(configVo);
                         MainBll.UpdateSQL("update [user] set money=money-" + mymoney + " where siteid=" + siteid + " and userid=" + userid);

@@ -26,7 +26,7 @@ namespace BralaRia.WebSite.Games.shoot
 
 		public string id="";
 		#region 页面初始化加载
-		protected void Page_Load(object sender, System.EventArgs e)
+		protected void Page_Load(object sender, EventArgs e)
 		{
 
 			action=GetRequestValue("action");	
@@ -39,7 +39,7 @@ namespace BralaRia.WebSite.Games.shoot
             
 			needPassWordToAdmin();
 			
-			BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll=new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
+			wap2_games_config_BLL configBll=new wap2_games_config_BLL(InstanceName);
 			configVo=configBll.GetModel("gameen='shoot' and siteid="+ siteid );
 			if(configVo==null)
 			{
@@ -66,7 +66,7 @@ namespace BralaRia.WebSite.Games.shoot
 			}
 			
 			
-            BralaRia.ClassManager.BLL.wap2_games_shoot_BLL bll =new BralaRia.ClassManager.BLL.wap2_games_shoot_BLL(InstanceName);
+            wap2_games_shoot_BLL bll =new wap2_games_shoot_BLL(InstanceName);
 			if(!WapTool.IsNumeric(id)) id="0";
 			bookVo=bll.GetModel(long.Parse(id));
 			if(bookVo==null)

@@ -26,7 +26,7 @@ namespace BralaRia.WebSite.Games.stone
 			this.backtype = base.GetRequestValue("backtype");
             base.IsCheckManagerLvl("|00|01|", "", "games/stone/index.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid);
 			
-			BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(this.InstanceName);
+			wap2_games_config_BLL configBll = new wap2_games_config_BLL(this.InstanceName);
 			this.configVo = configBll.GetModel("gameen='stone' and siteid=" + this.siteid);
 			if (this.configVo == null)
 			{

@@ -24,7 +24,7 @@ namespace BralaRia.WebSite.Games.stone
         public long per = 0;
         public string id = "";
 
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
             action = GetRequestValue("action");
             id = GetRequestValue("id");
@@ -44,8 +44,8 @@ namespace BralaRia.WebSite.Games.stone
                 configVo.config = "100|20000|95|10|5";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
-                configVo.updateTime = System.DateTime.Now;
-                configVo.addtime = System.DateTime.Now;
+                configVo.updateTime = DateTime.Now;
+                configVo.addtime = DateTime.Now;
                 bll.Add(configVo);
             }
             try
@@ -179,7 +179,7 @@ namespace BralaRia.WebSite.Games.stone
                                     bookVo.winUserid = userVo.userid;
                                     bookVo.winNickname = userVo.nickname;
                                     bookVo.winStone = long.Parse(mystone);
-                                    bookVo.winTime = System.DateTime.Now;
+                                    bookVo.winTime = DateTime.Now;
                                     bookbll.Update(bookVo);
 
                                     if (bookVo.state == 3)
