@@ -19,7 +19,7 @@ namespace BralaRia.WebSite.Games.chat
         public string INFO = "";
         public string id = "0";
         public string lpage = "";
-        public System.Collections.Generic.List<BralaRia.ClassManager.Model.wap2_games_chat_Model> listVo = null;
+        public System.Collections.Generic.List<wap2_games_chat_Model> listVo = null;
         public System.Text.StringBuilder strhtml = new System.Text.StringBuilder();
         public long kk = 1;
         public long index = 0;
@@ -29,7 +29,7 @@ namespace BralaRia.WebSite.Games.chat
         #endregion
 
         #region Load Page
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
            
             action = GetRequestValue("action");
@@ -97,7 +97,7 @@ namespace BralaRia.WebSite.Games.chat
                 // shortcut above.
                 linkURL = http_start + "games/chat/book_re.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;nid=" + System.Web.HttpUtility.UrlEncode(id) + "&amp;lpage=" + System.Web.HttpUtility.UrlEncode(lpage) + "&amp;getTotal=" + total;
 
-                linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+                linkURL = WapTool.GetPageLink(ver, lang, total, pageSize, CurrentPage, linkURL);
                 listVo = bookBll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
             }
             catch (Exception ex)
@@ -152,7 +152,7 @@ namespace BralaRia.WebSite.Games.chat
                             // flag.
                             long ischeck = siteVo.isCheck;
 
-                            BralaRia.ClassManager.Model.wap2_games_chat_Model bookVo = new BralaRia.ClassManager.Model.wap2_games_chat_Model();
+                            wap2_games_chat_Model bookVo = new wap2_games_chat_Model();
 
                             
 

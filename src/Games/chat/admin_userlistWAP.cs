@@ -44,7 +44,7 @@ namespace BralaRia.WebSite.games.chat
 					showclass();
 					break;
 				case "godelall":
-					geDelall();
+					goDelall();
 					break;
 				case "gocheck":
 					gocheck();
@@ -84,8 +84,8 @@ namespace BralaRia.WebSite.games.chat
             }
             try
 			{
-			  pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
-			  wap2_games_chat_BLL newsBll=new wap2_games_chat_BLL(InstanceName);
+			  pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
+			  wap2_games_chat_BLL chatBll=new wap2_games_chat_BLL(InstanceName);
 			    
 				 if (GetRequestValue("getTotal") != "")
 				 {
@@ -93,7 +93,7 @@ namespace BralaRia.WebSite.games.chat
 				 }
 				 else
 				 {
-						total = newsBll.GetListCount(condition);
+						total = chatBll.GetListCount(condition);
 				 }
 						if (GetRequestValue("page") != "")
 					{
@@ -101,11 +101,11 @@ namespace BralaRia.WebSite.games.chat
 					}
 					CurrentPage = WapTool.CheckCurrpage(total, pageSize, CurrentPage);
 				index = pageSize * (CurrentPage - 1);
-				 linkURL=http_start+"games/chat/admin_userlistWAP.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;key="+System.Web.HttpUtility.UrlEncode(key)+"&amp;gamecn="+System.Web.HttpUtility.UrlEncode(gamecn)+"&amp;getTotal="+total;
+				 linkURL=http_start+"games/chat/admin_userlistWAP.aspx?action=class&amp;siteid="+siteid+"&amp;classid="+classid+"&amp;key="+HttpUtility.UrlEncode(key)+"&amp;gamecn="+HttpUtility.UrlEncode(gamecn)+"&amp;getTotal="+total;
 				 linkTOP=WapTool.GetPageLinkShowTOP(ver, lang, total, pageSize, CurrentPage, linkURL);
 				 linkURL=WapTool.GetPageLink(ver, lang, total, pageSize, CurrentPage, linkURL);
 			   
-				 listVo = newsBll.GetListVo(pageSize,CurrentPage, condition, "*", "id",total,1);
+				 listVo = chatBll.GetListVo(pageSize,CurrentPage, condition, "*", "id",total,1);
 			   
 			   
 				}
@@ -115,7 +115,7 @@ namespace BralaRia.WebSite.games.chat
 				}
 		}
 		
-		public void geDelall()
+		public void goDelall()
 		{
 		   CheckManagerLvl("01", "", GetUrlQueryString());
 		    string id = GetRequestValue("id");

@@ -13,7 +13,7 @@ namespace BralaRia.WebSite.games.chat
 {
     public partial class admin_userlistWAP00 : PageWap
     {
-        string InstanceName = BralaRia.ClassManager.PubConstant.GetAppString("InstanceName");
+        string InstanceName = PubConstant.GetAppString("InstanceName");
         public string action = "";
         public string linkURL = "";
         public string linkTOP = "";
@@ -59,7 +59,7 @@ namespace BralaRia.WebSite.games.chat
 
                     break;
                 case "godelall":
-                    geDelall();
+                    goDelall();
 
 
 
@@ -77,7 +77,7 @@ namespace BralaRia.WebSite.games.chat
         /// <summary>
         /// 删除所有
         /// </summary>
-        public void geDelall()
+        public void goDelall()
         {
 
             // Clearing needs manager level "00".
@@ -158,7 +158,7 @@ namespace BralaRia.WebSite.games.chat
             
                 try
                 {
-                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                    pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
 
 
 

@@ -46,8 +46,8 @@ namespace BralaRia.WebSite.Games.egg
             LockSite();
 
 
-            wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
-            configVo = config.GetModel("gameen='egg' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='egg' and siteid=" + siteid);
 
 
             try
@@ -122,7 +122,7 @@ namespace BralaRia.WebSite.Games.egg
                         //发送提示消息
                         if (WapTool.getArryString(siteVo.Version, '|', 46) == "1")
                         {
-                            SaveMessage(siteid, "系统消息", "砸金蛋赢了", "砸金蛋赢:" + getmoney.ToString() + "个" + siteVo.sitemoneyname, userid.ToString(), "", 1);
+                            SaveMessage(siteid, "系统消息", "砸金蛋赢了", "砸金蛋赢:" + getmoney.ToString() + "个" + siteVo.sitemoneyname, userid, "", 1);
                         }
                         GamesClassManager.Tool.SaveGamesRank(siteVo.siteid, userVo.userid, userVo.nickname, "egg", "1", getmoney);
                     }
@@ -134,7 +134,7 @@ namespace BralaRia.WebSite.Games.egg
                         GamesClassManager.Tool.SaveGamesRank(siteVo.siteid, userVo.userid, userVo.nickname, "egg", "0", needmoney);
                     }
                     userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the smash
-                    if (configVo.updateTime.Date == System.DateTime.Now.Date)
+                    if (configVo.updateTime.Date == DateTime.Now.Date)
                     {
                         configVo.todayTimes = configVo.todayTimes + 1;
                         configVo.todayMoney = configVo.todayMoney + needmoney;
@@ -143,9 +143,9 @@ namespace BralaRia.WebSite.Games.egg
                     {
                         configVo.todayTimes = 1;
                         configVo.todayMoney = needmoney;
-                        configVo.updateTime = System.DateTime.Now;
+                        configVo.updateTime = DateTime.Now;
                     }
-                    config.Update(configVo);
+                    configBll.Update(configVo);
                     INFO = "OK";
                     Action_user_doit(26);
                 }

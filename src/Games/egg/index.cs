@@ -31,8 +31,8 @@ namespace BralaRia.WebSite.Games.egg
 		    
 			sys_ad_show_BLL adBll=new sys_ad_show_BLL(InstanceName);
 			adVo = adBll.GetModelBySQL(" and systype='games' and siteid="+siteid);
-			wap2_games_config_BLL cBLL=new wap2_games_config_BLL(InstanceName);
-			configVo = cBLL.GetModel("gameen='egg' and siteid=" + siteid);
+			wap2_games_config_BLL configBll=new wap2_games_config_BLL(InstanceName);
+			configVo = configBll.GetModel("gameen='egg' and siteid=" + siteid);
 				
 			if (configVo == null)
 			{
@@ -43,9 +43,9 @@ namespace BralaRia.WebSite.Games.egg
 				configVo.config="100|6|1000|8|10000|10|95|5|2";
 				configVo.todayTimes=0;
 				configVo.todayMoney=0;
-				configVo.updateTime=System.DateTime.Now;
-				configVo.addtime=System.DateTime.Now;
-			cBLL.Add(configVo);
+				configVo.updateTime=DateTime.Now;
+				configVo.addtime=DateTime.Now;
+			configBll.Add(configVo);
 			}
 			//下注区域
             type = GetRequestValue("type");

@@ -48,23 +48,23 @@ namespace BralaRia.WebSite.Games.rank
                 //Set Var
                 if (classVo.ismodel < 1)
                 {
-                    pageSize = System.Convert.ToInt32(siteVo.MaxPerPage_Default);
+                    pageSize = Convert.ToInt32(siteVo.MaxPerPage_Default);
                 }
                 else
                 {
-                    pageSize = System.Convert.ToInt32(classVo.ismodel);
+                    pageSize = Convert.ToInt32(classVo.ismodel);
                 }
 
-                wap2_games_rank_BLL xddxx1_3 = new wap2_games_rank_BLL(InstanceName);
+                wap2_games_rank_BLL rankBll = new wap2_games_rank_BLL(InstanceName);
 
 
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
-                    total = System.Convert.ToInt32(GetRequestValue("getTotal"));
+                    total = Convert.ToInt32(GetRequestValue("getTotal"));
                 }
                 else
                 {
-                    total = xddxx1_3.GetListCount(condition);
+                    total = rankBll.GetListCount(condition);
                 }
 
                 if (GetRequestValue("page") != "")
@@ -75,16 +75,16 @@ namespace BralaRia.WebSite.Games.rank
                 index = pageSize * (CurrentPage - 1);
                 //Create Link
                 linkURL = http_start + "games/rank/book_list.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;nid=" + id + "&amp;type=" + type + "&amp;getTotal=" + total + "";
-                linkURL = WapTool.GetPageLink(ver, lang, System.Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
+                linkURL = WapTool.GetPageLink(ver, lang, total, pageSize, CurrentPage, linkURL);
                 //Load Data
                 if (type=="0")
                 {
-                    listVo = xddxx1_3.GetListVo(pageSize, CurrentPage, condition, "*", "rankTimes", total, 1);
+                    listVo = rankBll.GetListVo(pageSize, CurrentPage, condition, "*", "rankTimes", total, 1);
                     
                 }
                 else
                 {
-                    listVo = xddxx1_3.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, 1);
+                    listVo = rankBll.GetListVo(pageSize, CurrentPage, condition, "*", "rankMoney", total, 1);
                 }
             }
             catch (Exception ex)

@@ -48,8 +48,8 @@ namespace BralaRia.WebSite.Games.shoot
             LockSite();
             needPassWordToAdmin();
 
-            wap2_games_config_BLL config = new wap2_games_config_BLL(InstanceName);
-            configVo = config.GetModel("gameen='shoot' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='shoot' and siteid=" + siteid);
             if (configVo == null)
             {
                 configVo = new wap2_games_config_Model();
@@ -59,9 +59,9 @@ namespace BralaRia.WebSite.Games.shoot
                 configVo.config = "100|20000|95|10|5";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
-                configVo.updateTime = System.DateTime.Now;
-                configVo.addtime = System.DateTime.Now;
-                config.Add(configVo);
+                configVo.updateTime = DateTime.Now;
+                configVo.addtime = DateTime.Now;
+                configBll.Add(configVo);
             }
             try
             {
@@ -124,10 +124,10 @@ namespace BralaRia.WebSite.Games.shoot
                         model.winUserid = 0;
                         model.winNickname = "";
                         model.winShoot = 0;
-                        model.winTime = System.DateTime.Now;
-                        model.addtime = System.DateTime.Now;
-                        long lngInfoID = bll.Add(model);
-                        if (configVo.updateTime.Date == System.DateTime.Now.Date)
+                        model.winTime = DateTime.Now;
+                        model.addtime = DateTime.Now;
+                        bll.Add(model);
+                        if (configVo.updateTime.Date == DateTime.Now.Date)
                         {
                             configVo.todayTimes = configVo.todayTimes + 1;
                             configVo.todayMoney = configVo.todayMoney + long.Parse(mymoney);
@@ -136,12 +136,12 @@ namespace BralaRia.WebSite.Games.shoot
                         {
                             configVo.todayTimes = 1;
                             configVo.todayMoney = long.Parse(mymoney);
-                            configVo.updateTime = System.DateTime.Now;
+                            configVo.updateTime = DateTime.Now;
                         }
-                        config.Update(configVo);
+                        configBll.Update(configVo);
                         MainBll.UpdateSQL("update [user] set money=money-" + mymoney + " where siteid=" + siteid + " and userid=" + userid);
 
-                        SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "疯狂射门下注");
+                        SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "疯狂射门下注");
                         INFO = "OK";
                         Action_user_doit(24);
                     }

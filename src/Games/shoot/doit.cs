@@ -26,7 +26,7 @@ namespace BralaRia.WebSite.Games.shoot
 
 		public string id="";
 		#region 页面初始化加载
-		protected void Page_Load(object sender, System.EventArgs e)
+		protected void Page_Load(object sender, EventArgs e)
 		{
 
 			action=GetRequestValue("action");	
@@ -39,8 +39,8 @@ namespace BralaRia.WebSite.Games.shoot
             
 			needPassWordToAdmin();
 			
-			BralaRia.ClassManager.BLL.wap2_games_config_BLL bll1=new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
-			configVo=bll1.GetModel("gameen='shoot' and siteid="+ siteid );
+			wap2_games_config_BLL configBll=new wap2_games_config_BLL(InstanceName);
+			configVo=configBll.GetModel("gameen='shoot' and siteid="+ siteid );
 			if(configVo==null)
 			{
 				configVo=new wap2_games_config_Model ();
@@ -52,7 +52,7 @@ namespace BralaRia.WebSite.Games.shoot
 				configVo.todayMoney=0;
 				configVo.updateTime=DateTime.Now;
 				configVo.addtime=DateTime.Now;
-				bll1.Add(configVo);
+				configBll.Add(configVo);
 			}
 			try
 			{
@@ -66,7 +66,7 @@ namespace BralaRia.WebSite.Games.shoot
 			}
 			
 			
-            BralaRia.ClassManager.BLL.wap2_games_shoot_BLL bll =new BralaRia.ClassManager.BLL.wap2_games_shoot_BLL(InstanceName);
+            wap2_games_shoot_BLL bll =new wap2_games_shoot_BLL(InstanceName);
 			if(!WapTool.IsNumeric(id)) id="0";
 			bookVo=bll.GetModel(long.Parse(id));
 			if(bookVo==null)
@@ -129,10 +129,10 @@ namespace BralaRia.WebSite.Games.shoot
 							{
 								
 								MainBll.UpdateSQL("update [user] set money=money+"+ (bookVo.myMoney *per/100) +" where siteid="+ siteid +" and userid="+ userVo.userid);//首先给人加币
-				            	SaveBankLog(userid.ToString (),"游戏赢币",(bookVo.myMoney *per/100).ToString (),siteid,"系统","射门打赢了");
+				            	SaveBankLog(userid,"游戏赢币",(bookVo.myMoney *per/100).ToString (),siteid,"系统","射门打赢了");
 				            	if(siteVo.Version.getArryString('|',46)=="1")
 				            	{
-				            	   SaveMessage( siteid,"系统消息","射门赢了","射门赢:"+ (bookVo.myMoney *per/100) +"个"+siteVo.sitemoneyname,userid.ToString (),"",1);//发送道活动消息队列
+				            	   SaveMessage( siteid,"系统消息","射门赢了","射门赢:"+ (bookVo.myMoney *per/100) +"个"+siteVo.sitemoneyname,userid,"",1);//发送道活动消息队列
 			
 				            	}
 				              GamesClassManager.Tool.SaveGamesRank(siteVo.siteid,userVo.userid,userVo.nickname,"shoot","1",(bookVo.myMoney *per/100));				
@@ -143,7 +143,7 @@ namespace BralaRia.WebSite.Games.shoot
 
 								
 								MainBll.UpdateSQL("update [user] set money=money-"+ bookVo.myMoney +" where siteid="+ siteid +" and userid="+ userVo.userid);
-				            	SaveBankLog(userid.ToString (),"游戏输币","-"+bookVo.myMoney.ToString (),siteid,"系统","射门输了");
+				            	SaveBankLog(userid,"游戏输币","-"+bookVo.myMoney.ToString (),siteid,"系统","射门输了");
 							
 								
 								MainBll.UpdateSQL("update [user] set money=money+ "+ (bookVo.myMoney+ (bookVo.myMoney *per/100)) +" where siteid="+ siteid +" and userid="+ bookVo.userid);//首先给人加币

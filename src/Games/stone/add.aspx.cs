@@ -62,7 +62,7 @@ namespace BralaRia.WebSite.Games.stone
             {
                 try
                 {
-                    long num = 0L;
+                    long timesCount = 0L;
                     wap2_games_stone_Model model = new wap2_games_stone_Model();
                     wap2_games_stone_BLL wap2_games_stone_bll = new wap2_games_stone_BLL(this.InstanceName);
                     this.mymoney = base.GetRequestValue("mymoney");
@@ -75,13 +75,12 @@ namespace BralaRia.WebSite.Games.stone
                     {
                         this.mystone = "1";
                     }
-                    object[] objArray1 = new object[] { "siteid=", this.siteid, " and userid=", this.userid, " and  DATEDIFF(dd, addtime, GETDATE()) <1" };
-                    num = wap2_games_stone_bll.GetListCount(string.Concat(objArray1));
+                    timesCount = wap2_games_stone_bll.GetListCount("siteid=" + this.siteid + " and userid=" + this.userid + " and  DATEDIFF(dd, addtime, GETDATE()) <1");
                     if (this.mymoney == "0")
                     {
                         this.INFO = "NULL";
                     }
-                    else if (num >= this.cou)
+                    else if (timesCount >= this.cou)
                     {
                         this.INFO = "WAITING";
                     }
@@ -114,7 +113,7 @@ namespace BralaRia.WebSite.Games.stone
                         model.winStone = 0L;
                         model.winTime = DateTime.Now;
                         model.addtime = DateTime.Now;
-                        long num2 = wap2_games_stone_bll.Add(model);
+                        wap2_games_stone_bll.Add(model);
                         if (this.configVo.updateTime.Date == DateTime.Now.Date)
                         {
                             this.configVo.todayTimes++;
@@ -127,16 +126,15 @@ namespace BralaRia.WebSite.Games.stone
                             this.configVo.updateTime = DateTime.Now;
                         }
                         wap2_games_config_bll.Update(this.configVo);
-                        object[] objArray2 = new object[] { "update [user] set money=money-", this.mymoney, " where siteid=", this.siteid, " and userid=", this.userid };
-                        base.MainBll.UpdateSQL(string.Concat(objArray2));
+                        base.MainBll.UpdateSQL("update [user] set money=money-" + this.mymoney + " where siteid=" + this.siteid + " and userid=" + this.userid);
                         base.SaveBankLog(this.userid, "游戏下注", "-" + this.mymoney, this.userid, this.nickname, "石头剪刀布下注");
                         this.INFO = "OK";
                         base.Action_user_doit(17);
                     }
                 }
-                catch (Exception exception2)
+                catch (Exception ex)
                 {
-                    this.ERROR = WapTool.ErrorToString(exception2.ToString());
+                    this.ERROR = WapTool.ErrorToString(ex.ToString());
                 }
             }
         }

@@ -53,9 +53,9 @@ namespace BralaRia.WebSite.Games.war
             //确认交易密码
             needPassWordToAdmin();
 
-            BralaRia.ClassManager.BLL.wap2_games_config_BLL ff = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
+            BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
 
-            configVo = ff.GetModel("gameen='war' and siteid=" + siteid);
+            configVo = configBll.GetModel("gameen='war' and siteid=" + siteid);
 
             if (configVo == null)
             {
@@ -72,7 +72,7 @@ namespace BralaRia.WebSite.Games.war
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
 
-                long id = ff.Add(configVo);
+                configBll.Add(configVo);
             }
 
             try
@@ -98,11 +98,11 @@ namespace BralaRia.WebSite.Games.war
                 try
                 {
 
-                    long p = 0;
+                    long timesCount = 0;
 
                     BralaRia.ClassManager.Model.wap2_games_war_Model addVo = new BralaRia.ClassManager.Model.wap2_games_war_Model();
 
-                    BralaRia.ClassManager.BLL.wap2_games_war_BLL newvVo = new BralaRia.ClassManager.BLL.wap2_games_war_BLL(InstanceName);
+                    BralaRia.ClassManager.BLL.wap2_games_war_BLL warBll = new BralaRia.ClassManager.BLL.wap2_games_war_BLL(InstanceName);
 
 
                     mymoney = GetRequestValue("mymoney");
@@ -122,11 +122,11 @@ namespace BralaRia.WebSite.Games.war
                     if (!(mywar3 == "1" || mywar3 == "2" || mywar3 == "3" || mywar3 == "4"))
                         mywar3 = "3";
 
-                    mywar = mywar1.ToString() + mywar2.ToString() + mywar3.ToString();
+                    mywar = mywar1 + mywar2 + mywar3;
 
-                    // p counts this user's challenges posted since the start of today on the
+                    // timesCount counts this user's challenges posted since the start of today on the
                     // database clock.
-                    p = newvVo.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  DATEDIFF(dd, addtime, GETDATE()) <1");
+                    timesCount = warBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  DATEDIFF(dd, addtime, GETDATE()) <1");
 
 
                     if (mymoney == "0")
@@ -137,7 +137,7 @@ namespace BralaRia.WebSite.Games.war
                     {
                         INFO = "REPEAT";
                     }
-                    else if (p >= cou)
+                    else if (timesCount >= cou)
                     {
                         INFO = "WAITING";
                     }
@@ -168,7 +168,7 @@ namespace BralaRia.WebSite.Games.war
                         addVo.winTime = DateTime.Now;
                         addVo.addtime = DateTime.Now;
 
-                        long id = newvVo.Add(addVo);
+                        warBll.Add(addVo);
 
                         // Daily totals restart when the stored update date is not today; otherwise
                         // this stake is added to the running count and sum.
@@ -184,13 +184,13 @@ namespace BralaRia.WebSite.Games.war
                             configVo.updateTime = DateTime.Now;
                         }
 
-                        ff.Update(configVo);
+                        configBll.Update(configVo);
 
                         // The stake is taken only after the challenge row and day totals are
                         // written.
                         MainBll.UpdateSQL("update [user] set money=money-" + mymoney + " where siteid=" + siteid + " and userid=" + userid);
 
-                        SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "军团下注");
+                        SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "军团下注");
 
                         INFO = "OK";
 

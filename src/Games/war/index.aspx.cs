@@ -42,9 +42,9 @@ namespace BralaRia.WebSite.Games.war
             BralaRia.ClassManager.BLL.sys_ad_show_BLL abll = new BralaRia.ClassManager.BLL.sys_ad_show_BLL(InstanceName);
             adVo = abll.GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
-            BralaRia.ClassManager.BLL.wap2_games_config_BLL ff = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
+            BralaRia.ClassManager.BLL.wap2_games_config_BLL configBll = new BralaRia.ClassManager.BLL.wap2_games_config_BLL(InstanceName);
 
-            configVo = ff.GetModel("gameen='war' and siteid=" + siteid);
+            configVo = configBll.GetModel("gameen='war' and siteid=" + siteid);
 
             if (configVo == null)
             {
@@ -61,7 +61,7 @@ namespace BralaRia.WebSite.Games.war
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
 
-                long id = ff.Add(configVo);
+                configBll.Add(configVo);
             }
 
             BralaRia.ClassManager.BLL.wap2_games_war_BLL bll = new BralaRia.ClassManager.BLL.wap2_games_war_BLL(InstanceName);
@@ -78,20 +78,20 @@ namespace BralaRia.WebSite.Games.war
 
             if (showRe > 0)
             {
-                BralaRia.ClassManager.BLL.wap2_games_chat_BLL bll1 = new BralaRia.ClassManager.BLL.wap2_games_chat_BLL(InstanceName);
-                relistVo = bll1.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
+                BralaRia.ClassManager.BLL.wap2_games_chat_BLL chatBll = new BralaRia.ClassManager.BLL.wap2_games_chat_BLL(InstanceName);
+                relistVo = chatBll.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
             }
 
 
             // The flag string collects the games already visited, separated by commas; "war," is
             // added once so the visit is only counted on the first call.
-            string ps = ClassManager.Tool.WapTool.getFcountSubMoneyFlag(siteid, userid, IP);
+            string fcountSubMoneyFlag = ClassManager.Tool.WapTool.getFcountSubMoneyFlag(siteid, userid, IP);
 
-            if (ps.IndexOf("war") < 0)
+            if (fcountSubMoneyFlag.IndexOf("war") < 0)
             {
                 VisiteCount("在玩<a href=\"" + http_start + "games/war/index.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;sid=[sid]\">军团</a>");
 
-                MainBll.UpdateSQL("update [fcount] set SubMoneyFlag='" + ps.Replace("'", "''") + "war,' where fip='" + (IP ?? "").Replace("'", "''") + "' and fuserid=" + siteid + " and userid=" + userid);
+                MainBll.UpdateSQL("update [fcount] set SubMoneyFlag='" + fcountSubMoneyFlag.Replace("'", "''") + "war,' where fip='" + (IP ?? "").Replace("'", "''") + "' and fuserid=" + siteid + " and userid=" + userid);
             }
 
         }
