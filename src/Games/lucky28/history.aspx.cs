@@ -30,8 +30,7 @@ namespace BralaRia.WebSite.Games.lucky28
         {
             this.action = base.GetRequestValue("action");
             base.MainBll.UpdateSQL("delete  from wap2_games_lucky28 where siteid=" + this.siteid + " and id not in(select top 50 id from wap2_games_lucky28 where siteid=" + this.siteid + " order by id desc) ");
-            object[] objArray1 = new object[] { "delete from wap2_games_lucky28User where siteid=", this.siteid, " and periodID not in(select top 50 periodID from wap2_games_lucky28 where siteid=", this.siteid, ") " };
-            base.MainBll.UpdateSQL(string.Concat(objArray1));
+            base.MainBll.UpdateSQL("delete from wap2_games_lucky28User where siteid=" + this.siteid + " and periodID not in(select top 50 periodID from wap2_games_lucky28 where siteid=" + this.siteid + ") ");
             this.showclass();
         }
 
