@@ -39,12 +39,12 @@ namespace BralaRia.WebSite.Games.lucky28
             this.condition = " siteid=" + this.siteid;
             try
             {
-                wap2_games_lucky28_BLL wap2_games_lucky28_bll = new wap2_games_lucky28_BLL(this.InstanceName);
-                this.listVo = wap2_games_lucky28_bll.GetListVo(20L, 1L, this.condition, "*", "id", 20L, 1);
+                wap2_games_lucky28_BLL bll = new wap2_games_lucky28_BLL(this.InstanceName);
+                this.listVo = bll.GetListVo(20L, 1L, this.condition, "*", "id", 20L, 1);
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                this.ERROR = exception1.ToString();
+                this.ERROR = ex.ToString();
             }
         }
     }
