@@ -68,8 +68,8 @@ namespace BralaRia.WebSite.Games.lucky28
 
             }
 
-            wap2_games_config_BLL bll = new wap2_games_config_BLL(InstanceName);
-            configVo = bll.GetModel("gameen='lucky28' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='lucky28' and siteid=" + siteid);
             try
             {
                 min = long.Parse(WapTool.getArryString(configVo.config, '|', 2));
@@ -87,8 +87,8 @@ namespace BralaRia.WebSite.Games.lucky28
             }
 
 
-            wap2_games_lucky28_BLL booker = new wap2_games_lucky28_BLL(InstanceName);
-            bookVo = booker.GetModel("siteid=" + siteid + " and periodID=" + id);
+            wap2_games_lucky28_BLL bookBll = new wap2_games_lucky28_BLL(InstanceName);
+            bookVo = bookBll.GetModel("siteid=" + siteid + " and periodID=" + id);
             if (bookVo == null)
             {
                 ShowTipInfo("不存在此期！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
@@ -108,8 +108,8 @@ namespace BralaRia.WebSite.Games.lucky28
                 ShowTipInfo("最后10秒不能投注了！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
-            wap2_games_lucky28User_BLL bookers = new wap2_games_lucky28User_BLL(InstanceName);
-            long myP = bookers.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+            wap2_games_lucky28User_BLL betBll = new wap2_games_lucky28User_BLL(InstanceName);
+            long myP = betBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
             if (cou != 0 && myP >= cou)
             {
                 ShowTipInfo("每期最多下" + cou + "注！您已下" + myP + "注了！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
@@ -223,7 +223,7 @@ namespace BralaRia.WebSite.Games.lucky28
                                                 addVo.typesName = s[i];
                                                 addVo.myMoney = long.Parse(mymoney);
                                                 addVo.getMoney = 0;
-                                                bookers.Add(addVo);
+                                                betBll.Add(addVo);
                                             }
                                         }
 										
@@ -247,10 +247,10 @@ namespace BralaRia.WebSite.Games.lucky28
 
                                         string contentconfig = (tol + (long.Parse(mymoney)*num)).ToString();
                                         configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 4, contentconfig);
-                                        bll.Update(configVo);
+                                        configBll.Update(configVo);
 
                                         bookVo.People += 1;
-                                        booker.Update(bookVo);
+                                        bookBll.Update(bookVo);
 										
                                         INFO = "OK";
 											Action_user_doit(23);
