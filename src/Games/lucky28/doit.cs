@@ -202,8 +202,7 @@ namespace BralaRia.WebSite.Games.lucky28
 
                                         if (MaxMoney != "0")
                                         {
-                                            wap2_games_lucky28User_BLL bookersss = new wap2_games_lucky28User_BLL(InstanceName);
-                                            long mymo =  bookersss.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+                                            long mymo =  betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
                                             if (mymo + long.Parse(mymoney) * num > long.Parse(MaxMoney))
                                             {
                                                 ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + mymo + "币了，加上本次投注币已超过最大限额！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
