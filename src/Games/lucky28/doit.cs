@@ -109,10 +109,10 @@ namespace BralaRia.WebSite.Games.lucky28
             }
 
             wap2_games_lucky28User_BLL betBll = new wap2_games_lucky28User_BLL(InstanceName);
-            long myP = betBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
-            if (cou != 0 && myP >= cou)
+            long myBetCount = betBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+            if (cou != 0 && myBetCount >= cou)
             {
-                ShowTipInfo("每期最多下" + cou + "注！您已下" + myP + "注了！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                ShowTipInfo("每期最多下" + cou + "注！您已下" + myBetCount + "注了！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
 
@@ -194,18 +194,18 @@ namespace BralaRia.WebSite.Games.lucky28
 
                                         if (cou != 0)
                                         {
-                                            if (num + myP > cou)
+                                            if (num + myBetCount > cou)
                                             {
-                                                ShowTipInfo("每期最多下" + cou + "注！您已选择" + (num + myP) + "注了，你还可以下:" + (cou - myP) + "注！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                                ShowTipInfo("每期最多下" + cou + "注！您已选择" + (num + myBetCount) + "注了，你还可以下:" + (cou - myBetCount) + "注！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                             }
                                         }
 
                                         if (MaxMoney != "0")
                                         {
-                                            long mymo =  betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
-                                            if (mymo + long.Parse(mymoney) * num > long.Parse(MaxMoney))
+                                            long myBetMoney =  betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+                                            if (myBetMoney + long.Parse(mymoney) * num > long.Parse(MaxMoney))
                                             {
-                                                ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + mymo + "币了，加上本次投注币已超过最大限额！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                                ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + myBetMoney + "币了，加上本次投注币已超过最大限额！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                             }
                                         }
  
