@@ -140,10 +140,9 @@ namespace BralaRia.WebSite.Games.lucky28
 
                         //开奖
 
-                        List<wap2_games_lucky28User_Model> listUser = new List<wap2_games_lucky28User_Model>();
                         wap2_games_lucky28User_BLL luckyUser = new wap2_games_lucky28User_BLL(InstanceName);
                         long counts = luckyUser.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
-                        listUser = luckyUser.GetListVo(counts, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", counts, 0);
+                        List<wap2_games_lucky28User_Model> listUser = luckyUser.GetListVo(counts, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", counts, 0);
 
                         long getMoney=0;
 
@@ -230,8 +229,7 @@ namespace BralaRia.WebSite.Games.lucky28
                 bookVo.endTime = DateTime.Now.AddMinutes(double.Parse(GOTime));
                 bookVo.Result = "";
                 bookVo.periodID = start + 1;
-                long booklucky = lucky.Add(bookVo);
-                bookVo.id = booklucky;
+                bookVo.id = lucky.Add(bookVo);
                 TimeSpan timespan = bookVo.endTime - DateTime.Now;
                 leftTime = long.Parse(timespan.TotalSeconds.ToString().Split('.')[0]);
 
