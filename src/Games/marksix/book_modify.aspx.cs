@@ -46,7 +46,6 @@ namespace BralaRia.WebSite.Games.marksix
             if (!WapTool.IsNumeric(id)) id = "0";
             lpage = GetRequestValue("lpage");
             wap2_games_MarkSix_BLL bll = new wap2_games_MarkSix_BLL(InstanceName);
-            bookVo = new wap2_games_MarkSix_Model();
             // An empty or non-numeric id is taken as 0, which no draw has, so it gets the tip.
             bookVo = bll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)

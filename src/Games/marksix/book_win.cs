@@ -63,7 +63,6 @@ namespace BralaRia.WebSite.Games.marksix
             arryConfig = configVo.config.Split('|');
 
             wap2_games_MarkSix_BLL bll = new wap2_games_MarkSix_BLL(InstanceName);
-            bookVo = new wap2_games_MarkSix_Model();
             // An empty or non-numeric id is taken as 0, which no draw has, so it gets the tip.
             bookVo = bll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)
@@ -88,11 +87,10 @@ namespace BralaRia.WebSite.Games.marksix
                     }
                     if (action == "doit")
                     {
-                        List<wap2_games_MarkSix_bet_Model> betVo = new List<wap2_games_MarkSix_bet_Model>();
                         wap2_games_MarkSix_bet_BLL betBll = new wap2_games_MarkSix_bet_BLL(InstanceName);
                         // Only unsettled bets (state 0) of this draw are loaded, and each one is
                         // set to state 1 below, so a bet is never paid twice by this page.
-                        betVo = betBll.GetListVo_ALL("siteid=" + siteid + " and bookid=" + long.Parse(id) + " and state=0");
+                        List<wap2_games_MarkSix_bet_Model> betVo = betBll.GetListVo_ALL("siteid=" + siteid + " and bookid=" + long.Parse(id) + " and state=0");
                         for (int i = 0; betVo != null && i < betVo.Count; i++)
                         {
                             // A bet with num above 1 holds several picks in types_content,
