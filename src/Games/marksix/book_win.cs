@@ -56,10 +56,10 @@ namespace BralaRia.WebSite.Games.marksix
             id = GetRequestValue("id");
             if (!WapTool.IsNumeric(id)) id = "0";
             lpage = GetRequestValue("lpage");
-            wap2_games_config_BLL bll1 = new wap2_games_config_BLL(InstanceName);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
             // The game config is one '|' separated string, and its positions are read as payout
             // values by bet type number and by index 38.
-            configVo = bll1.GetModel("gameen='MarkSix' and siteid=" + siteid);
+            configVo = configBll.GetModel("gameen='MarkSix' and siteid=" + siteid);
             arryConfig = configVo.config.Split('|');
 
             wap2_games_MarkSix_BLL bll = new wap2_games_MarkSix_BLL(InstanceName);
