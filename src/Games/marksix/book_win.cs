@@ -173,24 +173,24 @@ namespace BralaRia.WebSite.Games.marksix
 
 
         /// <summary>
-        /// The first parameter is the draw record, not a bet. mymarksix is the bet type as text,
+        /// bookVo is the draw record, not a bet. mymarksix is the bet type as text,
         /// and key is the player's pick. All comparisons are exact string matches against the drawn
         /// values, so the number format must match how the draw stores the balls.
         /// </summary>
-        public bool isWin(wap2_games_MarkSix_Model betVo, string mymarksix, string key)
+        public bool isWin(wap2_games_MarkSix_Model bookVo, string mymarksix, string key)
         {
 
 
             // Type 9 matches the special number (ballTeMa) exactly.
             if (mymarksix == "9")
             {
-                if (key == betVo.ballTeMa) return true;
+                if (key == bookVo.ballTeMa) return true;
                 else return false;
 
             }
             else if (mymarksix == "12")
             {
-                if (key == GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
@@ -199,19 +199,19 @@ namespace BralaRia.WebSite.Games.marksix
 
                 // Type 53 compares the last character of the special number, and type 54 below
                 // compares the first.
-                if (key == WapTool.right(betVo.ballTeMa, 1)) return true;
+                if (key == WapTool.right(bookVo.ballTeMa, 1)) return true;
                 else return false;
 
             }
             else if (mymarksix == "54")
             {
-                if (key == WapTool.left(betVo.ballTeMa, 1)) return true;
+                if (key == WapTool.left(bookVo.ballTeMa, 1)) return true;
                 else return false;
 
             }
             else if (mymarksix == "13")
             {
-                if (key == GamesClassManager.Tool.five_elements_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.five_elements_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
@@ -220,26 +220,26 @@ namespace BralaRia.WebSite.Games.marksix
             {
                 // Types 14, 15 and 16 all use the same colour test, so they differ only in the
                 // odds taken from config.
-                if (key == GamesClassManager.Tool.wave_color_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.wave_color_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
             else if (mymarksix == "17")
             {
-                if (key == GamesClassManager.Tool.single_double_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.single_double_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
 
             else if (mymarksix == "18")
             {
-                if (key == GamesClassManager.Tool.big_small_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.big_small_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
             else if (mymarksix == "55")
             {
-                if (key == GamesClassManager.Tool.Poultry_beast_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.Poultry_beast_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
@@ -249,7 +249,7 @@ namespace BralaRia.WebSite.Games.marksix
                 // Type 56 wins when any of the comma-separated picks equals the special number's
                 // sign.
                 string[] arry = key.Split(',');
-                string mykey = GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ballTeMa);
+                string mykey = GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ballTeMa);
                 for (int i = 0; i < arry.Length; i++)
                 {
                     if (arry[i] != "" && arry[i] == mykey) return true;
@@ -261,8 +261,8 @@ namespace BralaRia.WebSite.Games.marksix
             else if (mymarksix == "57")
             {
                 StringBuilder testStr = new StringBuilder();
-                testStr.Append(GamesClassManager.Tool.wave_color_from_number(configVo.config, betVo.ballTeMa));
-                testStr.Append(GamesClassManager.Tool.single_double_from_number(configVo.config, betVo.ballTeMa));
+                testStr.Append(GamesClassManager.Tool.wave_color_from_number(configVo.config, bookVo.ballTeMa));
+                testStr.Append(GamesClassManager.Tool.single_double_from_number(configVo.config, bookVo.ballTeMa));
                 // Type 57 needs the colour text and the odd/even text joined in that order, with
                 // no separator.
                 if (key == testStr.ToString()) return true;
@@ -271,14 +271,14 @@ namespace BralaRia.WebSite.Games.marksix
 
             else if (mymarksix == "58")
             {
-                if (key == GamesClassManager.Tool.Together_single_double_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.Together_single_double_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
 
             else if (mymarksix == "59")
             {
-                if (key == GamesClassManager.Tool.Together_big_small_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.Together_big_small_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
@@ -288,12 +288,12 @@ namespace BralaRia.WebSite.Games.marksix
                 // Type 10 wins if the pick equals any of the six regular balls; the special number
                 // is not included.
                 string[] arry = new string[6];
-                arry[0] = betVo.ball1;
-                arry[1] = betVo.ball2;
-                arry[2] = betVo.ball3;
-                arry[3] = betVo.ball4;
-                arry[4] = betVo.ball5;
-                arry[5] = betVo.ball6;
+                arry[0] = bookVo.ball1;
+                arry[1] = bookVo.ball2;
+                arry[2] = bookVo.ball3;
+                arry[3] = bookVo.ball4;
+                arry[4] = bookVo.ball5;
+                arry[5] = bookVo.ball6;
                 for (int i = 0; i < arry.Length; i++)
                 {
 
@@ -305,13 +305,13 @@ namespace BralaRia.WebSite.Games.marksix
             else if (mymarksix == "11")
             {
                 StringBuilder testStr = new StringBuilder();
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball1));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball2));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball3));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball4));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball5));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball6));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ballTeMa));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball1));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball2));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball3));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball4));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball5));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball6));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ballTeMa));
                 // Type 11 uses a substring test over all seven signs joined together, so the pick
                 // only has to appear anywhere in that joined text.
                 if (testStr.ToString().IndexOf(key) >= 0) return true;
@@ -322,13 +322,13 @@ namespace BralaRia.WebSite.Games.marksix
             {
                 // Type 52 compares last digits over all seven balls, including the special number.
                 string[] arry = new string[7];
-                arry[0] = WapTool.right(betVo.ball1, 1);
-                arry[1] = WapTool.right(betVo.ball2, 1);
-                arry[2] = WapTool.right(betVo.ball3, 1);
-                arry[3] = WapTool.right(betVo.ball4, 1);
-                arry[4] = WapTool.right(betVo.ball5, 1);
-                arry[5] = WapTool.right(betVo.ball6, 1);
-                arry[6] = WapTool.right(betVo.ballTeMa, 1);
+                arry[0] = WapTool.right(bookVo.ball1, 1);
+                arry[1] = WapTool.right(bookVo.ball2, 1);
+                arry[2] = WapTool.right(bookVo.ball3, 1);
+                arry[3] = WapTool.right(bookVo.ball4, 1);
+                arry[4] = WapTool.right(bookVo.ball5, 1);
+                arry[5] = WapTool.right(bookVo.ball6, 1);
+                arry[6] = WapTool.right(bookVo.ballTeMa, 1);
                 for (int i = 0; i < arry.Length; i++)
                 {
                     if (arry[i] != "" && arry[i] == key) return true;
@@ -342,12 +342,12 @@ namespace BralaRia.WebSite.Games.marksix
                 int j = 0;
                 string[] arry = key.Split(',');
                 string[] marksix = new string[6];
-                marksix[0] = betVo.ball1;
-                marksix[1] = betVo.ball2;
-                marksix[2] = betVo.ball3;
-                marksix[3] = betVo.ball4;
-                marksix[4] = betVo.ball5;
-                marksix[5] = betVo.ball6;
+                marksix[0] = bookVo.ball1;
+                marksix[1] = bookVo.ball2;
+                marksix[2] = bookVo.ball3;
+                marksix[3] = bookVo.ball4;
+                marksix[4] = bookVo.ball5;
+                marksix[5] = bookVo.ball6;
                 for (int i = 0; i < marksix.Length; i++)
                 {
                     if (marksix[i] != "" && arry[0] == marksix[i])
@@ -373,12 +373,12 @@ namespace BralaRia.WebSite.Games.marksix
                 int j = 0;
                 string[] arry = key.Split(',');
                 string[] marksix = new string[6];
-                marksix[0] = betVo.ball1;
-                marksix[1] = betVo.ball2;
-                marksix[2] = betVo.ball3;
-                marksix[3] = betVo.ball4;
-                marksix[4] = betVo.ball5;
-                marksix[5] = betVo.ball6;
+                marksix[0] = bookVo.ball1;
+                marksix[1] = bookVo.ball2;
+                marksix[2] = bookVo.ball3;
+                marksix[3] = bookVo.ball4;
+                marksix[4] = bookVo.ball5;
+                marksix[5] = bookVo.ball6;
                 for (int i = 0; i < marksix.Length; i++)
                 {
                     if (marksix[i] != "" && arry[0] == marksix[i])
@@ -414,12 +414,12 @@ namespace BralaRia.WebSite.Games.marksix
                 int j = 0;
                 string[] arry = key.Split(',');
                 string[] marksix = new string[6];
-                marksix[0] = betVo.ball1;
-                marksix[1] = betVo.ball2;
-                marksix[2] = betVo.ball3;
-                marksix[3] = betVo.ball4;
-                marksix[4] = betVo.ball5;
-                marksix[5] = betVo.ball6;
+                marksix[0] = bookVo.ball1;
+                marksix[1] = bookVo.ball2;
+                marksix[2] = bookVo.ball3;
+                marksix[3] = bookVo.ball4;
+                marksix[4] = bookVo.ball5;
+                marksix[5] = bookVo.ball6;
                 for (int i = 0; i < marksix.Length; i++)
                 {
                     if (marksix[i] != "" && arry[0] == marksix[i])
@@ -452,27 +452,27 @@ namespace BralaRia.WebSite.Games.marksix
                 // Type 51 takes two picks: one must be a regular ball and the other the special
                 // number, in either order.
                 int j = 0;
-                string[] istrue = key.Split(',');
+                string[] arry = key.Split(',');
                 string[] marksix = new string[6];
-                marksix[0] = betVo.ball1;
-                marksix[1] = betVo.ball2;
-                marksix[2] = betVo.ball3;
-                marksix[3] = betVo.ball4;
-                marksix[4] = betVo.ball5;
-                marksix[5] = betVo.ball6;
+                marksix[0] = bookVo.ball1;
+                marksix[1] = bookVo.ball2;
+                marksix[2] = bookVo.ball3;
+                marksix[3] = bookVo.ball4;
+                marksix[4] = bookVo.ball5;
+                marksix[5] = bookVo.ball6;
                 int k = 0;
                 int t = 0;
                 int i = 0;
                 for (i = 0; i < marksix.Length; i++)
                 {
-                    if (istrue[0] == marksix[i])
+                    if (arry[0] == marksix[i])
                     {
                         k = 1;
                         break;
                     }
                 }
 
-                if (istrue[1] == betVo.ballTeMa)
+                if (arry[1] == bookVo.ballTeMa)
                 {
                     t = 1;
                 }
@@ -485,14 +485,14 @@ namespace BralaRia.WebSite.Games.marksix
                 int m = 0;
                 for (i = 0; i < marksix.Length; i++)
                 {
-                    if (istrue[1] == marksix[i])
+                    if (arry[1] == marksix[i])
                     {
                         l = 1;
                         break;
                     }
                 }
 
-                if (istrue[0] == betVo.ballTeMa)
+                if (arry[0] == bookVo.ballTeMa)
                 {
                     m = 1;
                 }
