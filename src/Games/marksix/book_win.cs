@@ -109,7 +109,7 @@ namespace BralaRia.WebSite.Games.marksix
                                         {
                                             // Payout is stake × odds for the bet type × config[38]
                                             // / 100. For example, 100 × 40 × 95 / 100 = 3800.
-                                            long money = Convert.ToInt64(double.Parse(betVo[i].betMoney.ToString()) * double.Parse(arryConfig[betVo[i].types]) * double.Parse(arryConfig[38]) / 100);
+                                            long money = Convert.ToInt64(betVo[i].betMoney * double.Parse(arryConfig[betVo[i].types]) * double.Parse(arryConfig[38]) / 100);
                                             betVo[i].GetMoney= betVo[i].GetMoney + money;
                                             // A win that rounds to 0 is stored as 1, so a nonzero
                                             // GetMoney always marks the bet as a winner.
@@ -143,7 +143,7 @@ namespace BralaRia.WebSite.Games.marksix
                                 if (isWin(bookVo, betVo[i].types.ToString(), types_content))
                                 {
                                     betVo[i].state = 1;
-                                    long  money = Convert.ToInt64 ( double.Parse(betVo[i].betMoney.ToString()) * double.Parse(arryConfig[betVo[i].types]) * double.Parse(arryConfig[38]) / 100);
+                                    long  money = Convert.ToInt64 ( betVo[i].betMoney * double.Parse(arryConfig[betVo[i].types]) * double.Parse(arryConfig[38]) / 100);
                                     betVo[i].GetMoney = money;
                                     // As above, a zero payout is raised to 1 to keep the win
                                     // visible.
