@@ -90,7 +90,7 @@ public class Rank_List : PageWap
 	        CurrentPage = WapTool.CheckCurrpage(total,pageSize,CurrentPage); //进行当前页数的纠正
 			index = pageSize * (CurrentPage-1);                             //查询开始记录数
 			linkURL=http_start+"games/"+id+"/Rank_list.aspx?siteid="+siteid+"&amp;classid="+classid+"&amp;nid="+id+"&amp;type="+type+"&amp;getTotal="+total;//基本URL,URL里不包含页数('x.aspx?a=a&b=b')
-			linkURL=WapTool.GetPageLink(ver, lang,(long)Convert.ToInt32(total),pageSize,CurrentPage,linkURL);	//得到带分页的链接
+			linkURL=WapTool.GetPageLink(ver, lang,Convert.ToInt32(total),pageSize,CurrentPage,linkURL);	//得到带分页的链接
 			// Type 0 sorts by rankTimes; types 1 and 2 both sort by rankMoney, type 2 upwards so the
 			// biggest losses come first.
 			if (type=="0"){
