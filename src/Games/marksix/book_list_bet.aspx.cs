@@ -114,7 +114,7 @@ namespace BralaRia.WebSite.Games.marksix
                 wap2_games_MarkSix_bet_BLL listBll = new wap2_games_MarkSix_bet_BLL(this.InstanceName);//实例化列表连接类
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
-                    total = System.Convert.ToInt32((GetRequestValue("getTotal")));//分页所得总数
+                    total = Convert.ToInt32(GetRequestValue("getTotal"));//分页所得总数
                 }
                 else
                 {
@@ -161,8 +161,8 @@ namespace BralaRia.WebSite.Games.marksix
             long periodValue;
             if (!long.TryParse(period, out periodValue)) period = "0";
 
-            System.Text.StringBuilder Sql = new StringBuilder("select * from ");
-            System.Text.StringBuilder Sql_total = new StringBuilder("(select count(userid)as last_people from "
+            StringBuilder Sql = new StringBuilder("select * from ");
+            StringBuilder Sql_total = new StringBuilder("(select count(userid)as last_people from "
             + " (select userid  from wap2_games_MarkSix_bet  where siteid=" + this.siteid + " and years='" + years + "' and peroid=" + period + "  "
             + " group  by userid ) a)y,");
             Sql.Append(Sql_total);

@@ -80,7 +80,7 @@ namespace BralaRia.WebSite.Games.marksix
                 wap2_games_MarkSix_bet_BLL listBll = new wap2_games_MarkSix_bet_BLL(this.InstanceName);//实例化列表连接类
                 if (GetRequestValue("getTotal") != "" && GetRequestValue("getTotal") != "0")
                 {
-                    total = System.Convert.ToInt32((GetRequestValue("getTotal")));//分页所得总数
+                    total = Convert.ToInt32(GetRequestValue("getTotal"));//分页所得总数
                 }
                 else
                 {
