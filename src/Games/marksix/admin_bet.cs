@@ -104,7 +104,7 @@ namespace BralaRia.WebSite.Games.marksix
                 {
                     pageSize = Convert.ToInt32(classVo.ismodel);
                 }
-                wap2_games_MarkSix_BLL cbll = new wap2_games_MarkSix_BLL(InstanceName);
+                wap2_games_MarkSix_BLL bookBll = new wap2_games_MarkSix_BLL(InstanceName);
                 // A nonzero getTotal from the paging link reuses the earlier count and skips the
                 // count query. An empty value or "0" recounts.
                 if ((GetRequestValue("getTotal") != "") && (GetRequestValue("getTotal") != "0"))
@@ -113,7 +113,7 @@ namespace BralaRia.WebSite.Games.marksix
                 }
                 else
                 {
-                    total = cbll.GetListCount(condition);
+                    total = bookBll.GetListCount(condition);
                 }
                 if (GetRequestValue("page") != "")
                 {
@@ -127,7 +127,7 @@ namespace BralaRia.WebSite.Games.marksix
                 // getTotal carries the total forward so the next page does not recount.
                 linkURL = http_start + "games/marksix/admin_bet.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;content=" + HttpUtility.UrlEncode(content) + "&amp;lpage=" + HttpUtility.UrlEncode(lpage) + "&amp;toyears=" + HttpUtility.UrlEncode(toyears) + "&amp;getTotal=" + total + "";
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
-                listVo = cbll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
+                listVo = bookBll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
             }
             catch (Exception ex)
             {

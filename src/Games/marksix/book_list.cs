@@ -83,7 +83,7 @@ namespace BralaRia.WebSite.Games.marksix
                 {
                     pageSize = Convert.ToInt32(classVo.ismodel);
                 }
-                wap2_games_MarkSix_BLL cbll = new wap2_games_MarkSix_BLL(InstanceName);
+                wap2_games_MarkSix_BLL bookBll = new wap2_games_MarkSix_BLL(InstanceName);
                 // A nonzero getTotal in the link saves a count query. An empty value or "0" forces
                 // a fresh count.
                 if ((GetRequestValue("getTotal") != "") && (GetRequestValue("getTotal") != "0"))
@@ -92,7 +92,7 @@ namespace BralaRia.WebSite.Games.marksix
                 }
                 else
                 {
-                    total = cbll.GetListCount(condition);
+                    total = bookBll.GetListCount(condition);
                 }
                 if (GetRequestValue("page") != "")
                 {
@@ -106,7 +106,7 @@ namespace BralaRia.WebSite.Games.marksix
                 // The link carries total as getTotal so following pages reuse it.
                 linkURL = http_start + "games/marksix/book_list.aspx?action=class&amp;siteid=" + siteid + "&amp;classid=" + classid + "&amp;content=" + HttpUtility.UrlEncode(content) + "&amp;lpage=" + HttpUtility.UrlEncode(lpage) + "&amp;toyears=" + HttpUtility.UrlEncode(toyears) + "&amp;getTotal=" + total + "";
                 linkURL = WapTool.GetPageLink(ver, lang, Convert.ToInt32(total), pageSize, CurrentPage, linkURL);
-                listVo = cbll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
+                listVo = bookBll.GetListVo(pageSize, CurrentPage, condition, "*", "id", total, 1);
             }
             catch (Exception ex)
             {
