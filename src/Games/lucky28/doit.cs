@@ -68,8 +68,8 @@ namespace BralaRia.WebSite.Games.lucky28
 
             }
 
-            wap2_games_config_BLL bll = new wap2_games_config_BLL(InstanceName);
-            configVo = bll.GetModel("gameen='lucky28' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='lucky28' and siteid=" + siteid);
             try
             {
                 min = long.Parse(WapTool.getArryString(configVo.config, '|', 2));
@@ -87,8 +87,8 @@ namespace BralaRia.WebSite.Games.lucky28
             }
 
 
-            wap2_games_lucky28_BLL booker = new wap2_games_lucky28_BLL(InstanceName);
-            bookVo = booker.GetModel("siteid=" + siteid + " and periodID=" + id);
+            wap2_games_lucky28_BLL bookBll = new wap2_games_lucky28_BLL(InstanceName);
+            bookVo = bookBll.GetModel("siteid=" + siteid + " and periodID=" + id);
             if (bookVo == null)
             {
                 ShowTipInfo("不存在此期！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
@@ -108,11 +108,11 @@ namespace BralaRia.WebSite.Games.lucky28
                 ShowTipInfo("最后10秒不能投注了！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
-            wap2_games_lucky28User_BLL bookers = new wap2_games_lucky28User_BLL(InstanceName);
-            long myP = bookers.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
-            if (cou != 0 && myP >= cou)
+            wap2_games_lucky28User_BLL betBll = new wap2_games_lucky28User_BLL(InstanceName);
+            long myBetCount = betBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+            if (cou != 0 && myBetCount >= cou)
             {
-                ShowTipInfo("每期最多下" + cou + "注！您已下" + myP + "注了！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                ShowTipInfo("每期最多下" + cou + "注！您已下" + myBetCount + "注了！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
 
@@ -194,19 +194,18 @@ namespace BralaRia.WebSite.Games.lucky28
 
                                         if (cou != 0)
                                         {
-                                            if (num + myP > cou)
+                                            if (num + myBetCount > cou)
                                             {
-                                                ShowTipInfo("每期最多下" + cou + "注！您已选择" + (num + myP) + "注了，你还可以下:" + (cou - myP) + "注！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                                ShowTipInfo("每期最多下" + cou + "注！您已选择" + (num + myBetCount) + "注了，你还可以下:" + (cou - myBetCount) + "注！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                             }
                                         }
 
                                         if (MaxMoney != "0")
                                         {
-                                            wap2_games_lucky28User_BLL bookersss = new wap2_games_lucky28User_BLL(InstanceName);
-                                            long mymo =  bookersss.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
-                                            if (mymo + long.Parse(mymoney) * num > long.Parse(MaxMoney))
+                                            long myBetMoney =  betBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+                                            if (myBetMoney + long.Parse(mymoney) * num > long.Parse(MaxMoney))
                                             {
-                                                ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + mymo + "币了，加上本次投注币已超过最大限额！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                                ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + myBetMoney + "币了，加上本次投注币已超过最大限额！", "games/lucky28/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                             }
                                         }
  
@@ -223,7 +222,7 @@ namespace BralaRia.WebSite.Games.lucky28
                                                 addVo.typesName = s[i];
                                                 addVo.myMoney = long.Parse(mymoney);
                                                 addVo.getMoney = 0;
-                                                bookers.Add(addVo);
+                                                betBll.Add(addVo);
                                             }
                                         }
 										
@@ -247,10 +246,10 @@ namespace BralaRia.WebSite.Games.lucky28
 
                                         string contentconfig = (tol + (long.Parse(mymoney)*num)).ToString();
                                         configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 4, contentconfig);
-                                        bll.Update(configVo);
+                                        configBll.Update(configVo);
 
                                         bookVo.People += 1;
-                                        booker.Update(bookVo);
+                                        bookBll.Update(bookVo);
 										
                                         INFO = "OK";
 											Action_user_doit(23);

@@ -30,8 +30,7 @@ namespace BralaRia.WebSite.Games.lucky28
         {
             this.action = base.GetRequestValue("action");
             base.MainBll.UpdateSQL("delete  from wap2_games_lucky28 where siteid=" + this.siteid + " and id not in(select top 50 id from wap2_games_lucky28 where siteid=" + this.siteid + " order by id desc) ");
-            object[] objArray1 = new object[] { "delete from wap2_games_lucky28User where siteid=", this.siteid, " and periodID not in(select top 50 periodID from wap2_games_lucky28 where siteid=", this.siteid, ") " };
-            base.MainBll.UpdateSQL(string.Concat(objArray1));
+            base.MainBll.UpdateSQL("delete from wap2_games_lucky28User where siteid=" + this.siteid + " and periodID not in(select top 50 periodID from wap2_games_lucky28 where siteid=" + this.siteid + ") ");
             this.showclass();
         }
 
@@ -40,12 +39,12 @@ namespace BralaRia.WebSite.Games.lucky28
             this.condition = " siteid=" + this.siteid;
             try
             {
-                wap2_games_lucky28_BLL wap2_games_lucky28_bll = new wap2_games_lucky28_BLL(this.InstanceName);
-                this.listVo = wap2_games_lucky28_bll.GetListVo(20L, 1L, this.condition, "*", "id", 20L, 1);
+                wap2_games_lucky28_BLL bll = new wap2_games_lucky28_BLL(this.InstanceName);
+                this.listVo = bll.GetListVo(20L, 1L, this.condition, "*", "id", 20L, 1);
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                this.ERROR = exception1.ToString();
+                this.ERROR = ex.ToString();
             }
         }
     }

@@ -56,14 +56,13 @@ namespace BralaRia.WebSite.Games.marksix
             id = GetRequestValue("id");
             if (!WapTool.IsNumeric(id)) id = "0";
             lpage = GetRequestValue("lpage");
-            wap2_games_config_BLL bll1 = new wap2_games_config_BLL(InstanceName);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
             // The game config is one '|' separated string, and its positions are read as payout
             // values by bet type number and by index 38.
-            configVo = bll1.GetModel("gameen='MarkSix' and siteid=" + siteid);
+            configVo = configBll.GetModel("gameen='MarkSix' and siteid=" + siteid);
             arryConfig = configVo.config.Split('|');
 
             wap2_games_MarkSix_BLL bll = new wap2_games_MarkSix_BLL(InstanceName);
-            bookVo = new wap2_games_MarkSix_Model();
             // An empty or non-numeric id is taken as 0, which no draw has, so it gets the tip.
             bookVo = bll.GetModel(siteVo.siteid, long.Parse(id));
             if (bookVo == null)
@@ -88,11 +87,10 @@ namespace BralaRia.WebSite.Games.marksix
                     }
                     if (action == "doit")
                     {
-                        List<wap2_games_MarkSix_bet_Model> betVo = new List<wap2_games_MarkSix_bet_Model>();
                         wap2_games_MarkSix_bet_BLL betBll = new wap2_games_MarkSix_bet_BLL(InstanceName);
                         // Only unsettled bets (state 0) of this draw are loaded, and each one is
                         // set to state 1 below, so a bet is never paid twice by this page.
-                        betVo = betBll.GetListVo_ALL("siteid=" + siteid + " and bookid=" + long.Parse(id) + " and state=0");
+                        List<wap2_games_MarkSix_bet_Model> betVo = betBll.GetListVo_ALL("siteid=" + siteid + " and bookid=" + long.Parse(id) + " and state=0");
                         for (int i = 0; betVo != null && i < betVo.Count; i++)
                         {
                             // A bet with num above 1 holds several picks in types_content,
@@ -111,7 +109,7 @@ namespace BralaRia.WebSite.Games.marksix
                                         {
                                             // Payout is stake × odds for the bet type × config[38]
                                             // / 100. For example, 100 × 40 × 95 / 100 = 3800.
-                                            long money = Convert.ToInt64(double.Parse(betVo[i].betMoney.ToString()) * double.Parse(arryConfig[betVo[i].types]) * double.Parse(arryConfig[38]) / 100);
+                                            long money = Convert.ToInt64(betVo[i].betMoney * double.Parse(arryConfig[betVo[i].types]) * double.Parse(arryConfig[38]) / 100);
                                             betVo[i].GetMoney= betVo[i].GetMoney + money;
                                             // A win that rounds to 0 is stored as 1, so a nonzero
                                             // GetMoney always marks the bet as a winner.
@@ -145,7 +143,7 @@ namespace BralaRia.WebSite.Games.marksix
                                 if (isWin(bookVo, betVo[i].types.ToString(), types_content))
                                 {
                                     betVo[i].state = 1;
-                                    long  money = Convert.ToInt64 ( double.Parse(betVo[i].betMoney.ToString()) * double.Parse(arryConfig[betVo[i].types]) * double.Parse(arryConfig[38]) / 100);
+                                    long  money = Convert.ToInt64 ( betVo[i].betMoney * double.Parse(arryConfig[betVo[i].types]) * double.Parse(arryConfig[38]) / 100);
                                     betVo[i].GetMoney = money;
                                     // As above, a zero payout is raised to 1 to keep the win
                                     // visible.
@@ -175,24 +173,24 @@ namespace BralaRia.WebSite.Games.marksix
 
 
         /// <summary>
-        /// The first parameter is the draw record, not a bet. mymarksix is the bet type as text,
+        /// bookVo is the draw record, not a bet. mymarksix is the bet type as text,
         /// and key is the player's pick. All comparisons are exact string matches against the drawn
         /// values, so the number format must match how the draw stores the balls.
         /// </summary>
-        public bool isWin(wap2_games_MarkSix_Model betVo, string mymarksix, string key)
+        public bool isWin(wap2_games_MarkSix_Model bookVo, string mymarksix, string key)
         {
 
 
             // Type 9 matches the special number (ballTeMa) exactly.
             if (mymarksix == "9")
             {
-                if (key == betVo.ballTeMa) return true;
+                if (key == bookVo.ballTeMa) return true;
                 else return false;
 
             }
             else if (mymarksix == "12")
             {
-                if (key == GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
@@ -201,19 +199,19 @@ namespace BralaRia.WebSite.Games.marksix
 
                 // Type 53 compares the last character of the special number, and type 54 below
                 // compares the first.
-                if (key == WapTool.right(betVo.ballTeMa, 1)) return true;
+                if (key == WapTool.right(bookVo.ballTeMa, 1)) return true;
                 else return false;
 
             }
             else if (mymarksix == "54")
             {
-                if (key == WapTool.left(betVo.ballTeMa, 1)) return true;
+                if (key == WapTool.left(bookVo.ballTeMa, 1)) return true;
                 else return false;
 
             }
             else if (mymarksix == "13")
             {
-                if (key == GamesClassManager.Tool.five_elements_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.five_elements_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
@@ -222,26 +220,26 @@ namespace BralaRia.WebSite.Games.marksix
             {
                 // Types 14, 15 and 16 all use the same colour test, so they differ only in the
                 // odds taken from config.
-                if (key == GamesClassManager.Tool.wave_color_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.wave_color_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
             else if (mymarksix == "17")
             {
-                if (key == GamesClassManager.Tool.single_double_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.single_double_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
 
             else if (mymarksix == "18")
             {
-                if (key == GamesClassManager.Tool.big_small_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.big_small_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
             else if (mymarksix == "55")
             {
-                if (key == GamesClassManager.Tool.Poultry_beast_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.Poultry_beast_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
@@ -251,7 +249,7 @@ namespace BralaRia.WebSite.Games.marksix
                 // Type 56 wins when any of the comma-separated picks equals the special number's
                 // sign.
                 string[] arry = key.Split(',');
-                string mykey = GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ballTeMa);
+                string mykey = GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ballTeMa);
                 for (int i = 0; i < arry.Length; i++)
                 {
                     if (arry[i] != "" && arry[i] == mykey) return true;
@@ -263,8 +261,8 @@ namespace BralaRia.WebSite.Games.marksix
             else if (mymarksix == "57")
             {
                 StringBuilder testStr = new StringBuilder();
-                testStr.Append(GamesClassManager.Tool.wave_color_from_number(configVo.config, betVo.ballTeMa));
-                testStr.Append(GamesClassManager.Tool.single_double_from_number(configVo.config, betVo.ballTeMa));
+                testStr.Append(GamesClassManager.Tool.wave_color_from_number(configVo.config, bookVo.ballTeMa));
+                testStr.Append(GamesClassManager.Tool.single_double_from_number(configVo.config, bookVo.ballTeMa));
                 // Type 57 needs the colour text and the odd/even text joined in that order, with
                 // no separator.
                 if (key == testStr.ToString()) return true;
@@ -273,14 +271,14 @@ namespace BralaRia.WebSite.Games.marksix
 
             else if (mymarksix == "58")
             {
-                if (key == GamesClassManager.Tool.Together_single_double_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.Together_single_double_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
 
             else if (mymarksix == "59")
             {
-                if (key == GamesClassManager.Tool.Together_big_small_from_number(configVo.config, betVo.ballTeMa)) return true;
+                if (key == GamesClassManager.Tool.Together_big_small_from_number(configVo.config, bookVo.ballTeMa)) return true;
                 else return false;
 
             }
@@ -290,12 +288,12 @@ namespace BralaRia.WebSite.Games.marksix
                 // Type 10 wins if the pick equals any of the six regular balls; the special number
                 // is not included.
                 string[] arry = new string[6];
-                arry[0] = betVo.ball1;
-                arry[1] = betVo.ball2;
-                arry[2] = betVo.ball3;
-                arry[3] = betVo.ball4;
-                arry[4] = betVo.ball5;
-                arry[5] = betVo.ball6;
+                arry[0] = bookVo.ball1;
+                arry[1] = bookVo.ball2;
+                arry[2] = bookVo.ball3;
+                arry[3] = bookVo.ball4;
+                arry[4] = bookVo.ball5;
+                arry[5] = bookVo.ball6;
                 for (int i = 0; i < arry.Length; i++)
                 {
 
@@ -307,13 +305,13 @@ namespace BralaRia.WebSite.Games.marksix
             else if (mymarksix == "11")
             {
                 StringBuilder testStr = new StringBuilder();
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball1));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball2));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball3));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball4));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball5));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ball6));
-                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, betVo.ballTeMa));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball1));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball2));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball3));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball4));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball5));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ball6));
+                testStr.Append(GamesClassManager.Tool.Good_looking_from_number(configVo.config, bookVo.ballTeMa));
                 // Type 11 uses a substring test over all seven signs joined together, so the pick
                 // only has to appear anywhere in that joined text.
                 if (testStr.ToString().IndexOf(key) >= 0) return true;
@@ -324,13 +322,13 @@ namespace BralaRia.WebSite.Games.marksix
             {
                 // Type 52 compares last digits over all seven balls, including the special number.
                 string[] arry = new string[7];
-                arry[0] = WapTool.right(betVo.ball1, 1);
-                arry[1] = WapTool.right(betVo.ball2, 1);
-                arry[2] = WapTool.right(betVo.ball3, 1);
-                arry[3] = WapTool.right(betVo.ball4, 1);
-                arry[4] = WapTool.right(betVo.ball5, 1);
-                arry[5] = WapTool.right(betVo.ball6, 1);
-                arry[6] = WapTool.right(betVo.ballTeMa, 1);
+                arry[0] = WapTool.right(bookVo.ball1, 1);
+                arry[1] = WapTool.right(bookVo.ball2, 1);
+                arry[2] = WapTool.right(bookVo.ball3, 1);
+                arry[3] = WapTool.right(bookVo.ball4, 1);
+                arry[4] = WapTool.right(bookVo.ball5, 1);
+                arry[5] = WapTool.right(bookVo.ball6, 1);
+                arry[6] = WapTool.right(bookVo.ballTeMa, 1);
                 for (int i = 0; i < arry.Length; i++)
                 {
                     if (arry[i] != "" && arry[i] == key) return true;
@@ -344,12 +342,12 @@ namespace BralaRia.WebSite.Games.marksix
                 int j = 0;
                 string[] arry = key.Split(',');
                 string[] marksix = new string[6];
-                marksix[0] = betVo.ball1;
-                marksix[1] = betVo.ball2;
-                marksix[2] = betVo.ball3;
-                marksix[3] = betVo.ball4;
-                marksix[4] = betVo.ball5;
-                marksix[5] = betVo.ball6;
+                marksix[0] = bookVo.ball1;
+                marksix[1] = bookVo.ball2;
+                marksix[2] = bookVo.ball3;
+                marksix[3] = bookVo.ball4;
+                marksix[4] = bookVo.ball5;
+                marksix[5] = bookVo.ball6;
                 for (int i = 0; i < marksix.Length; i++)
                 {
                     if (marksix[i] != "" && arry[0] == marksix[i])
@@ -375,12 +373,12 @@ namespace BralaRia.WebSite.Games.marksix
                 int j = 0;
                 string[] arry = key.Split(',');
                 string[] marksix = new string[6];
-                marksix[0] = betVo.ball1;
-                marksix[1] = betVo.ball2;
-                marksix[2] = betVo.ball3;
-                marksix[3] = betVo.ball4;
-                marksix[4] = betVo.ball5;
-                marksix[5] = betVo.ball6;
+                marksix[0] = bookVo.ball1;
+                marksix[1] = bookVo.ball2;
+                marksix[2] = bookVo.ball3;
+                marksix[3] = bookVo.ball4;
+                marksix[4] = bookVo.ball5;
+                marksix[5] = bookVo.ball6;
                 for (int i = 0; i < marksix.Length; i++)
                 {
                     if (marksix[i] != "" && arry[0] == marksix[i])
@@ -416,12 +414,12 @@ namespace BralaRia.WebSite.Games.marksix
                 int j = 0;
                 string[] arry = key.Split(',');
                 string[] marksix = new string[6];
-                marksix[0] = betVo.ball1;
-                marksix[1] = betVo.ball2;
-                marksix[2] = betVo.ball3;
-                marksix[3] = betVo.ball4;
-                marksix[4] = betVo.ball5;
-                marksix[5] = betVo.ball6;
+                marksix[0] = bookVo.ball1;
+                marksix[1] = bookVo.ball2;
+                marksix[2] = bookVo.ball3;
+                marksix[3] = bookVo.ball4;
+                marksix[4] = bookVo.ball5;
+                marksix[5] = bookVo.ball6;
                 for (int i = 0; i < marksix.Length; i++)
                 {
                     if (marksix[i] != "" && arry[0] == marksix[i])
@@ -454,27 +452,27 @@ namespace BralaRia.WebSite.Games.marksix
                 // Type 51 takes two picks: one must be a regular ball and the other the special
                 // number, in either order.
                 int j = 0;
-                string[] istrue = key.Split(',');
+                string[] arry = key.Split(',');
                 string[] marksix = new string[6];
-                marksix[0] = betVo.ball1;
-                marksix[1] = betVo.ball2;
-                marksix[2] = betVo.ball3;
-                marksix[3] = betVo.ball4;
-                marksix[4] = betVo.ball5;
-                marksix[5] = betVo.ball6;
+                marksix[0] = bookVo.ball1;
+                marksix[1] = bookVo.ball2;
+                marksix[2] = bookVo.ball3;
+                marksix[3] = bookVo.ball4;
+                marksix[4] = bookVo.ball5;
+                marksix[5] = bookVo.ball6;
                 int k = 0;
                 int t = 0;
                 int i = 0;
                 for (i = 0; i < marksix.Length; i++)
                 {
-                    if (istrue[0] == marksix[i])
+                    if (arry[0] == marksix[i])
                     {
                         k = 1;
                         break;
                     }
                 }
 
-                if (istrue[1] == betVo.ballTeMa)
+                if (arry[1] == bookVo.ballTeMa)
                 {
                     t = 1;
                 }
@@ -487,14 +485,14 @@ namespace BralaRia.WebSite.Games.marksix
                 int m = 0;
                 for (i = 0; i < marksix.Length; i++)
                 {
-                    if (istrue[1] == marksix[i])
+                    if (arry[1] == marksix[i])
                     {
                         l = 1;
                         break;
                     }
                 }
 
-                if (istrue[0] == betVo.ballTeMa)
+                if (arry[0] == bookVo.ballTeMa)
                 {
                     m = 1;
                 }
