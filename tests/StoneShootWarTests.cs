@@ -314,13 +314,13 @@ namespace Site.Tests
         public void WarBattlesAreWonSlotBySlotInARing()
         {
             // taker first: 1 beats 2, 2 beats 3, 3 beats 4, 4 beats 1; 1-3 and 2-4 are even
-            Assert.Equal("获胜", GamesClassManager.Tool.GetWarRestult("412", "123", 1));
-            Assert.Equal("失败", GamesClassManager.Tool.GetWarRestult("123", "412", 1));
-            Assert.Equal("平局", GamesClassManager.Tool.GetWarRestult("123", "123", 1));
-            Assert.Equal("平局", GamesClassManager.Tool.GetWarRestult("134", "312", 1));
-            Assert.Equal("获胜", GamesClassManager.Tool.GetWarRestult("412", "134", 1));
-            Assert.Equal("失败", GamesClassManager.Tool.GetWarRestult("124", "213", 1));
-            Assert.Equal("平局", GamesClassManager.Tool.GetWarRestult("132", "231", 1));
+            Assert.Equal("获胜", GamesClassManager.Tool.GetWarResult("412", "123", 1));
+            Assert.Equal("失败", GamesClassManager.Tool.GetWarResult("123", "412", 1));
+            Assert.Equal("平局", GamesClassManager.Tool.GetWarResult("123", "123", 1));
+            Assert.Equal("平局", GamesClassManager.Tool.GetWarResult("134", "312", 1));
+            Assert.Equal("获胜", GamesClassManager.Tool.GetWarResult("412", "134", 1));
+            Assert.Equal("失败", GamesClassManager.Tool.GetWarResult("124", "213", 1));
+            Assert.Equal("平局", GamesClassManager.Tool.GetWarResult("132", "231", 1));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace GamesClassManager
         /// 2 beats 3, 3 beats 4, 4 beats 1; the same unit, 1 against 3 and 2 against 4 are even.
         /// Who wins more slots wins the battle; as many slots each is a draw.
         /// </summary>
-        public static string GetWarRestult(string takerWar, string posterWar, int mode)
+        public static string GetWarResult(string takerWar, string posterWar, int mode)
         {
             int score = 0;
             for (int i = 0; i < takerWar.Length && i < posterWar.Length; i++)

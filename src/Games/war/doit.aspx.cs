@@ -144,7 +144,7 @@ namespace BralaRia.WebSite.Games.war
                     }
                     else
                     {
-                        string result = GamesClassManager.Tool.GetWarRestult(mywar, bookVo.myWar.ToString(), 1);
+                        string result = GamesClassManager.Tool.GetWarResult(mywar, bookVo.myWar.ToString(), 1);
                         if(result == "获胜")
                         {
                             bookVo.state = 1;
