@@ -39,8 +39,8 @@ namespace BralaRia.WebSite.clan
 
 			IsLogin(userid,"clan/main.aspx?siteid="+ siteid +"&amp;classid="+ classid );
 		    
-			wap_clan_setting_BLL bll1=new wap_clan_setting_BLL(InstanceName);
-			configVo=bll1.GetModel(" siteid="+ siteid);
+			wap_clan_setting_BLL configBll=new wap_clan_setting_BLL(InstanceName);
+			configVo=configBll.GetModel(" siteid="+ siteid);
 
 			if(configVo==null)
 			{

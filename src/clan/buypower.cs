@@ -51,9 +51,9 @@ namespace BralaRia.WebSite.clan
             IsLogin(userid, backurl);
             
 
-            wap_clan_setting_BLL xddxx1 = new wap_clan_setting_BLL(InstanceName);
+            wap_clan_setting_BLL configBll = new wap_clan_setting_BLL(InstanceName);
             wap_clan_setting_Model bookVo = new wap_clan_setting_Model();
-            bookVo = xddxx1.GetModel("siteid=" + siteid + "");
+            bookVo = configBll.GetModel("siteid=" + siteid + "");
             if (bookVo == null)
             {
                 ShowTipInfo("站长还没有配制此参数。", backurl);
@@ -61,9 +61,9 @@ namespace BralaRia.WebSite.clan
             STATE = bookVo.addPowerNeedMoney;
 
 
-            wap_clan_user_BLL xddxx1_3 = new wap_clan_user_BLL(InstanceName);
+            wap_clan_user_BLL clanUserBll = new wap_clan_user_BLL(InstanceName);
             wap_clan_user_Model user_Vo = new wap_clan_user_Model();
-            user_Vo = xddxx1_3.GetModel("siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
+            user_Vo = clanUserBll.GetModel("siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
             if (user_Vo == null)
             {
                 ShowTipInfo("您不是本族成员，无权操作。", backurl);

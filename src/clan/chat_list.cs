@@ -51,8 +51,8 @@ namespace BralaRia.WebSite.clan
 			id=GetRequestValue("id");
 			if (!WapTool.IsNumeric(id))  id= "0";
 			
-			wap_clan_list_BLL bll1=new wap_clan_list_BLL(InstanceName);
-			bookVo=bll1.GetModel(int.Parse(id));
+			wap_clan_list_BLL clanBll=new wap_clan_list_BLL(InstanceName);
+			bookVo=clanBll.GetModel(int.Parse(id));
 			if(bookVo==null)
 			{
 				ShowTipInfo("无此家族！","");

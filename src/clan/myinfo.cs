@@ -41,8 +41,8 @@ namespace BralaRia.WebSite.clan
                 touserid = "0";
             }
 
-            wap_clan_user_BLL xddxx1_3 = new wap_clan_user_BLL(InstanceName);
-            bookVo = xddxx1_3.GetListVo("siteid=" + siteid + " and  userid=" + touserid + "");
+            wap_clan_user_BLL clanUserBll = new wap_clan_user_BLL(InstanceName);
+            bookVo = clanUserBll.GetListVo("siteid=" + siteid + " and  userid=" + touserid + "");
         }
     }
 }

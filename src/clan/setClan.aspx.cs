@@ -56,9 +56,9 @@ namespace BralaRia.WebSite.clan
                 }
             }
             needPassWordToAdmin();
-            BralaRia.ClassManager.BLL.wap_clan_request_BLL bookBll3 = new BralaRia.ClassManager.BLL.wap_clan_request_BLL(InstanceName);
+            BralaRia.ClassManager.BLL.wap_clan_request_BLL requestBll = new BralaRia.ClassManager.BLL.wap_clan_request_BLL(InstanceName);
             // Any pending join request for this clan blocks all changes until it is reviewed.
-            long total2 = bookBll3.GetListCount(" siteid=" + siteid+ " and clan_id="+id);
+            long total2 = requestBll.GetListCount(" siteid=" + siteid+ " and clan_id="+id);
             if (total2 > 0)
             {
                 ShowTipInfo("提示：还有未审核的成员，请先审核完才可以操作！", backurl);

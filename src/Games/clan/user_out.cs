@@ -32,9 +32,9 @@ namespace BralaRia.WebSite.games.clan
             //判断是否设置操作密码
             needPassWordToAdmin();
 
-            wap_clan_list_BLL xddxx1_3 = new wap_clan_list_BLL(InstanceName);
+            wap_clan_list_BLL clanBll = new wap_clan_list_BLL(InstanceName);
             wap_clan_list_Model listVo = new wap_clan_list_Model();
-            listVo = xddxx1_3.GetModel(int.Parse(id));
+            listVo = clanBll.GetModel(int.Parse(id));
             if (listVo == null)
             {
                 ShowTipInfo("无此家族！", toPageUrl);
@@ -51,9 +51,9 @@ namespace BralaRia.WebSite.games.clan
                 }
                 try
                 {
-                    wap_clan_user_BLL xddxx1 = new wap_clan_user_BLL(InstanceName);
+                    wap_clan_user_BLL clanUserBll = new wap_clan_user_BLL(InstanceName);
                     wap_clan_user_Model bookVo = new wap_clan_user_Model();
-                    bookVo = xddxx1.GetModel("userid=" + userid + " and clan_id=" + id + " and siteid=" + siteid);
+                    bookVo = clanUserBll.GetModel("userid=" + userid + " and clan_id=" + id + " and siteid=" + siteid);
                     if (bookVo == null)
                     { 
                         ShowTipInfo("我已经退出了！", toPageUrl);
