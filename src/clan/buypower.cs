@@ -52,8 +52,7 @@ namespace BralaRia.WebSite.clan
             
 
             wap_clan_setting_BLL configBll = new wap_clan_setting_BLL(InstanceName);
-            wap_clan_setting_Model bookVo = new wap_clan_setting_Model();
-            bookVo = configBll.GetModel("siteid=" + siteid + "");
+            wap_clan_setting_Model bookVo = configBll.GetModel("siteid=" + siteid + "");
             if (bookVo == null)
             {
                 ShowTipInfo("站长还没有配制此参数。", backurl);
@@ -62,8 +61,7 @@ namespace BralaRia.WebSite.clan
 
 
             wap_clan_user_BLL clanUserBll = new wap_clan_user_BLL(InstanceName);
-            wap_clan_user_Model user_Vo = new wap_clan_user_Model();
-            user_Vo = clanUserBll.GetModel("siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
+            wap_clan_user_Model user_Vo = clanUserBll.GetModel("siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
             if (user_Vo == null)
             {
                 ShowTipInfo("您不是本族成员，无权操作。", backurl);

@@ -81,16 +81,14 @@ namespace BralaRia.WebSite.clan
             if (action == "okall")
             {
                 wap_clan_request_BLL wap_clan_requestBLL = new wap_clan_request_BLL(InstanceName);
-                List<wap_clan_request_Model> wap_clan_requestVo = new List<wap_clan_request_Model>();
-                wap_clan_requestVo = wap_clan_requestBLL.GetListVo("siteid="+siteid+" and clan_id=" + id);
+                List<wap_clan_request_Model> wap_clan_requestVo = wap_clan_requestBLL.GetListVo("siteid="+siteid+" and clan_id=" + id);
                 for (int kk = 0; wap_clan_requestVo != null && kk < wap_clan_requestVo.Count; kk++)
                 {
                     touserid = wap_clan_requestVo[kk].userid.ToString();
                     if(!WapTool.IsNumeric(touserid)){
                         continue;
                     }
-                    wap_clan_request_Model wap_clan_requestVo1 = new wap_clan_request_Model();
-                    wap_clan_requestVo1 = wap_clan_requestBLL.GetModel("siteid=" + siteid + " and userid=" + touserid + " and clan_id=" + id);
+                    wap_clan_request_Model wap_clan_requestVo1 = wap_clan_requestBLL.GetModel("siteid=" + siteid + " and userid=" + touserid + " and clan_id=" + id);
                     if (wap_clan_requestVo1 == null)
                     {
                         this.ShowTipInfo("已经操作过了，请勿重复刷新。", "");
@@ -152,8 +150,7 @@ namespace BralaRia.WebSite.clan
                 else
                 {
                     wap_clan_request_BLL wap_clan_requestBLL = new wap_clan_request_BLL(InstanceName);
-                    wap_clan_request_Model wap_clan_requestVo = new wap_clan_request_Model();
-                    wap_clan_requestVo = wap_clan_requestBLL.GetModel("siteid=" + siteid + " and userid=" + touserid + " and clan_id=" + id);
+                    wap_clan_request_Model wap_clan_requestVo = wap_clan_requestBLL.GetModel("siteid=" + siteid + " and userid=" + touserid + " and clan_id=" + id);
                     if (wap_clan_requestVo == null)
                     {
                         this.ShowTipInfo("已经操作过了，请勿重复刷新。", "");
@@ -208,8 +205,7 @@ namespace BralaRia.WebSite.clan
             else if (action == "no")
             {
                 wap_clan_request_BLL wap_clan_requestBLL = new wap_clan_request_BLL(InstanceName);
-                wap_clan_request_Model wap_clan_requestVo = new wap_clan_request_Model();
-                wap_clan_requestVo = wap_clan_requestBLL.GetModel("siteid=" + siteid + " and userid=" + touserid + " and clan_id=" + id);
+                wap_clan_request_Model wap_clan_requestVo = wap_clan_requestBLL.GetModel("siteid=" + siteid + " and userid=" + touserid + " and clan_id=" + id);
                 if (wap_clan_requestVo == null)
                 {
                     this.ShowTipInfo("已经操作过了，请勿重复刷新。", "");

@@ -57,8 +57,7 @@ namespace BralaRia.WebSite.clan
                 ShowTipInfo("抱歉，您还没有加入任何家族，请先加入或创建再来。", "clan/main.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
             BralaRia.ClassManager.BLL.wap_clan_pk_BLL bookBllpk = new BralaRia.ClassManager.BLL.wap_clan_pk_BLL(InstanceName);
-            BralaRia.ClassManager.Model.wap_clan_pk_Model bookVopk = new BralaRia.ClassManager.Model.wap_clan_pk_Model();
-            bookVopk = bookBllpk.GetModel("siteid=" + siteid + " and userid=" + userid);
+            BralaRia.ClassManager.Model.wap_clan_pk_Model bookVopk = bookBllpk.GetModel("siteid=" + siteid + " and userid=" + userid);
             // An existing arena row has its jointime refreshed on every visit, keeping the user
             // out of the 180-second purge below.
             if (bookVopk != null)

@@ -24,9 +24,8 @@ namespace BralaRia.WebSite.games.clan
             this.touserid = base.GetRequestValue("touserid");
             string url = "clan/user_list.aspx?type=2&amp;id=" + this.id + "&amp;siteid=" + this.siteid + "&amp;classid=" + this.classid + "&amp;page=" + this.page;
             wap_clan_list_BLL wap_clan_list_bll = new wap_clan_list_BLL(this.InstanceName);
-            wap_clan_list_Model model = new wap_clan_list_Model();
             int clanId = int.Parse(this.id);
-            model = wap_clan_list_bll.GetModel(clanId);
+            wap_clan_list_Model model = wap_clan_list_bll.GetModel(clanId);
             if (model == null)
             {
                 base.ShowTipInfo("无此家族！", url);
@@ -57,9 +56,8 @@ namespace BralaRia.WebSite.games.clan
                 try
                 {
                     wap_clan_user_BLL wap_clan_user_bll = new wap_clan_user_BLL(this.InstanceName);
-                    wap_clan_user_Model model2 = new wap_clan_user_Model();
                     object[] objArray2 = new object[] { " userid=", this.touserid, " and clan_id=", clanId, " and siteid=", this.siteid };
-                    model2 = wap_clan_user_bll.GetModel(string.Concat(objArray2));
+                    wap_clan_user_Model model2 = wap_clan_user_bll.GetModel(string.Concat(objArray2));
                     if (model2 == null)
                     {
                         base.ShowTipInfo("此会员已经删除了！", url);

@@ -101,9 +101,8 @@ namespace BralaRia.WebSite.games.clan
                     //------------------   
                     //---------判断是否本族会员---------- 
                     wap_clan_user_BLL muserBll = new wap_clan_user_BLL(InstanceName);
-                    wap_clan_user_Model muser = new wap_clan_user_Model();
                     //---------------------- 
-                    muser = muserBll.GetModel(" siteid=" + siteid + " and userid=" + touserid + " and clan_id=" + id);
+                    wap_clan_user_Model muser = muserBll.GetModel(" siteid=" + siteid + " and userid=" + touserid + " and clan_id=" + id);
                     if (muser == null)
                     {
                         ShowTipInfo("会员ID:" + touserid + "非本族成员，不能转让，请联系对方先成为本族成员才可以。", "games/clan/user_del_clan.aspx?siteid=" + siteid + "&amp;classid=" + classid + "&amp;id=" + id);

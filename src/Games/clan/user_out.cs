@@ -33,8 +33,7 @@ namespace BralaRia.WebSite.games.clan
             needPassWordToAdmin();
 
             wap_clan_list_BLL clanBll = new wap_clan_list_BLL(InstanceName);
-            wap_clan_list_Model listVo = new wap_clan_list_Model();
-            listVo = clanBll.GetModel(int.Parse(id));
+            wap_clan_list_Model listVo = clanBll.GetModel(int.Parse(id));
             if (listVo == null)
             {
                 ShowTipInfo("无此家族！", toPageUrl);
@@ -52,8 +51,7 @@ namespace BralaRia.WebSite.games.clan
                 try
                 {
                     wap_clan_user_BLL clanUserBll = new wap_clan_user_BLL(InstanceName);
-                    wap_clan_user_Model bookVo = new wap_clan_user_Model();
-                    bookVo = clanUserBll.GetModel("userid=" + userid + " and clan_id=" + id + " and siteid=" + siteid);
+                    wap_clan_user_Model bookVo = clanUserBll.GetModel("userid=" + userid + " and clan_id=" + id + " and siteid=" + siteid);
                     if (bookVo == null)
                     { 
                         ShowTipInfo("我已经退出了！", toPageUrl);
