@@ -32,8 +32,7 @@ namespace BralaRia.WebSite.games.clan
             }
             if (!base.IsCheckManagerLvl("|00|01|", ""))
             {
-                object[] objArray1 = new object[] { "|", model.createid, "|", model.adminstrator, "|" };
-                if (string.Concat(objArray1).IndexOf("|" + this.userid + "|") < 0)
+                if (("|" + model.createid + "|" + model.adminstrator + "|").IndexOf("|" + this.userid + "|") < 0)
                 {
                     base.ShowTipInfo("抱歉，你没有权限管理！", url);
                 }
@@ -56,14 +55,12 @@ namespace BralaRia.WebSite.games.clan
                 try
                 {
                     wap_clan_user_BLL wap_clan_user_bll = new wap_clan_user_BLL(this.InstanceName);
-                    object[] objArray2 = new object[] { " userid=", this.touserid, " and clan_id=", clanId, " and siteid=", this.siteid };
-                    wap_clan_user_Model model2 = wap_clan_user_bll.GetModel(string.Concat(objArray2));
+                    wap_clan_user_Model model2 = wap_clan_user_bll.GetModel(" userid=" + this.touserid + " and clan_id=" + clanId + " and siteid=" + this.siteid);
                     if (model2 == null)
                     {
                         base.ShowTipInfo("此会员已经删除了！", url);
                     }
-                    object[] objArray3 = new object[] { "delete from [wap_clan_user] where userid=", this.touserid, " and clan_id=", clanId, " and siteid=", this.siteid };
-                    base.MainBll.UpdateSQL(string.Concat(objArray3));
+                    base.MainBll.UpdateSQL("delete from [wap_clan_user] where userid=" + this.touserid + " and clan_id=" + clanId + " and siteid=" + this.siteid);
                     base.MainBll.UpdateSQL("update [wap_clan_list] set clan_membercount=clan_membercount-1 where id=" + clanId + " and siteid=" + this.siteid);
                     this.INFO = "OK";
                 }
