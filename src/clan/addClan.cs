@@ -73,24 +73,24 @@ namespace BralaRia.WebSite.clan
 						}
 						else
 						{   
-							wap_clan_list_Model gml=new wap_clan_list_Model();
+							wap_clan_list_Model clanVo=new wap_clan_list_Model();
 							if(configVo.weekmenber==0)
 								configVo.weekmenber=50;
-							gml.siteid=siteVo.siteid;
-							gml.createid=userVo.userid ;
-							gml.clan_name=WapTool.left(clan_name,50);
-							gml.clan_memberCount=1;
-							gml.clan_money=0;
-							gml.clan_mark=0;
-							gml.clan_createdate=DateTime.Now;
-							gml.clan_joinmoney=long.Parse(joinmoney);
-							gml.clan_img="";
-							gml.clan_notice ="";
-							gml.clan_join =true;
-							gml.clan_bbs=0;
-							gml.clan_chat=0;
-							gml.clan_maxMemberCount=configVo.weekmenber;
-							int clanId=bll.Add(gml);
+							clanVo.siteid=siteVo.siteid;
+							clanVo.createid=userVo.userid ;
+							clanVo.clan_name=WapTool.left(clan_name,50);
+							clanVo.clan_memberCount=1;
+							clanVo.clan_money=0;
+							clanVo.clan_mark=0;
+							clanVo.clan_createdate=DateTime.Now;
+							clanVo.clan_joinmoney=long.Parse(joinmoney);
+							clanVo.clan_img="";
+							clanVo.clan_notice ="";
+							clanVo.clan_join =true;
+							clanVo.clan_bbs=0;
+							clanVo.clan_chat=0;
+							clanVo.clan_maxMemberCount=configVo.weekmenber;
+							int clanId=bll.Add(clanVo);
 							wap_clan_user_BLL GroupUserDB =new wap_clan_user_BLL(InstanceName);
 							wap_clan_user_Model GroupUserModel =new wap_clan_user_Model();
 							GroupUserModel.siteid=siteVo.siteid;

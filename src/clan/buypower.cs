@@ -102,12 +102,12 @@ namespace BralaRia.WebSite.clan
             }
             else
             {
-                long NEWMONEY = long.Parse(tomoney) * STATE;
+                long addpower = long.Parse(tomoney) * STATE;
                 string FLAG1 = DateTime.Now.ToString("yyyyMMddhhmmss") + "-" + userid + "";
                 MainBll.UpdateSQL("update [user] set money=money - " + tomoney + " where siteid=" + siteid + " and userid=" + userid + "");
 
-                MainBll.UpdateSQL("update wap_clan_user set power =power+" + NEWMONEY + " where siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
-                SaveBankLog(userid, "购买能量", "-" + tomoney.ToString(), userid, nickname, "购买家族战斗能量" + NEWMONEY);
+                MainBll.UpdateSQL("update wap_clan_user set power =power+" + addpower + " where siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
+                SaveBankLog(userid, "购买能量", "-" + tomoney.ToString(), userid, nickname, "购买家族战斗能量" + addpower);
                 INFO = "OK";
                 
             }

@@ -58,8 +58,8 @@ namespace BralaRia.WebSite.clan
             needPassWordToAdmin();
             BralaRia.ClassManager.BLL.wap_clan_request_BLL requestBll = new BralaRia.ClassManager.BLL.wap_clan_request_BLL(InstanceName);
             // Any pending join request for this clan blocks all changes until it is reviewed.
-            long total2 = requestBll.GetListCount(" siteid=" + siteid+ " and clan_id="+id);
-            if (total2 > 0)
+            long requestCount = requestBll.GetListCount(" siteid=" + siteid+ " and clan_id="+id);
+            if (requestCount > 0)
             {
                 ShowTipInfo("提示：还有未审核的成员，请先审核完才可以操作！", backurl);
             }

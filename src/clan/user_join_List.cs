@@ -82,9 +82,9 @@ namespace BralaRia.WebSite.clan
             {
                 wap_clan_request_BLL wap_clan_requestBLL = new wap_clan_request_BLL(InstanceName);
                 List<wap_clan_request_Model> wap_clan_requestVo = wap_clan_requestBLL.GetListVo("siteid="+siteid+" and clan_id=" + id);
-                for (int kk = 0; wap_clan_requestVo != null && kk < wap_clan_requestVo.Count; kk++)
+                for (int i = 0; wap_clan_requestVo != null && i < wap_clan_requestVo.Count; i++)
                 {
-                    touserid = wap_clan_requestVo[kk].userid.ToString();
+                    touserid = wap_clan_requestVo[i].userid.ToString();
                     if(!WapTool.IsNumeric(touserid)){
                         continue;
                     }

@@ -25,20 +25,20 @@ namespace BralaRia.WebSite.games.clan
             string url = "clan/user_list.aspx?type=2&amp;id=" + this.id + "&amp;siteid=" + this.siteid + "&amp;classid=" + this.classid + "&amp;page=" + this.page;
             wap_clan_list_BLL wap_clan_list_bll = new wap_clan_list_BLL(this.InstanceName);
             int clanId = int.Parse(this.id);
-            wap_clan_list_Model model = wap_clan_list_bll.GetModel(clanId);
-            if (model == null)
+            wap_clan_list_Model clanVo = wap_clan_list_bll.GetModel(clanId);
+            if (clanVo == null)
             {
                 base.ShowTipInfo("无此家族！", url);
             }
             if (!base.IsCheckManagerLvl("|00|01|", ""))
             {
-                if (("|" + model.createid + "|" + model.adminstrator + "|").IndexOf("|" + this.userid + "|") < 0)
+                if (("|" + clanVo.createid + "|" + clanVo.adminstrator + "|").IndexOf("|" + this.userid + "|") < 0)
                 {
                     base.ShowTipInfo("抱歉，你没有权限管理！", url);
                 }
             }
             base.needPassWordToAdmin();
-            if (model.createid.ToString() == this.touserid)
+            if (clanVo.createid.ToString() == this.touserid)
             {
                 base.ShowTipInfo("自己是族长，不能删除自己！", url);
             }
@@ -55,8 +55,8 @@ namespace BralaRia.WebSite.games.clan
                 try
                 {
                     wap_clan_user_BLL wap_clan_user_bll = new wap_clan_user_BLL(this.InstanceName);
-                    wap_clan_user_Model model2 = wap_clan_user_bll.GetModel(" userid=" + this.touserid + " and clan_id=" + clanId + " and siteid=" + this.siteid);
-                    if (model2 == null)
+                    wap_clan_user_Model memberVo = wap_clan_user_bll.GetModel(" userid=" + this.touserid + " and clan_id=" + clanId + " and siteid=" + this.siteid);
+                    if (memberVo == null)
                     {
                         base.ShowTipInfo("此会员已经删除了！", url);
                     }
@@ -64,9 +64,9 @@ namespace BralaRia.WebSite.games.clan
                     base.MainBll.UpdateSQL("update [wap_clan_list] set clan_membercount=clan_membercount-1 where id=" + clanId + " and siteid=" + this.siteid);
                     this.INFO = "OK";
                 }
-                catch (Exception exception1)
+                catch (Exception ex)
                 {
-                    this.INFO = exception1.ToString();
+                    this.INFO = ex.ToString();
                 }
             }
         }
