@@ -107,7 +107,7 @@ namespace BralaRia.WebSite.clan
                 MainBll.UpdateSQL("update [user] set money=money - " + tomoney + " where siteid=" + siteid + " and userid=" + userid + "");
 
                 MainBll.UpdateSQL("update wap_clan_user set power =power+" + addpower + " where siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
-                SaveBankLog(userid, "购买能量", "-" + tomoney.ToString(), userid, nickname, "购买家族战斗能量" + addpower);
+                SaveBankLog(userid, "购买能量", "-" + tomoney, userid, nickname, "购买家族战斗能量" + addpower);
                 INFO = "OK";
                 
             }

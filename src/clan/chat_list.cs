@@ -111,8 +111,8 @@ namespace BralaRia.WebSite.clan
 				model.config="";
 				model.todayTimes=0;
 				model.todayMoney=0;
-				model.updateTime=System.DateTime.Now;
-				model.addtime=System.DateTime.Now;
+				model.updateTime=DateTime.Now;
+				model.addtime=DateTime.Now;
 				configBll.Add(model);
 			    }
 			    //取得现在时间与数据库时间比较
@@ -169,7 +169,7 @@ namespace BralaRia.WebSite.clan
 			     {
 			       
 			       MainBll.UpdateSQL("update [user] set money=money+"+HongBaoMoney[int.Parse(rob)]+" where siteid="+ siteid +" and userid="+ userid);//首先给人加币
-			   	   SaveBankLog(userid.ToString (), "聊天室抢币", HongBaoMoney[int.Parse(rob)], siteid , "系统消息"  ,"抢中["+ HongBao[int.Parse(rob)] +"]");
+			   	   SaveBankLog(userid, "聊天室抢币", HongBaoMoney[int.Parse(rob)], siteid , "系统消息"  ,"抢中["+ HongBao[int.Parse(rob)] +"]");
 			       //发送一条公聊
 			        
 			       MainBll.UpdateSQL("insert into wap_clan_pk_message(siteid,userid,nickname,douserid,donickname,time,type,message,clan_id)values("+ siteid +","+ userid +",'"+ (nickname ?? "").Replace("'","''") +"',0,'大家',getdate(),5,'我抢中("+  HongBao[int.Parse(rob)]  +")，得"+HongBaoMoney[int.Parse(rob)] +siteVo.sitemoneyname+"',"+ id +")");

@@ -119,7 +119,7 @@ namespace BralaRia.WebSite.clan
                     total = bookBllpk.GetListCount(condition);
                 }
                 // The page is rechecked once the real total and page size are known.
-                CurrentPage = int.Parse(WapTool.CheckCurrpage(long.Parse(total.ToString()), long.Parse(pageSize.ToString()), long.Parse(CurrentPage.ToString())).ToString());
+                CurrentPage = WapTool.CheckCurrpage(total, pageSize, CurrentPage);
 
                 index = pageSize * (CurrentPage - 1);
 
