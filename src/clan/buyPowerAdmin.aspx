@@ -7,8 +7,8 @@
 <% } else if (INFO == "PWERR") { %><div id="info">密码错误！</div>
 <% } else if (INFO == "NUM") { %><div id="info">数量须为正整数！</div>
 <% } else if (INFO == "WAITING") { %><div id="info">操作太快了，请稍后再试！</div>
-<% } else if (INFO == "NOTMONEY") { %><div id="info">家族资金不够，或不够每人 <%=STATE%> 个！</div><% } %>
-<div>家族资金：<%=bookVo.clan_money%> <%=siteVo.sitemoneyname%>，成员 <%=bookVo.clan_memberCount%> 人，每个<%=siteVo.sitemoneyname%>可兑换 <%=STATE%> 能量。</div>
+<% } else if (INFO == "NOTMONEY") { %><div id="info">家族资金不够，或不够每人 <%=powerPerMoney%> 个！</div><% } %>
+<div>家族资金：<%=bookVo.clan_money%> <%=siteVo.sitemoneyname%>，成员 <%=bookVo.clan_memberCount%> 人，每个<%=siteVo.sitemoneyname%>可兑换 <%=powerPerMoney%> 能量。</div>
 <form method="post" action="buyPowerAdmin.aspx?<%=q%>">
 <input type="hidden" name="action" value="add"/><input type="hidden" name="id" value="<%=id%>"/><input type="hidden" name="backurl" value="<%=backurl%>"/>
 <div>花费家族资金：<input name="tomoney" value="<%=HttpUtility.HtmlEncode(tomoney)%>"/></div>

@@ -18,7 +18,7 @@ namespace BralaRia.WebSite.clan
         public string INFO = "";
         public string ERROR = "";
 
-        public long STATE = 0;
+        public long powerPerMoney = 0;
 
 
         public long changeMoney = 0;
@@ -100,8 +100,8 @@ namespace BralaRia.WebSite.clan
                 ShowTipInfo("抱歉，只有当前家族的族长才有权限操作！",backurl);
             }
 
-            // STATE is the site's addPowerNeedMoney setting and is used as energy per coin.
-            STATE = configVo.addPowerNeedMoney;
+            // powerPerMoney is the site's addPowerNeedMoney setting and is used as energy per coin.
+            powerPerMoney = configVo.addPowerNeedMoney;
 
             switch (action)
             {
@@ -153,8 +153,8 @@ namespace BralaRia.WebSite.clan
                         return;
                     }
 
-                    // The amount must be at least STATE per member.
-                    if (long.Parse(tomoney)<(STATE* bookVo.clan_memberCount))
+                    // The amount must be at least powerPerMoney per member.
+                    if (long.Parse(tomoney)<(powerPerMoney* bookVo.clan_memberCount))
                     {
                         INFO = "NOTMONEY";
                         return;
@@ -163,9 +163,9 @@ namespace BralaRia.WebSite.clan
 
 
                     // The division is integer, so the remainder is lost while the full amount is
-                    // still deducted. For example, 25 coins at STATE 2 across 10 members gives
+                    // still deducted. For example, 25 coins at powerPerMoney 2 across 10 members gives
                     // 25*2/10 = 5 energy each.
-                    long addpower = long.Parse(tomoney) * STATE / bookVo.clan_memberCount;
+                    long addpower = long.Parse(tomoney) * powerPerMoney / bookVo.clan_memberCount;
 
 
 

@@ -8,7 +8,7 @@
 <% } else if (INFO == "NUM") { %><div id="info">数量须为正整数！</div>
 <% } else if (INFO == "WAITING") { %><div id="info">操作太快了，请稍后再试！</div>
 <% } else if (INFO == "NOTMONEY") { %><div id="info">你的<%=siteVo.sitemoneyname%>不够！</div><% } %>
-<div>我的能量：<%=power%>，每个<%=siteVo.sitemoneyname%>可兑换 <%=STATE%> 能量。</div>
+<div>我的能量：<%=power%>，每个<%=siteVo.sitemoneyname%>可兑换 <%=powerPerMoney%> 能量。</div>
 <form method="post" action="buypower.aspx?<%=q%>">
 <input type="hidden" name="action" value="add"/><input type="hidden" name="id" value="<%=id%>"/><input type="hidden" name="backurl" value="<%=backurl%>"/>
 <div>花费<%=siteVo.sitemoneyname%>：<input name="tomoney" value="<%=HttpUtility.HtmlEncode(tomoney)%>"/></div>

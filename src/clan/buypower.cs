@@ -20,7 +20,7 @@ namespace BralaRia.WebSite.clan
         public string backurl = "";
         public string INFO = "";
         public string ERROR = "";
-        public long STATE = 0;
+        public long powerPerMoney = 0;
         public long changeMoney = 0;
         public string changePW = "";
         public string id = "";
@@ -57,7 +57,7 @@ namespace BralaRia.WebSite.clan
             {
                 ShowTipInfo("站长还没有配制此参数。", backurl);
             }
-            STATE = bookVo.addPowerNeedMoney;
+            powerPerMoney = bookVo.addPowerNeedMoney;
 
 
             wap_clan_user_BLL clanUserBll = new wap_clan_user_BLL(InstanceName);
@@ -102,7 +102,7 @@ namespace BralaRia.WebSite.clan
             }
             else
             {
-                long addpower = long.Parse(tomoney) * STATE;
+                long addpower = long.Parse(tomoney) * powerPerMoney;
                 string FLAG1 = DateTime.Now.ToString("yyyyMMddhhmmss") + "-" + userid + "";
                 MainBll.UpdateSQL("update [user] set money=money - " + tomoney + " where siteid=" + siteid + " and userid=" + userid + "");
 
