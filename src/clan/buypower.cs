@@ -20,7 +20,7 @@ namespace BralaRia.WebSite.clan
         public string backurl = "";
         public string INFO = "";
         public string ERROR = "";
-        public long STATE = 0;
+        public long powerPerMoney = 0;
         public long changeMoney = 0;
         public string changePW = "";
         public string id = "";
@@ -51,19 +51,17 @@ namespace BralaRia.WebSite.clan
             IsLogin(userid, backurl);
             
 
-            wap_clan_setting_BLL xddxx1 = new wap_clan_setting_BLL(InstanceName);
-            wap_clan_setting_Model bookVo = new wap_clan_setting_Model();
-            bookVo = xddxx1.GetModel("siteid=" + siteid + "");
+            wap_clan_setting_BLL configBll = new wap_clan_setting_BLL(InstanceName);
+            wap_clan_setting_Model bookVo = configBll.GetModel("siteid=" + siteid + "");
             if (bookVo == null)
             {
                 ShowTipInfo("站长还没有配制此参数。", backurl);
             }
-            STATE = bookVo.addPowerNeedMoney;
+            powerPerMoney = bookVo.addPowerNeedMoney;
 
 
-            wap_clan_user_BLL xddxx1_3 = new wap_clan_user_BLL(InstanceName);
-            wap_clan_user_Model user_Vo = new wap_clan_user_Model();
-            user_Vo = xddxx1_3.GetModel("siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
+            wap_clan_user_BLL clanUserBll = new wap_clan_user_BLL(InstanceName);
+            wap_clan_user_Model user_Vo = clanUserBll.GetModel("siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
             if (user_Vo == null)
             {
                 ShowTipInfo("您不是本族成员，无权操作。", backurl);
@@ -104,12 +102,12 @@ namespace BralaRia.WebSite.clan
             }
             else
             {
-                long NEWMONEY = long.Parse(tomoney) * STATE;
+                long addpower = long.Parse(tomoney) * powerPerMoney;
                 string FLAG1 = DateTime.Now.ToString("yyyyMMddhhmmss") + "-" + userid + "";
                 MainBll.UpdateSQL("update [user] set money=money - " + tomoney + " where siteid=" + siteid + " and userid=" + userid + "");
 
-                MainBll.UpdateSQL("update wap_clan_user set power =power+" + NEWMONEY + " where siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
-                SaveBankLog(userid, "购买能量", "-" + tomoney.ToString(), userid, nickname, "购买家族战斗能量" + NEWMONEY);
+                MainBll.UpdateSQL("update wap_clan_user set power =power+" + addpower + " where siteid=" + siteid + " and userid=" + userid + " and clan_id=" + id);
+                SaveBankLog(userid, "购买能量", "-" + tomoney, userid, nickname, "购买家族战斗能量" + addpower);
                 INFO = "OK";
                 
             }
