@@ -73,7 +73,7 @@ namespace BralaRia.WebSite.Games.apple
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
 
-                long id = bll.Add(configVo);
+                bll.Add(configVo);
             }
 
 

@@ -192,8 +192,7 @@ namespace BralaRia.WebSite.Games.apple
                 bookVo.endTime = DateTime.Now.AddMinutes(double.Parse(GOTime));
                 bookVo.Result = "";
                 bookVo.appleID = start + 1;
-                long betId = bookBll.Add(bookVo);
-                bookVo.id = betId;
+                bookVo.id = bookBll.Add(bookVo);
                 leftTime = long.Parse((bookVo.endTime - DateTime.Now).TotalSeconds.ToString().Split('.')[0]);
             }
 

@@ -216,10 +216,8 @@ namespace BralaRia.WebSite.Games.horse
                 bookVo.endTime = System.DateTime.Now.AddMinutes(double.Parse(GOTime));
                 bookVo.Result = "";
                 bookVo.periodID = start + 1;
-                long id;
                 // Add returns the new row id, which is kept on bookVo.
-                id = bbll.Add(bookVo);
-                bookVo.id = id;
+                bookVo.id = bbll.Add(bookVo);
                 TimeSpan ts = bookVo.endTime - System.DateTime.Now;
                 leftTime = long.Parse(ts.TotalSeconds.ToString().Split('.')[0]);
             }

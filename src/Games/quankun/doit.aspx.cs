@@ -177,8 +177,7 @@ namespace BralaRia.WebSite.Games.quankun
                                         configVo.todayMoney = long.Parse(mymoney);
                                         configVo.updateTime = DateTime.Now;
                                     }
-                                    string configStr = (tol + long.Parse(mymoney)).ToString();
-                                    configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 10, configStr);
+                                    configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 10, (tol + long.Parse(mymoney)).ToString());
                                     configBll.Update(configVo);
 
                                     if (myquankun == "1")

@@ -215,8 +215,7 @@ namespace BralaRia.WebSite.Games.quankun
                 bookVo.endTime = DateTime.Now.AddMinutes(double.Parse(GOTime));
                 bookVo.Result = "";
                 bookVo.periodID = start + 1;
-                long aa = gpbll.Add(bookVo);
-                bookVo.id = aa;
+                bookVo.id = gpbll.Add(bookVo);
                 TimeSpan ts = bookVo.endTime - DateTime.Now;
                 leftTime = long.Parse((ts.TotalSeconds.ToString().Split('.'))[0]);
             }

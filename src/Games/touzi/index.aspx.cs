@@ -237,8 +237,7 @@ namespace BralaRia.WebSite.Games.touzi
                 bookVo.Result = "";
 
                 bookVo.touziID = start + 1;
-                long id = (new wap2_games_touzi_BLL(InstanceName)).Add(bookVo);
-                bookVo.id = id;
+                bookVo.id = (new wap2_games_touzi_BLL(InstanceName)).Add(bookVo);
                 TimeSpan value = bookVo.endTime - DateTime.Now;
                 leftTime = long.Parse(value.TotalSeconds.ToString().Split('.')[0]);
             }
