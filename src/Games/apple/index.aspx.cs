@@ -137,10 +137,9 @@ namespace BralaRia.WebSite.Games.apple
                     bookVo.endTime = DateTime.Now;
                     bookVo.Result = GamesClassManager.Tool.GetAppleCN(bookVo.num);
                     bookBll.Update(bookVo);
-                    List<wap2_games_appleUser_Model> listUserVo = new List<wap2_games_appleUser_Model>();
                     wap2_games_appleUser_BLL bookUserBll = new wap2_games_appleUser_BLL(InstanceName);
                     long count = bookUserBll.GetListCount(" siteid=" + siteid + " and appleID=" + bookVo.appleID);
-                    listUserVo = bookUserBll.GetListVo(count, 1, " siteid=" + siteid + " and appleID=" + bookVo.appleID, "*", "id", count, 0);
+                    List<wap2_games_appleUser_Model> listUserVo = bookUserBll.GetListVo(count, 1, " siteid=" + siteid + " and appleID=" + bookVo.appleID, "*", "id", count, 0);
                     long sumMoney = 0;
                     for (int i = 0; listUserVo != null && i < listUserVo.Count; i++)
                     {

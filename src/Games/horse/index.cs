@@ -140,13 +140,12 @@ namespace BralaRia.WebSite.Games.horse
 
                         //抽奖开始
 
-                        List<wap2_games_horseUser_Model> list = new List<wap2_games_horseUser_Model>();
                         wap2_games_horseUser_BLL bll = new wap2_games_horseUser_BLL(InstanceName);
                         long mainCount = bll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
 
                         // The page size equals the count, so every bet of the round arrives in one
                         // page. A null list skips the loop.
-                        list = bll.GetListVo(mainCount, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", mainCount, 0);
+                        List<wap2_games_horseUser_Model> list = bll.GetListVo(mainCount, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", mainCount, 0);
 
                         long allmoney = 0;
                         for (int m = 0; list != null && m < list.Count; m++)

@@ -132,12 +132,11 @@ namespace BralaRia.WebSite.Games.quankun
                         bookVo.endTime = DateTime.Now;
                         bookVo.Result = bookVo.num.ToString() + "点";
                         gpbll.Update(bookVo);
-                        List<wap2_games_quankunUser_Model> List_Uservo = new List<wap2_games_quankunUser_Model>();
                         wap2_games_quankunUser_BLL guBll = new wap2_games_quankunUser_BLL(InstanceName);
                         long cc = guBll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
                         // The page size equals the total count, so every bet of this period comes
                         // back in one page.
-                        List_Uservo = guBll.GetListVo(cc, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", cc);
+                        List<wap2_games_quankunUser_Model> List_Uservo = guBll.GetListVo(cc, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", cc);
                         
                         long winAllMoney = 0;
 

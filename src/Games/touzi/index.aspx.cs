@@ -161,12 +161,11 @@ namespace BralaRia.WebSite.Games.touzi
 
                         #region 赢家处理
 
-                        List<wap2_games_touziUser_Model> userList = new List<wap2_games_touziUser_Model>();
                         wap2_games_touziUser_BLL userBLL = new wap2_games_touziUser_BLL(InstanceName);
                         // The row count is used as the page size, so every bet of the round comes
                         // back in one page.
                         long count = userBLL.GetListCount(" siteid=" + siteid + " and touziID=" + bookVo.touziID);
-                        userList =userBLL.GetListVo(count,1, " siteid=" + siteid + " and touziID=" + bookVo.touziID, "*", "id", count, 0); 
+                        List<wap2_games_touziUser_Model> userList =userBLL.GetListVo(count,1, " siteid=" + siteid + " and touziID=" + bookVo.touziID, "*", "id", count, 0); 
                   
                         decimal winMoney = 0;
 
