@@ -63,10 +63,10 @@ namespace BralaRia.WebSite.Games.horse
             }
 
 
-            sys_ad_show_BLL abll = new sys_ad_show_BLL(InstanceName);
-            adVo = abll.GetModelBySQL(" and systype='games' and siteid=" + siteid);
-            wap2_games_config_BLL fbll = new wap2_games_config_BLL(InstanceName);
-            configVo = fbll.GetModel("gameen='horse' and siteid=" + siteid);
+            sys_ad_show_BLL adBll = new sys_ad_show_BLL(InstanceName);
+            adVo = adBll.GetModelBySQL(" and systype='games' and siteid=" + siteid);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
+            configVo = configBll.GetModel("gameen='horse' and siteid=" + siteid);
             if (configVo == null)
             {
                 configVo = new wap2_games_config_Model();
@@ -82,7 +82,7 @@ namespace BralaRia.WebSite.Games.horse
                 configVo.updateTime = System.DateTime.Now;
                 configVo.addtime = System.DateTime.Now;
 
-                fbll.Add(configVo);
+                configBll.Add(configVo);
             }
             type0 = WapTool.getArryString(configVo.config, '|', 0);
             type1 = WapTool.getArryString(configVo.config, '|', 1);
@@ -98,12 +98,12 @@ namespace BralaRia.WebSite.Games.horse
 
             bool hasNew = false;
 
-            wap2_games_horse_BLL bbll = new wap2_games_horse_BLL(InstanceName);
+            wap2_games_horse_BLL bookBll = new wap2_games_horse_BLL(InstanceName);
 
             // This is the newest round by id. A non-empty Result means it is already drawn, so a
             // new round opens with the following number.
             LockSite();
-            bookVo = bbll.GetModel(" siteid=" + siteid + " order by id desc");
+            bookVo = bookBll.GetModel(" siteid=" + siteid + " order by id desc");
             if (bookVo != null)
             {
                 if (bookVo.Result != "")
@@ -135,17 +135,17 @@ namespace BralaRia.WebSite.Games.horse
                         bookVo.Result = bookVo.num + "号马";
                         // Result is saved before payouts, so a later load sees this round as
                         // drawn.
-                        bbll.Update(bookVo);
+                        bookBll.Update(bookVo);
 
 
                         //抽奖开始
 
-                        wap2_games_horseUser_BLL bll = new wap2_games_horseUser_BLL(InstanceName);
-                        long mainCount = bll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
+                        wap2_games_horseUser_BLL bookUserBll = new wap2_games_horseUser_BLL(InstanceName);
+                        long mainCount = bookUserBll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
 
                         // The page size equals the count, so every bet of the round arrives in one
                         // page. A null list skips the loop.
-                        List<wap2_games_horseUser_Model> list = bll.GetListVo(mainCount, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", mainCount, 0);
+                        List<wap2_games_horseUser_Model> list = bookUserBll.GetListVo(mainCount, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", mainCount, 0);
 
                         long allmoney = 0;
                         for (int m = 0; list != null && m < list.Count; m++)
@@ -160,7 +160,7 @@ namespace BralaRia.WebSite.Games.horse
                                 list[m].getMoney = list[m].myMoney * GetPer(int.Parse(list[m].types.ToString())) * long.Parse(type0) / 100;
 
                                 allmoney += list[m].getMoney;
-                                bll.Update(list[m]);
+                                bookUserBll.Update(list[m]);
                                 MainBll.UpdateSQL("update [user] set money=money+" + list[m].getMoney + " where siteid=" + siteid + " and userid=" + list[m].userid);
                                 SaveBankLog(list[m].userid.ToString(), "游戏赢币", list[m].getMoney.ToString(), siteid, "系统", "赛马场[" + list[m].types + "]中了");
 
@@ -184,7 +184,7 @@ namespace BralaRia.WebSite.Games.horse
                         MainBll.UpdateSQL("update wap2_games_horseuser set state=2 where siteid=" + siteid + " and periodID=" + bookVo.periodID + " and state=0");
 
                         bookVo.winAllMoney = allmoney;
-                        bbll.Update(bookVo);
+                        bookBll.Update(bookVo);
                         hasNew = true;
 
                     }
@@ -216,13 +216,13 @@ namespace BralaRia.WebSite.Games.horse
                 bookVo.Result = "";
                 bookVo.periodID = start + 1;
                 // Add returns the new row id, which is kept on bookVo.
-                bookVo.id = bbll.Add(bookVo);
+                bookVo.id = bookBll.Add(bookVo);
                 TimeSpan ts = bookVo.endTime - System.DateTime.Now;
                 leftTime = long.Parse(ts.TotalSeconds.ToString().Split('.')[0]);
             }
             // This is the newest drawn round, used for display. It is null if no round has a
             // result.
-            lastVo = bbll.GetModel(" siteid=" + siteid + " and result<>'' order by id desc");
+            lastVo = bookBll.GetModel(" siteid=" + siteid + " and result<>'' order by id desc");
 
 
             // showRe defaults to 5 and is replaced by config position 10 when that field is
@@ -233,8 +233,8 @@ namespace BralaRia.WebSite.Games.horse
             }
             if (showRe > 0)
             {
-                wap2_games_chat_BLL ntbll = new wap2_games_chat_BLL(InstanceName);
-                relistVo = ntbll.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
+                wap2_games_chat_BLL chatBll = new wap2_games_chat_BLL(InstanceName);
+                relistVo = chatBll.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id", 100, 1);
             }
 
             string FcountSubMoneyFlag = WapTool.getFcountSubMoneyFlag(siteid, userid, IP);
