@@ -50,9 +50,9 @@ namespace BralaRia.WebSite.Games.quankun
             sys_ad_show_BLL adBll = new sys_ad_show_BLL(InstanceName);
             adVo = adBll.GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
-            wap2_games_config_BLL gBll = new wap2_games_config_BLL(InstanceName);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
             LockSite();
-            configVo = gBll.GetModel("gameen='quankun' and siteid=" + siteid);
+            configVo = configBll.GetModel("gameen='quankun' and siteid=" + siteid);
             if (configVo == null)
             {
                 configVo = new wap2_games_config_Model();
@@ -67,7 +67,7 @@ namespace BralaRia.WebSite.Games.quankun
                 configVo.todayMoney = 0;
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
-                gBll.Add(configVo);
+                configBll.Add(configVo);
             }
 
             type0 = WapTool.getArryString(configVo.config, '|', 0);
@@ -82,8 +82,8 @@ namespace BralaRia.WebSite.Games.quankun
             hasTotal = WapTool.getArryString(configVo.config, '|', 10);
 
             bool isTrue = false;
-            wap2_games_quankun_BLL gpbll = new wap2_games_quankun_BLL(InstanceName);
-            bookVo = gpbll.GetModel(" siteid=" + siteid+" order by id desc");
+            wap2_games_quankun_BLL bookBll = new wap2_games_quankun_BLL(InstanceName);
+            bookVo = bookBll.GetModel(" siteid=" + siteid+" order by id desc");
             if(bookVo != null)
             {
                 if (bookVo.Result != "")
@@ -131,12 +131,12 @@ namespace BralaRia.WebSite.Games.quankun
                         // saved, so later requests see a non-empty Result and skip settling.
                         bookVo.endTime = DateTime.Now;
                         bookVo.Result = bookVo.num.ToString() + "点";
-                        gpbll.Update(bookVo);
-                        wap2_games_quankunUser_BLL guBll = new wap2_games_quankunUser_BLL(InstanceName);
-                        long cc = guBll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
+                        bookBll.Update(bookVo);
+                        wap2_games_quankunUser_BLL bookUserBll = new wap2_games_quankunUser_BLL(InstanceName);
+                        long cc = bookUserBll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
                         // The page size equals the total count, so every bet of this period comes
                         // back in one page.
-                        List<wap2_games_quankunUser_Model> List_Uservo = guBll.GetListVo(cc, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", cc);
+                        List<wap2_games_quankunUser_Model> List_Uservo = bookUserBll.GetListVo(cc, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", cc);
                         
                         long winAllMoney = 0;
 
@@ -149,7 +149,7 @@ namespace BralaRia.WebSite.Games.quankun
                                 // face 3 pays 100 * 5 * 95 / 100 = 475.
                                 List_Uservo[i].getMoney = List_Uservo[i].myMoney * GetPer((int)List_Uservo[i].types) * long.Parse(type0) / 100;
                                 winAllMoney += List_Uservo[i].getMoney;
-                                guBll.Update(List_Uservo[i]);
+                                bookUserBll.Update(List_Uservo[i]);
 
                                 // The balance is raised in SQL relative to the stored value rather
                                 // than written from a value in memory.
@@ -171,7 +171,7 @@ namespace BralaRia.WebSite.Games.quankun
                                 if (settotal < 1000) settotal = 1000;
                                 hasTotal = settotal.ToString();
                                 configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 10, settotal.ToString());
-                                gBll.Update(configVo);
+                                configBll.Update(configVo);
                             }
                             else
                             {
@@ -187,7 +187,7 @@ namespace BralaRia.WebSite.Games.quankun
 
                         // The total paid out is written once, after all winners have been handled.
                         bookVo.winAllMoney = winAllMoney;
-                        gpbll.Update(bookVo);
+                        bookBll.Update(bookVo);
                         isTrue = true;
                     }
                 }
@@ -214,12 +214,12 @@ namespace BralaRia.WebSite.Games.quankun
                 bookVo.endTime = DateTime.Now.AddMinutes(double.Parse(GOTime));
                 bookVo.Result = "";
                 bookVo.periodID = start + 1;
-                bookVo.id = gpbll.Add(bookVo);
+                bookVo.id = bookBll.Add(bookVo);
                 TimeSpan ts = bookVo.endTime - DateTime.Now;
                 leftTime = long.Parse((ts.TotalSeconds.ToString().Split('.'))[0]);
             }
 
-            lastVo = gpbll.GetModel(" siteid=" + siteid + " and result<>'' order by id desc");
+            lastVo = bookBll.GetModel(" siteid=" + siteid + " and result<>'' order by id desc");
 
             // An empty index 11 keeps the default of 5. A value of 0 turns off the chat list.
             if (WapTool.getArryString(configVo.config, '|', 11) != "")
@@ -228,8 +228,8 @@ namespace BralaRia.WebSite.Games.quankun
             }
             if (showRe > 0)
             {
-                wap2_games_chat_BLL cphat = new wap2_games_chat_BLL(InstanceName);
-                relistVo = cphat.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id",100,1);
+                wap2_games_chat_BLL chatBll = new wap2_games_chat_BLL(InstanceName);
+                relistVo = chatBll.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id",100,1);
             }
 
             string flag = WapTool.getFcountSubMoneyFlag(siteid, userid, IP);
