@@ -36,8 +36,8 @@ namespace BralaRia.WebSite.Games.touzi
 			this.mytouzi= base.GetRequestValue("mytouzi");
 			base.IsLogin(this.userid, base.GetUrlQueryString());
 			base.LockSite();
-			wap2_games_config_BLL configBll_CF = new wap2_games_config_BLL(this.InstanceName);
-			this.configVo = configBll_CF.GetModel("gameen='touzi' and siteid=" + this.siteid);
+			wap2_games_config_BLL configBll = new wap2_games_config_BLL(this.InstanceName);
+			this.configVo = configBll.GetModel("gameen='touzi' and siteid=" + this.siteid);
 			try
 			{
 				this.min = long.Parse(WapTool.getArryString(configVo.config,'|',7));
@@ -149,7 +149,7 @@ namespace BralaRia.WebSite.Games.touzi
 							this.configVo.todayMoney=long.Parse(this.mymoney);
 							this.configVo.updateTime=DateTime.Now;
 						}
-						configBll_CF.Update(this.configVo);
+						configBll.Update(this.configVo);
 						
 						if (this.mytouzi=="1")
 						{
