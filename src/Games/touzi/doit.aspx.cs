@@ -116,8 +116,7 @@ namespace BralaRia.WebSite.Games.touzi
 						
 						if (this.MaxMoney!="0")
                         {
-						wap2_games_touziUser_BLL bll_touziUser_money=new wap2_games_touziUser_BLL(this.InstanceName);
-						long allmoney=bll_touziUser_money.GetListCount_Money("siteid=" + this.siteid + " and userid=" + this.userid+ " and  touziID=" + id);
+						long allmoney=bll_touziUser.GetListCount_Money("siteid=" + this.siteid + " and userid=" + this.userid+ " and  touziID=" + id);
 						if ((allmoney+long.Parse(this.mymoney))>long.Parse(this.MaxMoney))
                         {
                             base.ShowTipInfo("每期最多投"+this.MaxMoney+"币！您已投"+allmoney+"币了，加上本次投注币已超过最大限额！","games/touzi/index.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid);
