@@ -117,17 +117,17 @@ namespace BralaRia.WebSite.Games.apple
                     start = bookVo.appleID;
                     Random r = new Random();
                     bookVo.num = r.Next(1, 15);
-                    string coth = WapTool.getArryString(configVo.config, '|', 20);
-                    if (!WapTool.IsNumeric(coth)) coth = "2";
+                    string drawControl = WapTool.getArryString(configVo.config, '|', 20);
+                    if (!WapTool.IsNumeric(drawControl)) drawControl = "2";
                     if (bookVo.num == 14 || bookVo.num == 12 || bookVo.num == 10)
                     { //大三元 大四喜
-                        if (int.Parse(coth) > 4)
+                        if (int.Parse(drawControl) > 4)
                         {
                             bookVo.num = r.Next(1, 10);
                         }
                         else
                         {
-                            for (int i = 0; i < int.Parse(coth); i++)
+                            for (int i = 0; i < int.Parse(drawControl); i++)
                             {
                                 bookVo.num = r.Next(1, 15);
                             }

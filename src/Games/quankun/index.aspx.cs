@@ -104,22 +104,22 @@ namespace BralaRia.WebSite.Games.quankun
                         // The upper bound is exclusive, so this gives a face from 1 to 6.
                         bookVo.num = RollNumber(1, 7);
 
-                        string jun = WapTool.getArryString(configVo.config, '|', 12);
-                        if (!WapTool.IsNumeric(jun))
-                            jun = "2";
+                        string drawControl = WapTool.getArryString(configVo.config, '|', 12);
+                        if (!WapTool.IsNumeric(drawControl))
+                            drawControl = "2";
 
                         // A roll of 6 is redone. If index 12 is 4 or less, the new roll is limited
                         // to 1 to 4. Otherwise it is rolled that many more times and only the last
                         // roll is kept, so 6 can still come up.
                         if (bookVo.num == 6)
                         {
-                            if (int.Parse(jun) <= 4)
+                            if (int.Parse(drawControl) <= 4)
                             {
                                 bookVo.num = RollNumber(1, 5);
                             }
                             else
                             {
-                                for (int i = 0; i < int.Parse(jun); i++)
+                                for (int i = 0; i < int.Parse(drawControl); i++)
                                 {
                                     bookVo.num = RollNumber(1, 7);
                                 }

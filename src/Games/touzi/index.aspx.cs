@@ -126,25 +126,25 @@ namespace BralaRia.WebSite.Games.touzi
 
                         #region ---------参数10控制开奖
 
-                        string num = WapTool.getArryString(configVo.config, '|', 10);
+                        string drawControl = WapTool.getArryString(configVo.config, '|', 10);
                         // A missing or non-numeric field 10 falls back to 2.
-                        if (!WapTool.IsNumeric(num))
-                            num = "2";
+                        if (!WapTool.IsNumeric(drawControl))
+                            drawControl = "2";
 
                         #region 第三个数
                         // A triple is only rerolled here. At 5 or more, num3 is 1 or 2 and num2 is
-                        // 4 to 6, so the triple is always broken. Below 5, num3 is rerolled num
-                        // times and the triple can still survive.
+                        // 4 to 6, so the triple is always broken. Below 5, num3 is rerolled
+                        // drawControl times and the triple can still survive.
                         if (bookVo.num1 == bookVo.num2 && bookVo.num2 == bookVo.num3)
                         {
-                            if (int.Parse(num) >= 5)
+                            if (int.Parse(drawControl) >= 5)
                             {
                                 bookVo.num3 = NextRandom(1, 3);
                                 bookVo.num2 = NextRandom(4, 7);
                             }
                             else
                             {
-                                for (int i = 0; i < int.Parse(num); i++)
+                                for (int i = 0; i < int.Parse(drawControl); i++)
                                 {
                                     bookVo.num3 = NextRandom(1, 7);
                                 }
