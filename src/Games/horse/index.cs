@@ -260,16 +260,16 @@ namespace BralaRia.WebSite.Games.horse
         /// </summary>
         public long GetPer(int types)
         {
-            long getP = 0;
+            long per = 0;
             try
             {
-                getP = long.Parse(WapTool.getArryString(configVo.config, '|', types));
+                per = long.Parse(WapTool.getArryString(configVo.config, '|', types));
             }
             catch (Exception)
             {
-                getP = 1;
+                per = 1;
             }
-            return getP;
+            return per;
         }
     }
 }

@@ -272,16 +272,16 @@ namespace BralaRia.WebSite.Games.quankun
         /// </summary>
         public long GetPer(int types)
         {
-            long returnLong = 0;
+            long per = 0;
             try
             {
-                returnLong = long.Parse(WapTool.getArryString(configVo.config, '|', types));
+                per = long.Parse(WapTool.getArryString(configVo.config, '|', types));
             }
             catch (Exception)
             {
-                returnLong = 1;
+                per = 1;
             }
-            return returnLong;
+            return per;
         }
 
     }

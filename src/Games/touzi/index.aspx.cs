@@ -281,18 +281,18 @@ namespace BralaRia.WebSite.Games.touzi
         /// <returns></returns>
         public long GetPer(int types)
         {
-            long num = 0;
+            long per = 0;
             try
             {
                 // Reads the multiplier at config field types. A missing or non-numeric field gives
                 // 1.
-                num = long.Parse(WapTool.getArryString(configVo.config, '|', types));
+                per = long.Parse(WapTool.getArryString(configVo.config, '|', types));
             }
             catch (Exception)
             {
-                num = 1;
+                per = 1;
             }
-            return num;
+            return per;
 
         }
 
