@@ -81,7 +81,7 @@ namespace BralaRia.WebSite.Games.quankun
             
             hasTotal = WapTool.getArryString(configVo.config, '|', 10);
 
-            bool isTrue = false;
+            bool hasNew = false;
             wap2_games_quankun_BLL bookBll = new wap2_games_quankun_BLL(InstanceName);
             bookVo = bookBll.GetModel(" siteid=" + siteid+" order by id desc");
             if(bookVo != null)
@@ -89,7 +89,7 @@ namespace BralaRia.WebSite.Games.quankun
                 if (bookVo.Result != "")
                 {
                     start = bookVo.periodID;
-                    isTrue = true;
+                    hasNew = true;
                 }
                 else
                 {
@@ -133,10 +133,10 @@ namespace BralaRia.WebSite.Games.quankun
                         bookVo.Result = bookVo.num.ToString() + "点";
                         bookBll.Update(bookVo);
                         wap2_games_quankunUser_BLL bookUserBll = new wap2_games_quankunUser_BLL(InstanceName);
-                        long cc = bookUserBll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
+                        long count = bookUserBll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
                         // The page size equals the total count, so every bet of this period comes
                         // back in one page.
-                        List<wap2_games_quankunUser_Model> List_Uservo = bookUserBll.GetListVo(cc, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", cc);
+                        List<wap2_games_quankunUser_Model> List_Uservo = bookUserBll.GetListVo(count, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", count);
                         
                         long winAllMoney = 0;
 
@@ -188,15 +188,15 @@ namespace BralaRia.WebSite.Games.quankun
                         // The total paid out is written once, after all winners have been handled.
                         bookVo.winAllMoney = winAllMoney;
                         bookBll.Update(bookVo);
-                        isTrue = true;
+                        hasNew = true;
                     }
                 }
             }
             else
             {
-                isTrue = true;
+                hasNew = true;
             }
-            if (isTrue)
+            if (hasNew)
             {
                 if (bookVo != null)
                     bookVo = null;

@@ -93,7 +93,7 @@ namespace BralaRia.WebSite.Games.touzi
 
             #region 开奖
 
-            bool checkSelf = false;
+            bool hasNew = false;
             LockSite();
             bookVo = (new wap2_games_touzi_BLL(InstanceName)).GetModel(" siteid=" + siteid + " order by id desc");
             if (bookVo != null)
@@ -102,7 +102,7 @@ namespace BralaRia.WebSite.Games.touzi
                 if (bookVo.Result != "")
                 {
                     start = bookVo.touziID;
-                    checkSelf = true;
+                    hasNew = true;
                 }
                 else
                 {
@@ -209,7 +209,7 @@ namespace BralaRia.WebSite.Games.touzi
                         (new wap2_games_touzi_BLL(InstanceName)).Update(bookVo);
                         #endregion
 
-                        checkSelf = true;
+                        hasNew = true;
 
                     }
                     #endregion
@@ -217,12 +217,12 @@ namespace BralaRia.WebSite.Games.touzi
             }
             else
             {
-                checkSelf = true;
+                hasNew = true;
             }
             #endregion
 
 
-            if (checkSelf)
+            if (hasNew)
             {
                 if (bookVo != null) { bookVo = null; }
                 // With no round at all, numbering starts at 1000, so the new round gets 1001.
