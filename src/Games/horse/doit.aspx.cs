@@ -138,10 +138,10 @@ namespace BralaRia.WebSite.Games.horse
                           #region  检查每次投注限额
                     if (MaxMoney != "0")
                     {
-                        long usermaxMoney = bookuserBll.GetListCount_Money("siteid="+siteid+" and userid=" + userid + " and  periodID=" + id);
-                        if (usermaxMoney + (long.Parse(mymoney)) > long.Parse(MaxMoney))
+                        long countmoney = bookuserBll.GetListCount_Money("siteid="+siteid+" and userid=" + userid + " and  periodID=" + id);
+                        if (countmoney + (long.Parse(mymoney)) > long.Parse(MaxMoney))
                         {
-                            ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + usermaxMoney + "币了，加上本次投注币已超过最大限额！", "games/horse/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                            ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + countmoney + "币了，加上本次投注币已超过最大限额！", "games/horse/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                         }
 
                     }                    

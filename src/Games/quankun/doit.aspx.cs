@@ -96,11 +96,11 @@ namespace BralaRia.WebSite.Games.quankun
 
             BralaRia.ClassManager.BLL.wap2_games_quankunUser_BLL addBll = new BralaRia.ClassManager.BLL.wap2_games_quankunUser_BLL(InstanceName);
 
-            long todayJoin = addBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+            long count = addBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
             //限制投注
-            if (cou != 0 && todayJoin >= cou)
+            if (cou != 0 && count >= cou)
             {
-                ShowTipInfo("每期最多下" + cou + "注！您已下" + todayJoin + "注了！", "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                ShowTipInfo("每期最多下" + cou + "注！您已下" + count + "注了！", "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
 
@@ -108,7 +108,7 @@ namespace BralaRia.WebSite.Games.quankun
             {
                 try
                 {
-                    long todayMoney = 0;
+                    long countmoney = 0;
 
                     mymoney = GetRequestValue("mymoney");
                     if (myquankun != "1" && myquankun != "2" && myquankun != "3" && myquankun != "4" && myquankun != "5" && myquankun != "6") myquankun = "1";
@@ -142,10 +142,10 @@ namespace BralaRia.WebSite.Games.quankun
                                 {
                                     if (MaxMoney != "0")
                                     {
-                                        todayMoney = addBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
-                                        if (todayMoney + long.Parse(mymoney) > long.Parse(MaxMoney))
+                                        countmoney = addBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+                                        if (countmoney + long.Parse(mymoney) > long.Parse(MaxMoney))
                                         {
-                                            ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + todayMoney + "币了，加上本次投注币已超过最大限额！", "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                            ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + countmoney + "币了，加上本次投注币已超过最大限额！", "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                         }
 
                                     }

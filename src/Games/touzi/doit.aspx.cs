@@ -81,10 +81,10 @@ namespace BralaRia.WebSite.Games.touzi
             }
 			//检查本人下注数
            wap2_games_touziUser_BLL bll_touziUser=new wap2_games_touziUser_BLL(this.InstanceName);
-           long i=bll_touziUser.GetListCount("siteid=" + this.siteid + " and userid=" + this.userid+ " and  touziID=" + id);
-           if (this.cou!=0&&i >= this.cou)
+           long count=bll_touziUser.GetListCount("siteid=" + this.siteid + " and userid=" + this.userid+ " and  touziID=" + id);
+           if (this.cou!=0&&count >= this.cou)
                 {
-                    base.ShowTipInfo("每期最多下"+this.cou+"注！您已下"+i+"注了！","games/touzi/index.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid);
+                    base.ShowTipInfo("每期最多下"+this.cou+"注！您已下"+count+"注了！","games/touzi/index.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid);
                 }
 
 			
