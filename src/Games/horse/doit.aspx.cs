@@ -153,14 +153,14 @@ namespace BralaRia.WebSite.Games.horse
                     addVo.periodID = long.Parse(id);
 
                     addVo.types = long.Parse(myhorse);
-                    addVo.typesName = myhorse.ToString() + "号马";
+                    addVo.typesName = myhorse + "号马";
                     addVo.myMoney = long.Parse(mymoney);
                     addVo.getMoney = 0;
                     bookuserBll.Add(addVo);
                      
                     MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid);//减掉下注币
                     userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
-                    base.SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "赛马下注");
+                    base.SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "赛马下注");
                     if (configVo.updateTime.Date == System.DateTime.Now.Date)
                     {
                         configVo.todayTimes = configVo.todayTimes + 1;

@@ -155,7 +155,7 @@ namespace BralaRia.WebSite.Games.quankun
                                     addVo.nickname = userVo.nickname;
                                     addVo.periodID = long.Parse(id);
                                     addVo.types = long.Parse(myquankun);
-                                    addVo.typesName = myquankun.ToString() + "点";
+                                    addVo.typesName = myquankun + "点";
                                     addVo.myMoney = long.Parse(mymoney);
                                     addVo.getMoney = 0;
 
@@ -163,7 +163,7 @@ namespace BralaRia.WebSite.Games.quankun
                                     addBll.Add(addVo);
                                     MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid);
                                     userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
-                                    SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "乾坤宝下注");
+                                    SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "乾坤宝下注");
 
                                     //更改配置信息中的今日数据
                                     if (configVo.updateTime.Date == DateTime.Now.Date)

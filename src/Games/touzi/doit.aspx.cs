@@ -136,7 +136,7 @@ namespace BralaRia.WebSite.Games.touzi
 						//////////扣会员币///////
 						this.MainBll.UpdateSQL("update [user] set money=money- " + this.mymoney + " where siteid=" + this.siteid + " and userid=" + this.userVo.userid);
 						this.userVo = this.MainBll.GetModel(this.userVo.userid); // the page shows the balance after the bet
-                        base.SaveBankLog(userid, "游戏下注", "-" + this.mymoney.ToString(), userid, nickname,"掷骰下注");
+                        base.SaveBankLog(userid, "游戏下注", "-" + this.mymoney, userid, nickname,"掷骰下注");
 						if (this.configVo.updateTime.Date==DateTime.Now.Date)
 						{
 							this.configVo.todayTimes=this.configVo.todayTimes+1;
