@@ -119,7 +119,7 @@ namespace BralaRia.WebSite.Games.apple
 
             // The seconds left are cut at the decimal point, so 12.7 becomes 12 and -3.4 becomes
             // -3.
-            leftTime = long.Parse(((bookVo.endTime - System.DateTime.Now).TotalSeconds.ToString().Split('.'))[0]);
+            leftTime = long.Parse(((bookVo.endTime - DateTime.Now).TotalSeconds.ToString().Split('.'))[0]);
 
             // Betting closes when fewer than 10 seconds remain, and also after endTime, because
             // leftTime is then negative.
@@ -213,7 +213,7 @@ namespace BralaRia.WebSite.Games.apple
 
                     // Only the day of the month is compared with the last update. When it differs,
                     // the daily counters restart from this bet.
-                    if (configVo.updateTime.Date == System.DateTime.Now.Date)
+                    if (configVo.updateTime.Date == DateTime.Now.Date)
                     {
                         configVo.todayTimes += 1;
                         configVo.todayMoney += mymoney;
@@ -222,7 +222,7 @@ namespace BralaRia.WebSite.Games.apple
                     {
                         configVo.todayTimes = 1;
                         configVo.todayMoney = mymoney;
-                        configVo.updateTime = System.DateTime.Now;
+                        configVo.updateTime = DateTime.Now;
                     }
                     configBll.Update(configVo);
                     // The per-type totals on the round add up multiples, not coins.

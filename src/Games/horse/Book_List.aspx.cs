@@ -31,7 +31,7 @@ namespace BralaRia.WebSite.Games.horse
         #endregion
 
         #region Load Page
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
             action = GetRequestValue("action");
            

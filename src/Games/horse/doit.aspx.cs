@@ -161,7 +161,7 @@ namespace BralaRia.WebSite.Games.horse
                     MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid);//减掉下注币
                     userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
                     base.SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "赛马下注");
-                    if (configVo.updateTime.Date == System.DateTime.Now.Date)
+                    if (configVo.updateTime.Date == DateTime.Now.Date)
                     {
                         configVo.todayTimes = configVo.todayTimes + 1;
                         configVo.todayMoney = configVo.todayMoney + long.Parse(mymoney);
@@ -170,7 +170,7 @@ namespace BralaRia.WebSite.Games.horse
                     {
                         configVo.todayTimes = 1;
                         configVo.todayMoney = long.Parse(mymoney);
-                        configVo.updateTime = System.DateTime.Now;
+                        configVo.updateTime = DateTime.Now;
                     }                    
                     configBll.Update(configVo);
                   

@@ -27,7 +27,7 @@ namespace BralaRia.WebSite.Games.horse
         public int pageSize = 10;
         public int CurrentPage = 1;
 		
-		protected void Page_Load(object sender, System.EventArgs e)
+		protected void Page_Load(object sender, EventArgs e)
 		{
             //action类别
             action = GetRequestValue("action");

@@ -79,8 +79,8 @@ namespace BralaRia.WebSite.Games.horse
                 configVo.config = "95|5|5|5|5|5|5|5|100|20000|5|5|0";
                 configVo.todayTimes = 0;
                 configVo.todayMoney = 0;
-                configVo.updateTime = System.DateTime.Now;
-                configVo.addtime = System.DateTime.Now;
+                configVo.updateTime = DateTime.Now;
+                configVo.addtime = DateTime.Now;
 
                 configBll.Add(configVo);
             }
@@ -113,7 +113,7 @@ namespace BralaRia.WebSite.Games.horse
                 }
                 else
                 {
-                    TimeSpan ts = bookVo.endTime - System.DateTime.Now;
+                    TimeSpan ts = bookVo.endTime - DateTime.Now;
                     // Whole seconds left, with the fraction cut at '.', so 12.7 becomes 12. The
                     // value is zero or negative once endTime has passed.
                     leftTime = long.Parse(ts.TotalSeconds.ToString().Split('.')[0]);
@@ -130,7 +130,7 @@ namespace BralaRia.WebSite.Games.horse
                         // The winning horse is 1 to 6 from four random bytes. For example,
                         // 4294967295 % 6 = 3 gives horse 4.
                         bookVo.num = BitConverter.ToUInt32(rb, 0) % 6 + 1;
-                        bookVo.endTime = System.DateTime.Now;
+                        bookVo.endTime = DateTime.Now;
 
                         bookVo.Result = bookVo.num + "号马";
                         // Result is saved before payouts, so a later load sees this round as
@@ -209,15 +209,15 @@ namespace BralaRia.WebSite.Games.horse
                 //开启新一期的事情
                 bookVo = new wap2_games_horse_Model();
                 bookVo.siteid = siteVo.siteid;
-                bookVo.startTime = System.DateTime.Now;
+                bookVo.startTime = DateTime.Now;
                 // The length comes from config position 7 in minutes. A non-numeric value throws
                 // in double.Parse.
-                bookVo.endTime = System.DateTime.Now.AddMinutes(double.Parse(GOTime));
+                bookVo.endTime = DateTime.Now.AddMinutes(double.Parse(GOTime));
                 bookVo.Result = "";
                 bookVo.periodID = start + 1;
                 // Add returns the new row id, which is kept on bookVo.
                 bookVo.id = bookBll.Add(bookVo);
-                TimeSpan ts = bookVo.endTime - System.DateTime.Now;
+                TimeSpan ts = bookVo.endTime - DateTime.Now;
                 leftTime = long.Parse(ts.TotalSeconds.ToString().Split('.')[0]);
             }
             // This is the newest drawn round, used for display. It is null if no round has a

@@ -30,7 +30,7 @@ namespace BralaRia.WebSite.Games.touzi
 	    public long pageSize=10;
 	    public long CurrentPage=1;
 		#region 页面初始化加载
-		protected void Page_Load(object sender, System.EventArgs e)
+		protected void Page_Load(object sender, EventArgs e)
 		{
 
 			action=GetRequestValue("action");
