@@ -98,9 +98,9 @@ namespace BralaRia.WebSite.Games.quankun
                 this.linkURL = WapTool.GetPageLink(this.ver, this.lang, Convert.ToInt32(this.total), this.pageSize, this.CurrentPage, this.linkURL);
                 this.listVo = wap2_games_quankunuser_bll.GetListVo(this.pageSize, this.CurrentPage, this.condition, "*", "id", this.total, 1);
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                this.ERROR = exception1.ToString();
+                this.ERROR = ex.ToString();
             }
         }
     }
