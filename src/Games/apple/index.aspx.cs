@@ -117,17 +117,17 @@ namespace BralaRia.WebSite.Games.apple
                     start = bookVo.appleID;
                     Random r = new Random();
                     bookVo.num = r.Next(1, 15);
-                    string coth = WapTool.getArryString(configVo.config, '|', 20);
-                    if (!WapTool.IsNumeric(coth)) coth = "2";
+                    string drawControl = WapTool.getArryString(configVo.config, '|', 20);
+                    if (!WapTool.IsNumeric(drawControl)) drawControl = "2";
                     if (bookVo.num == 14 || bookVo.num == 12 || bookVo.num == 10)
                     { //大三元 大四喜
-                        if (int.Parse(coth) > 4)
+                        if (int.Parse(drawControl) > 4)
                         {
                             bookVo.num = r.Next(1, 10);
                         }
                         else
                         {
-                            for (int i = 0; i < int.Parse(coth); i++)
+                            for (int i = 0; i < int.Parse(drawControl); i++)
                             {
                                 bookVo.num = r.Next(1, 15);
                             }
@@ -137,10 +137,9 @@ namespace BralaRia.WebSite.Games.apple
                     bookVo.endTime = DateTime.Now;
                     bookVo.Result = GamesClassManager.Tool.GetAppleCN(bookVo.num);
                     bookBll.Update(bookVo);
-                    List<wap2_games_appleUser_Model> listUserVo = new List<wap2_games_appleUser_Model>();
                     wap2_games_appleUser_BLL bookUserBll = new wap2_games_appleUser_BLL(InstanceName);
                     long count = bookUserBll.GetListCount(" siteid=" + siteid + " and appleID=" + bookVo.appleID);
-                    listUserVo = bookUserBll.GetListVo(count, 1, " siteid=" + siteid + " and appleID=" + bookVo.appleID, "*", "id", count, 0);
+                    List<wap2_games_appleUser_Model> listUserVo = bookUserBll.GetListVo(count, 1, " siteid=" + siteid + " and appleID=" + bookVo.appleID, "*", "id", count, 0);
                     long sumMoney = 0;
                     for (int i = 0; listUserVo != null && i < listUserVo.Count; i++)
                     {
@@ -192,8 +191,7 @@ namespace BralaRia.WebSite.Games.apple
                 bookVo.endTime = DateTime.Now.AddMinutes(double.Parse(GOTime));
                 bookVo.Result = "";
                 bookVo.appleID = start + 1;
-                long betId = bookBll.Add(bookVo);
-                bookVo.id = betId;
+                bookVo.id = bookBll.Add(bookVo);
                 leftTime = long.Parse((bookVo.endTime - DateTime.Now).TotalSeconds.ToString().Split('.')[0]);
             }
 

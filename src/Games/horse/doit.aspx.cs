@@ -138,10 +138,10 @@ namespace BralaRia.WebSite.Games.horse
                           #region  检查每次投注限额
                     if (MaxMoney != "0")
                     {
-                        long usermaxMoney = bookuserBll.GetListCount_Money("siteid="+siteid+" and userid=" + userid + " and  periodID=" + id);
-                        if (usermaxMoney + (long.Parse(mymoney)) > long.Parse(MaxMoney))
+                        long countmoney = bookuserBll.GetListCount_Money("siteid="+siteid+" and userid=" + userid + " and  periodID=" + id);
+                        if (countmoney + (long.Parse(mymoney)) > long.Parse(MaxMoney))
                         {
-                            ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + usermaxMoney + "币了，加上本次投注币已超过最大限额！", "games/horse/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                            ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + countmoney + "币了，加上本次投注币已超过最大限额！", "games/horse/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                         }
 
                     }                    
@@ -153,15 +153,15 @@ namespace BralaRia.WebSite.Games.horse
                     addVo.periodID = long.Parse(id);
 
                     addVo.types = long.Parse(myhorse);
-                    addVo.typesName = myhorse.ToString() + "号马";
+                    addVo.typesName = myhorse + "号马";
                     addVo.myMoney = long.Parse(mymoney);
                     addVo.getMoney = 0;
                     bookuserBll.Add(addVo);
                      
                     MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid);//减掉下注币
                     userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
-                    base.SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "赛马下注");
-                    if (configVo.updateTime.Date == System.DateTime.Now.Date)
+                    base.SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "赛马下注");
+                    if (configVo.updateTime.Date == DateTime.Now.Date)
                     {
                         configVo.todayTimes = configVo.todayTimes + 1;
                         configVo.todayMoney = configVo.todayMoney + long.Parse(mymoney);
@@ -170,7 +170,7 @@ namespace BralaRia.WebSite.Games.horse
                     {
                         configVo.todayTimes = 1;
                         configVo.todayMoney = long.Parse(mymoney);
-                        configVo.updateTime = System.DateTime.Now;
+                        configVo.updateTime = DateTime.Now;
                     }                    
                     configBll.Update(configVo);
                   

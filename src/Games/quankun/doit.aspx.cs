@@ -96,11 +96,11 @@ namespace BralaRia.WebSite.Games.quankun
 
             BralaRia.ClassManager.BLL.wap2_games_quankunUser_BLL addBll = new BralaRia.ClassManager.BLL.wap2_games_quankunUser_BLL(InstanceName);
 
-            long todayJoin = addBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+            long count = addBll.GetListCount("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
             //限制投注
-            if (cou != 0 && todayJoin >= cou)
+            if (cou != 0 && count >= cou)
             {
-                ShowTipInfo("每期最多下" + cou + "注！您已下" + todayJoin + "注了！", "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                ShowTipInfo("每期最多下" + cou + "注！您已下" + count + "注了！", "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
             }
 
 
@@ -108,7 +108,7 @@ namespace BralaRia.WebSite.Games.quankun
             {
                 try
                 {
-                    long todayMoney = 0;
+                    long countmoney = 0;
 
                     mymoney = GetRequestValue("mymoney");
                     if (myquankun != "1" && myquankun != "2" && myquankun != "3" && myquankun != "4" && myquankun != "5" && myquankun != "6") myquankun = "1";
@@ -142,10 +142,10 @@ namespace BralaRia.WebSite.Games.quankun
                                 {
                                     if (MaxMoney != "0")
                                     {
-                                        todayMoney = addBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
-                                        if (todayMoney + long.Parse(mymoney) > long.Parse(MaxMoney))
+                                        countmoney = addBll.GetListCount_Money("siteid=" + siteid + " and userid=" + userid + " and  periodID=" + id);
+                                        if (countmoney + long.Parse(mymoney) > long.Parse(MaxMoney))
                                         {
-                                            ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + todayMoney + "币了，加上本次投注币已超过最大限额！", "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
+                                            ShowTipInfo("每期最多投" + MaxMoney + "币！您已投" + countmoney + "币了，加上本次投注币已超过最大限额！", "games/quankun/index.aspx?siteid=" + siteid + "&amp;classid=" + classid);
                                         }
 
                                     }
@@ -155,7 +155,7 @@ namespace BralaRia.WebSite.Games.quankun
                                     addVo.nickname = userVo.nickname;
                                     addVo.periodID = long.Parse(id);
                                     addVo.types = long.Parse(myquankun);
-                                    addVo.typesName = myquankun.ToString() + "点";
+                                    addVo.typesName = myquankun + "点";
                                     addVo.myMoney = long.Parse(mymoney);
                                     addVo.getMoney = 0;
 
@@ -163,7 +163,7 @@ namespace BralaRia.WebSite.Games.quankun
                                     addBll.Add(addVo);
                                     MainBll.UpdateSQL("update [user] set money=money- " + mymoney + " where siteid=" + siteid + " and userid=" + userVo.userid);
                                     userVo = MainBll.GetModel(userVo.userid); // the page shows the balance after the bet
-                                    SaveBankLog(userid, "游戏下注", "-" + mymoney.ToString(), userid, nickname, "乾坤宝下注");
+                                    SaveBankLog(userid, "游戏下注", "-" + mymoney, userid, nickname, "乾坤宝下注");
 
                                     //更改配置信息中的今日数据
                                     if (configVo.updateTime.Date == DateTime.Now.Date)
@@ -177,8 +177,7 @@ namespace BralaRia.WebSite.Games.quankun
                                         configVo.todayMoney = long.Parse(mymoney);
                                         configVo.updateTime = DateTime.Now;
                                     }
-                                    string configStr = (tol + long.Parse(mymoney)).ToString();
-                                    configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 10, configStr);
+                                    configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 10, (tol + long.Parse(mymoney)).ToString());
                                     configBll.Update(configVo);
 
                                     if (myquankun == "1")

@@ -50,9 +50,9 @@ namespace BralaRia.WebSite.Games.quankun
             sys_ad_show_BLL adBll = new sys_ad_show_BLL(InstanceName);
             adVo = adBll.GetModelBySQL(" and systype='games' and siteid=" + siteid);
 
-            wap2_games_config_BLL gBll = new wap2_games_config_BLL(InstanceName);
+            wap2_games_config_BLL configBll = new wap2_games_config_BLL(InstanceName);
             LockSite();
-            configVo = gBll.GetModel("gameen='quankun' and siteid=" + siteid);
+            configVo = configBll.GetModel("gameen='quankun' and siteid=" + siteid);
             if (configVo == null)
             {
                 configVo = new wap2_games_config_Model();
@@ -67,7 +67,7 @@ namespace BralaRia.WebSite.Games.quankun
                 configVo.todayMoney = 0;
                 configVo.updateTime = DateTime.Now;
                 configVo.addtime = DateTime.Now;
-                gBll.Add(configVo);
+                configBll.Add(configVo);
             }
 
             type0 = WapTool.getArryString(configVo.config, '|', 0);
@@ -81,15 +81,15 @@ namespace BralaRia.WebSite.Games.quankun
             
             hasTotal = WapTool.getArryString(configVo.config, '|', 10);
 
-            bool isTrue = false;
-            wap2_games_quankun_BLL gpbll = new wap2_games_quankun_BLL(InstanceName);
-            bookVo = gpbll.GetModel(" siteid=" + siteid+" order by id desc");
+            bool hasNew = false;
+            wap2_games_quankun_BLL bookBll = new wap2_games_quankun_BLL(InstanceName);
+            bookVo = bookBll.GetModel(" siteid=" + siteid+" order by id desc");
             if(bookVo != null)
             {
                 if (bookVo.Result != "")
                 {
                     start = bookVo.periodID;
-                    isTrue = true;
+                    hasNew = true;
                 }
                 else
                 {
@@ -104,22 +104,22 @@ namespace BralaRia.WebSite.Games.quankun
                         // The upper bound is exclusive, so this gives a face from 1 to 6.
                         bookVo.num = RollNumber(1, 7);
 
-                        string jun = WapTool.getArryString(configVo.config, '|', 12);
-                        if (!WapTool.IsNumeric(jun))
-                            jun = "2";
+                        string drawControl = WapTool.getArryString(configVo.config, '|', 12);
+                        if (!WapTool.IsNumeric(drawControl))
+                            drawControl = "2";
 
                         // A roll of 6 is redone. If index 12 is 4 or less, the new roll is limited
                         // to 1 to 4. Otherwise it is rolled that many more times and only the last
                         // roll is kept, so 6 can still come up.
                         if (bookVo.num == 6)
                         {
-                            if (int.Parse(jun) <= 4)
+                            if (int.Parse(drawControl) <= 4)
                             {
                                 bookVo.num = RollNumber(1, 5);
                             }
                             else
                             {
-                                for (int i = 0; i < int.Parse(jun); i++)
+                                for (int i = 0; i < int.Parse(drawControl); i++)
                                 {
                                     bookVo.num = RollNumber(1, 7);
                                 }
@@ -131,13 +131,12 @@ namespace BralaRia.WebSite.Games.quankun
                         // saved, so later requests see a non-empty Result and skip settling.
                         bookVo.endTime = DateTime.Now;
                         bookVo.Result = bookVo.num.ToString() + "点";
-                        gpbll.Update(bookVo);
-                        List<wap2_games_quankunUser_Model> List_Uservo = new List<wap2_games_quankunUser_Model>();
-                        wap2_games_quankunUser_BLL guBll = new wap2_games_quankunUser_BLL(InstanceName);
-                        long cc = guBll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
+                        bookBll.Update(bookVo);
+                        wap2_games_quankunUser_BLL bookUserBll = new wap2_games_quankunUser_BLL(InstanceName);
+                        long count = bookUserBll.GetListCount(" siteid=" + siteid + " and periodID=" + bookVo.periodID);
                         // The page size equals the total count, so every bet of this period comes
                         // back in one page.
-                        List_Uservo = guBll.GetListVo(cc, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", cc);
+                        List<wap2_games_quankunUser_Model> List_Uservo = bookUserBll.GetListVo(count, 1, " siteid=" + siteid + " and periodID=" + bookVo.periodID, "*", "id", count);
                         
                         long winAllMoney = 0;
 
@@ -150,7 +149,7 @@ namespace BralaRia.WebSite.Games.quankun
                                 // face 3 pays 100 * 5 * 95 / 100 = 475.
                                 List_Uservo[i].getMoney = List_Uservo[i].myMoney * GetPer((int)List_Uservo[i].types) * long.Parse(type0) / 100;
                                 winAllMoney += List_Uservo[i].getMoney;
-                                guBll.Update(List_Uservo[i]);
+                                bookUserBll.Update(List_Uservo[i]);
 
                                 // The balance is raised in SQL relative to the stored value rather
                                 // than written from a value in memory.
@@ -172,7 +171,7 @@ namespace BralaRia.WebSite.Games.quankun
                                 if (settotal < 1000) settotal = 1000;
                                 hasTotal = settotal.ToString();
                                 configVo.config = GamesClassManager.Tool.UpdateData(configVo.config, '|', 10, settotal.ToString());
-                                gBll.Update(configVo);
+                                configBll.Update(configVo);
                             }
                             else
                             {
@@ -188,16 +187,16 @@ namespace BralaRia.WebSite.Games.quankun
 
                         // The total paid out is written once, after all winners have been handled.
                         bookVo.winAllMoney = winAllMoney;
-                        gpbll.Update(bookVo);
-                        isTrue = true;
+                        bookBll.Update(bookVo);
+                        hasNew = true;
                     }
                 }
             }
             else
             {
-                isTrue = true;
+                hasNew = true;
             }
-            if (isTrue)
+            if (hasNew)
             {
                 if (bookVo != null)
                     bookVo = null;
@@ -215,13 +214,12 @@ namespace BralaRia.WebSite.Games.quankun
                 bookVo.endTime = DateTime.Now.AddMinutes(double.Parse(GOTime));
                 bookVo.Result = "";
                 bookVo.periodID = start + 1;
-                long aa = gpbll.Add(bookVo);
-                bookVo.id = aa;
+                bookVo.id = bookBll.Add(bookVo);
                 TimeSpan ts = bookVo.endTime - DateTime.Now;
                 leftTime = long.Parse((ts.TotalSeconds.ToString().Split('.'))[0]);
             }
 
-            lastVo = gpbll.GetModel(" siteid=" + siteid + " and result<>'' order by id desc");
+            lastVo = bookBll.GetModel(" siteid=" + siteid + " and result<>'' order by id desc");
 
             // An empty index 11 keeps the default of 5. A value of 0 turns off the chat list.
             if (WapTool.getArryString(configVo.config, '|', 11) != "")
@@ -230,8 +228,8 @@ namespace BralaRia.WebSite.Games.quankun
             }
             if (showRe > 0)
             {
-                wap2_games_chat_BLL cphat = new wap2_games_chat_BLL(InstanceName);
-                relistVo = cphat.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id",100,1);
+                wap2_games_chat_BLL chatBll = new wap2_games_chat_BLL(InstanceName);
+                relistVo = chatBll.GetListVo(showRe, 1, " siteid=" + siteid + " ", "*", "id",100,1);
             }
 
             string flag = WapTool.getFcountSubMoneyFlag(siteid, userid, IP);
@@ -274,16 +272,16 @@ namespace BralaRia.WebSite.Games.quankun
         /// </summary>
         public long GetPer(int types)
         {
-            long returnLong = 0;
+            long per = 0;
             try
             {
-                returnLong = long.Parse(WapTool.getArryString(configVo.config, '|', types));
+                per = long.Parse(WapTool.getArryString(configVo.config, '|', types));
             }
             catch (Exception)
             {
-                returnLong = 1;
+                per = 1;
             }
-            return returnLong;
+            return per;
         }
 
     }

@@ -36,8 +36,8 @@ namespace BralaRia.WebSite.Games.touzi
 			this.mytouzi= base.GetRequestValue("mytouzi");
 			base.IsLogin(this.userid, base.GetUrlQueryString());
 			base.LockSite();
-			wap2_games_config_BLL configBll_CF = new wap2_games_config_BLL(this.InstanceName);
-			this.configVo = configBll_CF.GetModel("gameen='touzi' and siteid=" + this.siteid);
+			wap2_games_config_BLL configBll = new wap2_games_config_BLL(this.InstanceName);
+			this.configVo = configBll.GetModel("gameen='touzi' and siteid=" + this.siteid);
 			try
 			{
 				this.min = long.Parse(WapTool.getArryString(configVo.config,'|',7));
@@ -81,10 +81,10 @@ namespace BralaRia.WebSite.Games.touzi
             }
 			//检查本人下注数
            wap2_games_touziUser_BLL bll_touziUser=new wap2_games_touziUser_BLL(this.InstanceName);
-           long i=bll_touziUser.GetListCount("siteid=" + this.siteid + " and userid=" + this.userid+ " and  touziID=" + id);
-           if (this.cou!=0&&i >= this.cou)
+           long count=bll_touziUser.GetListCount("siteid=" + this.siteid + " and userid=" + this.userid+ " and  touziID=" + id);
+           if (this.cou!=0&&count >= this.cou)
                 {
-                    base.ShowTipInfo("每期最多下"+this.cou+"注！您已下"+i+"注了！","games/touzi/index.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid);
+                    base.ShowTipInfo("每期最多下"+this.cou+"注！您已下"+count+"注了！","games/touzi/index.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid);
                 }
 
 			
@@ -116,8 +116,7 @@ namespace BralaRia.WebSite.Games.touzi
 						
 						if (this.MaxMoney!="0")
                         {
-						wap2_games_touziUser_BLL bll_touziUser_money=new wap2_games_touziUser_BLL(this.InstanceName);
-						long allmoney=bll_touziUser_money.GetListCount_Money("siteid=" + this.siteid + " and userid=" + this.userid+ " and  touziID=" + id);
+						long allmoney=bll_touziUser.GetListCount_Money("siteid=" + this.siteid + " and userid=" + this.userid+ " and  touziID=" + id);
 						if ((allmoney+long.Parse(this.mymoney))>long.Parse(this.MaxMoney))
                         {
                             base.ShowTipInfo("每期最多投"+this.MaxMoney+"币！您已投"+allmoney+"币了，加上本次投注币已超过最大限额！","games/touzi/index.aspx?siteid=" + this.siteid + "&amp;classid=" + this.classid);
@@ -137,7 +136,7 @@ namespace BralaRia.WebSite.Games.touzi
 						//////////扣会员币///////
 						this.MainBll.UpdateSQL("update [user] set money=money- " + this.mymoney + " where siteid=" + this.siteid + " and userid=" + this.userVo.userid);
 						this.userVo = this.MainBll.GetModel(this.userVo.userid); // the page shows the balance after the bet
-                        base.SaveBankLog(userid, "游戏下注", "-" + this.mymoney.ToString(), userid, nickname,"掷骰下注");
+                        base.SaveBankLog(userid, "游戏下注", "-" + this.mymoney, userid, nickname,"掷骰下注");
 						if (this.configVo.updateTime.Date==DateTime.Now.Date)
 						{
 							this.configVo.todayTimes=this.configVo.todayTimes+1;
@@ -149,7 +148,7 @@ namespace BralaRia.WebSite.Games.touzi
 							this.configVo.todayMoney=long.Parse(this.mymoney);
 							this.configVo.updateTime=DateTime.Now;
 						}
-						configBll_CF.Update(this.configVo);
+						configBll.Update(this.configVo);
 						
 						if (this.mytouzi=="1")
 						{

@@ -93,7 +93,7 @@ namespace BralaRia.WebSite.Games.touzi
 
             #region 开奖
 
-            bool checkSelf = false;
+            bool hasNew = false;
             LockSite();
             bookVo = (new wap2_games_touzi_BLL(InstanceName)).GetModel(" siteid=" + siteid + " order by id desc");
             if (bookVo != null)
@@ -102,7 +102,7 @@ namespace BralaRia.WebSite.Games.touzi
                 if (bookVo.Result != "")
                 {
                     start = bookVo.touziID;
-                    checkSelf = true;
+                    hasNew = true;
                 }
                 else
                 {
@@ -126,25 +126,25 @@ namespace BralaRia.WebSite.Games.touzi
 
                         #region ---------参数10控制开奖
 
-                        string num = WapTool.getArryString(configVo.config, '|', 10);
+                        string drawControl = WapTool.getArryString(configVo.config, '|', 10);
                         // A missing or non-numeric field 10 falls back to 2.
-                        if (!WapTool.IsNumeric(num))
-                            num = "2";
+                        if (!WapTool.IsNumeric(drawControl))
+                            drawControl = "2";
 
                         #region 第三个数
                         // A triple is only rerolled here. At 5 or more, num3 is 1 or 2 and num2 is
-                        // 4 to 6, so the triple is always broken. Below 5, num3 is rerolled num
-                        // times and the triple can still survive.
+                        // 4 to 6, so the triple is always broken. Below 5, num3 is rerolled
+                        // drawControl times and the triple can still survive.
                         if (bookVo.num1 == bookVo.num2 && bookVo.num2 == bookVo.num3)
                         {
-                            if (int.Parse(num) >= 5)
+                            if (int.Parse(drawControl) >= 5)
                             {
                                 bookVo.num3 = NextRandom(1, 3);
                                 bookVo.num2 = NextRandom(4, 7);
                             }
                             else
                             {
-                                for (int i = 0; i < int.Parse(num); i++)
+                                for (int i = 0; i < int.Parse(drawControl); i++)
                                 {
                                     bookVo.num3 = NextRandom(1, 7);
                                 }
@@ -161,12 +161,11 @@ namespace BralaRia.WebSite.Games.touzi
 
                         #region 赢家处理
 
-                        List<wap2_games_touziUser_Model> userList = new List<wap2_games_touziUser_Model>();
                         wap2_games_touziUser_BLL userBLL = new wap2_games_touziUser_BLL(InstanceName);
                         // The row count is used as the page size, so every bet of the round comes
                         // back in one page.
                         long count = userBLL.GetListCount(" siteid=" + siteid + " and touziID=" + bookVo.touziID);
-                        userList =userBLL.GetListVo(count,1, " siteid=" + siteid + " and touziID=" + bookVo.touziID, "*", "id", count, 0); 
+                        List<wap2_games_touziUser_Model> userList =userBLL.GetListVo(count,1, " siteid=" + siteid + " and touziID=" + bookVo.touziID, "*", "id", count, 0); 
                   
                         decimal winMoney = 0;
 
@@ -210,7 +209,7 @@ namespace BralaRia.WebSite.Games.touzi
                         (new wap2_games_touzi_BLL(InstanceName)).Update(bookVo);
                         #endregion
 
-                        checkSelf = true;
+                        hasNew = true;
 
                     }
                     #endregion
@@ -218,12 +217,12 @@ namespace BralaRia.WebSite.Games.touzi
             }
             else
             {
-                checkSelf = true;
+                hasNew = true;
             }
             #endregion
 
 
-            if (checkSelf)
+            if (hasNew)
             {
                 if (bookVo != null) { bookVo = null; }
                 // With no round at all, numbering starts at 1000, so the new round gets 1001.
@@ -237,8 +236,7 @@ namespace BralaRia.WebSite.Games.touzi
                 bookVo.Result = "";
 
                 bookVo.touziID = start + 1;
-                long id = (new wap2_games_touzi_BLL(InstanceName)).Add(bookVo);
-                bookVo.id = id;
+                bookVo.id = (new wap2_games_touzi_BLL(InstanceName)).Add(bookVo);
                 TimeSpan value = bookVo.endTime - DateTime.Now;
                 leftTime = long.Parse(value.TotalSeconds.ToString().Split('.')[0]);
             }
@@ -283,18 +281,18 @@ namespace BralaRia.WebSite.Games.touzi
         /// <returns></returns>
         public long GetPer(int types)
         {
-            long num = 0;
+            long per = 0;
             try
             {
                 // Reads the multiplier at config field types. A missing or non-numeric field gives
                 // 1.
-                num = long.Parse(WapTool.getArryString(configVo.config, '|', types));
+                per = long.Parse(WapTool.getArryString(configVo.config, '|', types));
             }
             catch (Exception)
             {
-                num = 1;
+                per = 1;
             }
-            return num;
+            return per;
 
         }
 
